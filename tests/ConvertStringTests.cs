@@ -1,4 +1,4 @@
-using SeldeVia;
+using RainbowData;
 using System;
 using Xunit;
 

@@ -1,4 +1,4 @@
-using SeldeVia;
+using RainbowData;
 using System.Collections.Generic;
 using Xunit;
 
@@ -9,7 +9,7 @@ namespace Tests
         [Fact]
         public void ParseLineSplitsQuotesAndStopsAtComment()
         {
-            var csv = new CSV();
+            var csv = new Csv();
             Assert.Equal(new List<string> { "a", "b " }, csv.ParseLine("a,b # x"));
             Assert.Equal(new List<string> { "", "a", "" }, csv.ParseLine(",a,"));
             Assert.Equal(new List<string> { "x,y", "it\"\"s" }, csv.ParseLine("\"x,y\",\"it\"\"s\""));
@@ -19,7 +19,7 @@ namespace Tests
         [Fact]
         public void BuildLineQuotesOnlyFieldsWithTheDelimiterAndParsesBack()
         {
-            var csv = new CSV { Delimiter = ",", Quotes = "\"" };
+            var csv = new Csv { Delimiter = ",", Quotes = "\"" };
             Assert.Equal("a,\"b,\"\"c\",", csv.BuildLine(new List<string> { "a", "b,\"c", "" }));
             var items = new List<string> { "a", "b,c", "d" };
             Assert.Equal(items, csv.ParseLine(csv.BuildLine(items)));

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 
-namespace SeldeVia
+namespace RainbowData
 {
-    public sealed class CSV
+    public sealed class Csv
     {
         /// <summary>
         /// Initial capacity for the list of fields returned by ParseLine.
@@ -27,7 +27,7 @@ namespace SeldeVia
         /// Defaults: '#' starts a comment, double or single quotes open a field, and tab, comma,
         /// semicolon or pipe separate fields. No characters are treated as spaces.
         /// </summary>
-        public CSV()
+        public Csv()
         {
             this.Comment = "#";
             this.Quotes = "\"'";

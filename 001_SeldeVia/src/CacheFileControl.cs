@@ -85,7 +85,7 @@ namespace SeldeVia
 		private string strObjInstDataDefaultFileOffline;
 
 		private readonly RainbowFileCache oCache;
-		private readonly RainbowData oData;
+		private readonly RAINBOWOBJECTHANDLERSRVLib.RainbowData oData;
 
 		/// <summary>
 		/// constructor
@@ -95,7 +95,7 @@ namespace SeldeVia
 			InitializeComponent();
 
 			oCache = new RainbowFileCache();
-			oData = new RainbowData();
+			oData = new RAINBOWOBJECTHANDLERSRVLib.RainbowData();
 		}
 
 		private void InitializeComponent()

@@ -9,7 +9,7 @@ using System.Windows.Forms;
 
 using ListViewEx;
 using RainbowData;
-using RainbowData.CalendarData;
+using static RainbowData.CalendarData;
 using RainbowData.Objects;
 
 using RAINBOWOBJECTHANDLERSRVLib;

@@ -6,7 +6,7 @@ using System.IO;
 using System.Linq;
 using System.Xml;
 
-namespace SeldeVia
+namespace RainbowData
 {
     internal class CalendarData
     {

@@ -2,7 +2,7 @@ using System;
 using System.Windows.Forms;
 
 using RainbowData;
-using RainbowData.Scheduler;
+using static RainbowData.Scheduler;
 
 namespace SeldeVia
 {

@@ -4,7 +4,7 @@ using System.Numerics;
 using System.Text;
 using System.Text.RegularExpressions;
 
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Convert string to in8, int16, int32 and int64 with determination of base 10 and base 16

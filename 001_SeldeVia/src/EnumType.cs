@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
 	/// <summary>
 	/// The backing type is short, so Unknown can be -1.

@@ -11,8 +11,10 @@ using RainbowData;
 using RainbowData.Objects;
 using RAINBOWOBJECTHANDLERSRVLib;
 using TD.SandDock;
+using SeldeVia;
+using Properties = SeldeVia.Properties;
 
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Static helpers shared by the Windows Forms screens. Every method works on the control or

@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
+using RainbowData;
 using Microsoft.Win32;
 
 namespace SeldeVia

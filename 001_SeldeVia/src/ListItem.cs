@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Display entry for lists: shows Name, and equality and hash go by Id only.

@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
 	/// <summary>
 	/// ENUM MDT_DATATYPES

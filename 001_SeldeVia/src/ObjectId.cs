@@ -1,6 +1,6 @@
 using System;
 
-namespace SeldeVia
+namespace RainbowData
 {
 
     /// <summary>

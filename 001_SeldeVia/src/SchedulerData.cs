@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
     using System;
     using System.Collections.Generic;

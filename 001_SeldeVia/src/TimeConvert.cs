@@ -6,7 +6,7 @@ using System.Globalization;
 using System.Resources;
 
 #region BACnetPdu
-namespace SeldeVia
+namespace RainbowData
 {
     #region Time/Date Value Conversion
 

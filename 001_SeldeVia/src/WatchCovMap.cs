@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Pairs an object id with two change-of-value thresholds; NaN means no value has been set.

@@ -8,7 +8,7 @@ using RAINBOWOBJECTHANDLERSRVLib;
 using System;
 using System.Globalization;
 
-namespace SeldeVia
+namespace RainbowData
 {
     public class WatchData
     {

@@ -2,7 +2,7 @@ using System;
 using System.Globalization;
 using System.Xml;
 
-namespace SeldeVia
+namespace RainbowData
 {
     // ReSharper disable InconsistentNaming
     // ReSharper disable MemberCanBePrivate.Global
@@ -266,7 +266,7 @@ namespace SeldeVia
         /// <summary>
         /// Validity depends only on the object id string, not on the member numbers.
         /// </summary>
-        public bool IsValid { get { return SeldeVia.ObjectId.IsValid(ObjectId); } }
+        public bool IsValid { get { return RainbowData.ObjectId.IsValid(ObjectId); } }
 
         /// <summary>
         /// Name used for JSON mapping / Cloud mapping

@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Links an item to the pages that map it for JSON and for cloud; equality follows the item's

@@ -1,4 +1,4 @@
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// Light identity for mapping: two entries with the same object id are equal whatever their

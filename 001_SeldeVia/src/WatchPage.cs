@@ -4,7 +4,7 @@ using System.Globalization;
 using System.Linq;
 using System.Xml;
 
-namespace SeldeVia
+namespace RainbowData
 {
     /// <summary>
     /// A complete 'watch' page. It is a set of values that change over time.
