@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace RainbowData
 {
@@ -64,6 +65,85 @@ namespace RainbowData
             Name = obj.Name;
             MemberId = (iMemId < 0) ? obj.MemberId : Convert.ToUInt16(iMemId);
             bValid = (Type > 0) && (Type < System.UInt16.MaxValue) && (UniqueId > 0) && (UniqueId < System.UInt32.MaxValue);
+        }
+
+        /// <summary>
+        /// Create a copy of an objectid with another name
+        /// </summary>
+        public ObjectId(ObjectId obj, string strName) : this(obj)
+        {
+            Name = strName;
+        }
+
+        /// <summary>
+        /// Raised with the object id that a control selects or acts on.
+        /// </summary>
+        public class ObjectEventArgs : EventArgs
+        {
+            public readonly ObjectId ObjectId;
+
+            public ObjectEventArgs(ObjectId objectId)
+            {
+                ObjectId = objectId;
+            }
+        }
+
+        public bool Valid { get { return bValid; } }
+
+        public static bool IsValid(ObjectId objectId)
+        {
+            return objectId != null && objectId.bValid;
+        }
+
+        public static bool IsValidReal(ObjectId objectId)
+        {
+            return IsValid(objectId) && IsMemberReal(objectId.MemberId);
+        }
+
+        /// <summary>
+        /// Build the objectid command string without the member part.
+        /// </summary>
+        public string BuildNoMember()
+        {
+            return Build(Type, UniqueId, Name, -1);
+        }
+
+        /// <summary>
+        /// The type, unique id and, when set, member id as bytes in base64, the short form that
+        /// FromBase64 reads back.
+        /// </summary>
+        public string ToBase64()
+        {
+            var bytes = new List<byte>(BitConverter.GetBytes(Type));
+            bytes.AddRange(BitConverter.GetBytes(UniqueId));
+            if (MemberId != System.UInt16.MaxValue)
+                bytes.AddRange(BitConverter.GetBytes(MemberId));
+            return Convert.ToBase64String(bytes.ToArray());
+        }
+
+        public static string ToBase64(UInt16 wMemberId)
+        {
+            return Convert.ToBase64String(BitConverter.GetBytes(wMemberId));
+        }
+
+        /// <summary>
+        /// Reads the form written by ToBase64; any other text gives null.
+        /// </summary>
+        public static ObjectId FromBase64(string strBase64)
+        {
+            byte[] bytes;
+            try
+            {
+                bytes = Convert.FromBase64String(strBase64);
+            }
+            catch (FormatException)
+            {
+                return null;
+            }
+            if (bytes.Length != 6 && bytes.Length != 8)
+                return null;
+            return new ObjectId(BitConverter.ToUInt16(bytes, 0), BitConverter.ToUInt32(bytes, 2),
+                bytes.Length == 8 ? BitConverter.ToUInt16(bytes, 6) : -1);
         }
 
         /// <summary>
@@ -520,6 +600,12 @@ namespace RainbowData
         public static void Build(out string strObjId, string strObjectId, UInt16 wMemberId)
         {
             strObjId = strObjectId + " 0x" + wMemberId.ToString("X04"); // space default
+        }
+        public static string Build(string strObjectId, UInt16 wMemberId)
+        {
+            string strObjId;
+            Build(out strObjId, strObjectId, wMemberId);
+            return strObjId;
         }
         public static string Build(UInt16 wMemberId)
         {

@@ -519,90 +519,96 @@ namespace RainbowData
         #region Fill ComboBox
 
         // DayOfWeek
-        public static void FillDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillDow(DateTimeFormatInfo dtf, bool bHasWC)
         {
             // The item values use the packed numbering 1 = Monday to 7 = Sunday, and 255 means
             // wildcard.
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
-            cb.Items.Add(new ListItem((byte)1, dtf.GetShortestDayName(System.DayOfWeek.Monday)));
-            cb.Items.Add(new ListItem((byte)2, dtf.GetShortestDayName(System.DayOfWeek.Tuesday)));
-            cb.Items.Add(new ListItem((byte)3, dtf.GetShortestDayName(System.DayOfWeek.Wednesday)));
-            cb.Items.Add(new ListItem((byte)4, dtf.GetShortestDayName(System.DayOfWeek.Thursday)));
-            cb.Items.Add(new ListItem((byte)5, dtf.GetShortestDayName(System.DayOfWeek.Friday)));
-            cb.Items.Add(new ListItem((byte)6, dtf.GetShortestDayName(System.DayOfWeek.Saturday)));
-            cb.Items.Add(new ListItem((byte)7, dtf.GetShortestDayName(System.DayOfWeek.Sunday)));
+            items.Add(new ListItem((byte)1, dtf.GetShortestDayName(System.DayOfWeek.Monday)));
+            items.Add(new ListItem((byte)2, dtf.GetShortestDayName(System.DayOfWeek.Tuesday)));
+            items.Add(new ListItem((byte)3, dtf.GetShortestDayName(System.DayOfWeek.Wednesday)));
+            items.Add(new ListItem((byte)4, dtf.GetShortestDayName(System.DayOfWeek.Thursday)));
+            items.Add(new ListItem((byte)5, dtf.GetShortestDayName(System.DayOfWeek.Friday)));
+            items.Add(new ListItem((byte)6, dtf.GetShortestDayName(System.DayOfWeek.Saturday)));
+            items.Add(new ListItem((byte)7, dtf.GetShortestDayName(System.DayOfWeek.Sunday)));
+            return items;
         }
-        public static void FillFullDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillFullDow(DateTimeFormatInfo dtf, bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             string[] astrDay = dtf.DayNames;
 
-            cb.Items.Add(new ListItem((byte)1, astrDay[1]));
-            cb.Items.Add(new ListItem((byte)2, astrDay[2]));
-            cb.Items.Add(new ListItem((byte)3, astrDay[3]));
-            cb.Items.Add(new ListItem((byte)4, astrDay[4]));
-            cb.Items.Add(new ListItem((byte)5, astrDay[5]));
-            cb.Items.Add(new ListItem((byte)6, astrDay[6]));
+            items.Add(new ListItem((byte)1, astrDay[1]));
+            items.Add(new ListItem((byte)2, astrDay[2]));
+            items.Add(new ListItem((byte)3, astrDay[3]));
+            items.Add(new ListItem((byte)4, astrDay[4]));
+            items.Add(new ListItem((byte)5, astrDay[5]));
+            items.Add(new ListItem((byte)6, astrDay[6]));
             // DayNames starts at Sunday, so Sunday's name goes last with value 7.
-            cb.Items.Add(new ListItem((byte)7, astrDay[0]));
+            items.Add(new ListItem((byte)7, astrDay[0]));
+            return items;
         }
 
         // Time
-        public static void FillHour(ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillHour(bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             for (byte i = 0; i < 24; i++)
-                cb.Items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+                items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+            return items;
         }
-        public static void FillMinute(ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillMinute(bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             for (byte i = 0; i < 60; i++)
-                cb.Items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+                items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+            return items;
         }
-        public static void FillSeconds(ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillSeconds(bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             for (byte i = 0; i < 60; i++)
-                cb.Items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+                items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+            return items;
         }
 
         // Date
-        public static void FillDay(ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillDay(bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             for (byte i = 1; i <= 31; i++)
-                cb.Items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
+                items.Add(new ListItem(i, string.Format("{0,2:D}", i)));
             // Value 32 stands for the last day of the month.
-            cb.Items.Add(new ListItem((byte)32, Strings.BACnetDay));
+            items.Add(new ListItem((byte)32, Strings.BACnetDay));
+            return items;
         }
-        public static void FillMonth(DateTimeFormatInfo dtf, ComboBox cb, bool bFullMonth, bool bHasWC)
+        public static List<ListItem> FillMonth(DateTimeFormatInfo dtf, bool bFullMonth, bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             string[] astrMonth = CreateMonthList(dtf, bFullMonth, bHasWC);
 
@@ -610,46 +616,91 @@ namespace RainbowData
             // shifted by one.
             if (bHasWC)
             {
-                cb.Items.Add(new ListItem((byte)255, astrMonth[0]));
+                items.Add(new ListItem((byte)255, astrMonth[0]));
                 for (int i = 1; i < astrMonth.Length; i++)
-                    cb.Items.Add(new ListItem((byte)i, astrMonth[i]));
+                    items.Add(new ListItem((byte)i, astrMonth[i]));
             }
             else
             {
                 for (int i = 0; i < astrMonth.Length; i++)
-                    cb.Items.Add(new ListItem((byte)(i + 1), astrMonth[i]));
+                    items.Add(new ListItem((byte)(i + 1), astrMonth[i]));
             }
+            return items;
         }
-        public static void FillYear(ComboBox cb, bool bHasWC)
+        public static List<ListItem> FillYear(bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             // The item values are year offsets from 1900, and 255 is reserved for the wildcard.
             for (byte i = 100; i < 255; i++) // 2000 ... 2154
             {
                 int nYear = 1900 + i;
-                cb.Items.Add(new ListItem(i, nYear.ToString(CultureInfo.InvariantCulture)));
+                items.Add(new ListItem(i, nYear.ToString(CultureInfo.InvariantCulture)));
             }
+            return items;
         }
 
-        public static void FillWeek(DateTimeFormatInfo dtf, ComboBox cb, bool bLong, bool bHasWC)
+        public static List<ListItem> FillWeek(DateTimeFormatInfo dtf, bool bLong, bool bHasWC)
         {
-            cb.Items.Clear();
+            var items = new List<ListItem>();
 
             if (bHasWC)
-                cb.Items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
+                items.Add(new ListItem((byte)255, Strings.BACnetWildcard));
 
             string strWeek = bLong ? Strings.BACnetWeekLong : Strings.BACnetWeekShort;
 
             string[] astrWeek = strWeek.Split(',');
 
             for (int i = 0; i < astrWeek.Length; i++)
-                cb.Items.Add(new ListItem((byte) (i + 1), astrWeek[i]));
+                items.Add(new ListItem((byte) (i + 1), astrWeek[i]));
+            return items;
         }
 
+        // ComboBox forms of the lists above
+        public static void FillDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillDow(dtf, bHasWC));
+        }
+        public static void FillFullDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillFullDow(dtf, bHasWC));
+        }
+        public static void FillHour(ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillHour(bHasWC));
+        }
+        public static void FillMinute(ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillMinute(bHasWC));
+        }
+        public static void FillSeconds(ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillSeconds(bHasWC));
+        }
+        public static void FillDay(ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillDay(bHasWC));
+        }
+        public static void FillMonth(DateTimeFormatInfo dtf, ComboBox cb, bool bFullMonth, bool bHasWC)
+        {
+            Fill(cb, FillMonth(dtf, bFullMonth, bHasWC));
+        }
+        public static void FillYear(ComboBox cb, bool bHasWC)
+        {
+            Fill(cb, FillYear(bHasWC));
+        }
+        public static void FillWeek(DateTimeFormatInfo dtf, ComboBox cb, bool bLong, bool bHasWC)
+        {
+            Fill(cb, FillWeek(dtf, bLong, bHasWC));
+        }
+        static void Fill(ComboBox cb, List<ListItem> items)
+        {
+            cb.Items.Clear();
+            cb.Items.AddRange(items.ToArray());
+        }
 
         #endregion
 
