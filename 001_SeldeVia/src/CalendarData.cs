@@ -11,13 +11,13 @@ namespace RainbowData
     internal class CalendarData
     {
         /// <summary>
-        /// Inv has the same value as Cal, so the two compare equal.
+        /// Inv has the same value as Choice_None, so the two compare equal.
         /// </summary>
-        internal enum CalendarChoice : ushort { Date = 0, Range, WDay, Cal, Inv = 3 };
+        internal enum Choice : ushort { Choice_Date = 0, Choice_Range, Choice_Week, Choice_None, Inv = 3 };
 
-        internal class CalendarRule
+        internal class Rule
         {
-            private CalendarChoice _choice;
+            private Choice _choice;
             private uint _dateStart;
             private uint _dateEnd;
             private uint _week;
@@ -26,12 +26,12 @@ namespace RainbowData
             /// <summary>
             /// A new rule starts with every value at UInt32.MaxValue and Modified false.
             /// </summary>
-            public CalendarRule()
+            public Rule()
             {
                 Clear();
             }
 
-            public CalendarChoice Choice
+            public Choice Choice
             {
                 get { return _choice; }
                 set
@@ -83,11 +83,29 @@ namespace RainbowData
             public void Clear()
             {
                 // Setting the properties marks the rule modified, so Modified is reset last.
-                Choice = CalendarChoice.Cal; //default
+                Choice = Choice.Choice_None; //default
                 DateStart = UInt32.MaxValue;
                 DateEnd = UInt32.MaxValue;
                 Week = UInt32.MaxValue;
                 Modified = false;
+            }
+
+            /// <summary>
+            /// Tells whether the rule takes in the day: a date pattern, a range between two date
+            /// patterns, or a week-and-day pattern. A rule without a choice takes in no day.
+            /// </summary>
+            public static bool EvalRuleCalendar(DateTime day, Rule rule)
+            {
+                switch (rule.Choice)
+                {
+                    case Choice.Choice_Date:
+                        return TimeConvert.CheckDate(new TimeConvert.Date(rule.DateStart), day);
+                    case Choice.Choice_Range:
+                        return TimeConvert.CheckDateRange(new TimeConvert.Date(rule.DateStart), new TimeConvert.Date(rule.DateEnd), day);
+                    case Choice.Choice_Week:
+                        return TimeConvert.CheckWeek(new TimeConvert.Week(rule.Week), day);
+                }
+                return false;
             }
         }
 
