@@ -4,6 +4,9 @@ using System.Diagnostics;
 using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Globalization;
+using System.Security.Cryptography;
+using System.Text.RegularExpressions;
 using System.Text;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -235,6 +238,119 @@ namespace RainbowData
                 cb.Items.Add(new ListItem(l, n));
             }
         }
+        /// <summary>
+        /// The entry at index of a '*'-separated enumeration text, or the index as text when there
+        /// is none.
+        /// </summary>
+        public static string GetEnumItem(string enums, int index)
+        {
+            string[] items = enums.GetEnumItems();
+            return index >= 0 && index < items.Length ? items[index] : index.ToString(CultureInfo.InvariantCulture);
+        }
+
+        /// <summary>
+        /// Fills a format: a run of '+' stands for the text (an enumeration entry or dimension),
+        /// a run of '#', '0', '.' and ',' starting with '#' or '0' is a .NET number format for the
+        /// value, and everything else is kept. Example: "0.0 +" with 21.25 and "°C" gives "21.3 °C".
+        /// </summary>
+        public static string FormatString(string format, double value, string text)
+        {
+            return Regex.Replace(format ?? string.Empty, @"\++|[#0][#0.,]*",
+                m => m.Value[0] == '+' ? text : value.ToString(m.Value, CultureInfo.InvariantCulture));
+        }
+        #endregion
+
+        #region Values
+
+        /// <summary>
+        /// The display text of a member value: the entry of an enumeration, the set bits of a
+        /// bitfield, BACnet time, date and week texts, and numbers with their dimension, with the
+        /// decimals chosen by the high limit. NaN shows "NULL".
+        /// </summary>
+        public static string EvalPrintValue(object value, EnumType et, string enumText, MDT_DATATYPES dt, double highLimit)
+        {
+            string format = highLimit < 10 ? "0.00 +" : highLimit < 100 ? "0.0 +" : "0 +";
+            return EvalPrintValue(value, et, enumText, dt, format);
+        }
+
+        public static string EvalPrintValue(object value, EnumType et, string enumText, MDT_DATATYPES dt, string format)
+        {
+            if (value == null)
+                return string.Empty;
+            switch (dt)
+            {
+                case MDT_DATATYPES.BacnetTime:
+                    return TimeConvert.GetBACnetTime(Convert.ToUInt32(value));
+                case MDT_DATATYPES.BacnetDate:
+                    return TimeConvert.GetBACnetDate(Convert.ToUInt32(value));
+                case MDT_DATATYPES.BacnetDateRange:
+                    return TimeConvert.GetBACnetWeek(Convert.ToUInt32(value));
+            }
+            if (value is bool)
+                value = (bool)value ? 1 : 0;
+            if (value is string)
+                return (string)value;
+            double d = Convert.ToDouble(value, CultureInfo.InvariantCulture);
+            if (double.IsNaN(d))
+                return "NULL";
+            switch (et)
+            {
+                case EnumType.Enumeration:
+                case EnumType.ConvertedText:
+                case EnumType.UserDefined:
+                    return GetEnumItem(enumText, (int)d);
+                case EnumType.Bitfield:
+                    string[] bits = (enumText ?? string.Empty).Split('#');
+                    long v = (long)d;
+                    return string.Join(",", bits.Where((b, i) => (v & (1L << i)) != 0));
+                case EnumType.Dimension:
+                    return FormatString(string.IsNullOrWhiteSpace(format) ? "0.## +" : format, d, enumText).Trim();
+                default:
+                    return FormatString(string.IsNullOrWhiteSpace(format) ? "0.##" : format, d, string.Empty).Trim();
+            }
+        }
+
+        public static uint Int2Uint(object value)
+        {
+            return unchecked((uint)Convert.ToInt32(value, CultureInfo.InvariantCulture));
+        }
+
+        public static string ToStringNull(object value)
+        {
+            return ReferenceEquals(value, null) ? null : value.ToString();
+        }
+
+        public static string RemoveInvalidChars(string text, char[] invalidChars)
+        {
+            return new string(text.Where(c => !invalidChars.Contains(c)).ToArray());
+        }
+
+        /// <summary>
+        /// Encrypts for the current user (DPAPI), as base64; DecryptString reverses it.
+        /// </summary>
+        public static string EncryptString(string text)
+        {
+            byte[] data = ProtectedData.Protect(Encoding.UTF8.GetBytes(text), null, DataProtectionScope.CurrentUser);
+            return Convert.ToBase64String(data);
+        }
+
+        public static string DecryptString(string text)
+        {
+            byte[] data = ProtectedData.Unprotect(Convert.FromBase64String(text), null, DataProtectionScope.CurrentUser);
+            return Encoding.UTF8.GetString(data);
+        }
+
+        /// <summary>
+        /// Writes GenericLanguage.csv beside the mapping files: one "0xID&lt;tab&gt;name" line for
+        /// each "id|name" language below 0x4000, the order of the mapping files' text columns.
+        /// </summary>
+        public static void SaveLanguageMappingFile(string[] languages, string folder)
+        {
+            var lines = (languages ?? new string[0]).Select(l => l.Split('|')).Where(l => l.Length >= 2)
+                .Select(l => new { Id = l[0].ToInt32(), Name = l[1] }).Where(l => l.Id >= 0 && l.Id < 0x4000)
+                .OrderBy(l => l.Id).Select(l => string.Format("0x{0:X04}\t{1}", l.Id, l.Name));
+            File.WriteAllLines(Path.Combine(folder, "GenericLanguage.csv"), lines, Encoding.Unicode);
+        }
         #endregion
 
         #region CheckBoxes
@@ -259,6 +375,11 @@ namespace RainbowData
         internal static CheckState SetCheckState(int state)
         {
             return state > 0 ? CheckState.Checked : state == 0 ? CheckState.Unchecked : CheckState.Indeterminate;
+        }
+
+        internal static CheckState SetCheckState(bool state)
+        {
+            return state ? CheckState.Checked : CheckState.Unchecked;
         }
 
         public static ImageList GetCheckBoxImageList()

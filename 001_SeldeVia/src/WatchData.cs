@@ -241,7 +241,7 @@ namespace RainbowData
             {
                 foreach (WatchItem it in pg.Items)
                 {
-                    if (it.CovType != RainbowCOV_t.Trigger)
+                    if (it.CovType != CovType.Trigger)
                     {
                         WatchCovMap cov = new WatchCovMap(it.ObjectId);
                         int iIndex = lstCOV.IndexOf(cov);
@@ -267,11 +267,11 @@ namespace RainbowData
                                 else { fCOV = (float)(Math.Floor((dHL + 100) / 100) * 0.15); }
                             }
                         }
-                        if (it.CovType == RainbowCOV_t.Light)
+                        if (it.CovType == CovType.Light)
                         {
                             cov.COV1 = Math.Max(cov.COV1, fCOV);
                         }
-                        if (it.CovType == RainbowCOV_t.HeavyLight)
+                        if (it.CovType == CovType.HeavyLight)
                         {
                             cov.COV2 = Math.Max(cov.COV2, fCOV);
                         }

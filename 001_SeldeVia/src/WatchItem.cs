@@ -125,7 +125,7 @@ namespace RainbowData
         /// <summary>
         /// COV mechanism for analog values.
         /// </summary>
-        public RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t CovType = RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t.RAINBOW_COVTYPE_ABSOLUTE_INCLUSIVE;
+        public CovType CovType = CovType.Auto;
 
         /// <summary>
         /// The display name.
@@ -205,7 +205,7 @@ namespace RainbowData
             var attDataType = item.Attributes["datatype"];
             if (attDataType != null) DataType = (MDT_DATATYPES) Enum.Parse(typeof (MDT_DATATYPES), attDataType.InnerText);
             var attCovType = item.Attributes["covtype"];
-            if (attCovType != null) CovType = (RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t)Enum.Parse(typeof (RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t), attCovType.InnerText);
+            if (attCovType != null) CovType = (CovType)Enum.Parse(typeof (CovType), attCovType.InnerText);
             var attCOV = item.Attributes["cov"];
             if (attCOV != null) COV = ConvertString.ToSingle(attCOV.InnerText);
             var attComment = item.Attributes["comment"];

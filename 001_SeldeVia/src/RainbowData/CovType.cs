@@ -14,7 +14,13 @@ namespace RainbowData
         Ignore,
         Auto,
         External,
-        Events
+        Events,
+        /// <summary>
+        /// Names in the watch files of the older version.
+        /// </summary>
+        Trigger = Events,
+        Light = Low,
+        HeavyLight = High
     }
 
     /// <summary>
