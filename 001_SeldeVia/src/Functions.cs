@@ -55,9 +55,9 @@ namespace RainbowData
             {
                 // Each byte becomes one char, so multi-byte text in the header is not decoded.
                 char c = (char) bytes[i++];
-                // On Windows both '\r' and '\n' end a line. A "\r\n" pair therefore also yields an
+                // Both '\r' and '\n' end a line. A "\r\n" pair therefore also yields an
                 // empty line, which matches no key.
-                if (c.Equals('\n') || Environment.NewLine.Contains(c))
+                if (c.Equals('\n') || c.Equals('\r'))
                 {
                     string line = sb.ToString();
                     if (found)
