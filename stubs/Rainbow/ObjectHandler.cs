@@ -1,0 +1,445 @@
+// Stands in for the RAINBOWOBJECTHANDLERSRV server objects (object handler, information, COV and
+// the collections they return), working on the simulated controller of Device.cs.
+namespace RAINBOWOBJECTHANDLERSRVLib
+{
+    using System;
+    using System.Collections;
+    using System.Collections.Generic;
+    using System.Linq;
+    using System.Runtime.InteropServices;
+    using RAINBOWCOMHANDLERLib;
+
+    /// <summary>
+    /// Binds to a communication object; the device is the one it is connected to.
+    /// </summary>
+    public abstract class Bound
+    {
+        RainbowCommunicationClass _com;
+
+        public void SetInterface(object ComSrv, int Target = 0)
+        {
+            _com = ComSrv as RainbowCommunicationClass;
+        }
+
+        internal Device Dev { get { return _com == null ? null : _com.Device; } }
+
+        /// <summary>
+        /// The connected device, or null with state 7.
+        /// </summary>
+        internal Device Online(ref object state)
+        {
+            state = Dev == null ? 7 : 0;
+            return Dev;
+        }
+    }
+
+    [ProgId("RainbowObjectHandlerSrv.RainbowInformation")]
+    public class RainbowInformationClass : Bound, RainbowInformation
+    {
+        public string GetErrorText(int State, int Language = -1)
+        {
+            return State >= 0 && State < Device.Errors.Length ? Device.Errors[State] : string.Format("Unknown error 0x{0:X}", State);
+        }
+
+        public void ErrorFromState(int State, int Language = -1)
+        {
+            if (State != 0)
+                throw new COMException(GetErrorText(State, Language), State);
+        }
+    }
+
+    [ProgId("RainbowObjectHandlerSrv.RainbowObjectHandler")]
+    public class RainbowObjectHandlerClass : Bound, RainbowObjectHandler
+    {
+        public void Cancel() { }
+
+        public object ReadMember(string ObjectId, int MemberId, ref object State)
+        {
+            return ReadMemberSecurity(ObjectId, MemberId, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref State);
+        }
+
+        public object ReadMemberSecurity(string ObjectId, int MemberId, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            Device d = Online(ref State);
+            if (d == null)
+                return null;
+            int state;
+            object v = d.Read(ObjectId, MemberId, SecLevel, out state);
+            State = state;
+            return v;
+        }
+
+        public void WriteMember(string ObjectId, int MemberId, ref object Value, ref object State)
+        {
+            WriteMemberSecurity(ObjectId, MemberId, ref Value, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref State);
+        }
+
+        public void WriteMemberSecurity(string ObjectId, int MemberId, ref object Value, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            Device d = Online(ref State);
+            if (d != null)
+                State = d.Write(ObjectId, MemberId, Value, SecLevel);
+        }
+
+        public IRainbowObjectInstanceDataCollection ReadObjectSecurity(string ObjectId, bool Dynamic, int Language, ref object ObjectTypeDesc, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            Device d = Online(ref State);
+            if (d == null)
+                return null;
+            int state;
+            List<RainbowMemberInstanceData_t> list = d.ReadObjects(ObjectId, Language, SecLevel, out state);
+            State = state;
+            return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language));
+        }
+
+        public RainbowMemberInstanceData ReadDataPropertyMember(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
+        {
+            Device d = Online(ref State);
+            Obj o;
+            MemberType m;
+            if (d == null)
+                return null;
+            int state = d.Find(ObjectId, MemberId, out o, out m);
+            object value = state == 0 ? d.Read(ObjectId, MemberId, SecLevel, out state) : null;
+            State = state;
+            return state == 0 ? new RainbowMemberInstanceDataClass(d.Data(o, m, Language)) : null;
+        }
+
+        public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State)
+        {
+            Device d = Online(ref State);
+            return d == null ? null : new RainbowObjectTypeDescriptionCollectionClass(d.Types.Where(t => ObjectType == 0 || t.Info.ObjectType == ObjectType).SelectMany(t => t.Members).Select(m => m.Desc), d.OSVersion);
+        }
+
+        public void GetRootObject(ref object ObjectId, ref object Name, ref object OSVersion, ref object SerNum, ref object State)
+        {
+            Device d = Online(ref State);
+            if (d == null)
+                return;
+            ObjectId = d.Objects[0].Id;
+            Name = d.Name;
+            OSVersion = d.OSVersion;
+            SerNum = d.SerNum;
+        }
+
+        /// <summary>
+        /// The ids of the children, or null for a leaf.
+        /// </summary>
+        public Array GetChildObjects(string ParentObjectId, ref object State)
+        {
+            Obj o;
+            MemberType m;
+            Device d = Online(ref State);
+            if (d == null || (int)(State = d.Find(ParentObjectId, -1, out o, out m)) == 1)
+                return null;
+            State = 0;
+            return o.Children.Count == 0 ? null : o.Children.Select(c => c.Id).ToArray();
+        }
+
+        public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State)
+        {
+            return GetHierarchyNameSecurity(ObjectId, MemberId, Language, Separator, Hierarchy, -1, ref State);
+        }
+
+        /// <summary>
+        /// The object's name, or with Hierarchy its path from the root; with a member, its name
+        /// follows after the separator.
+        /// </summary>
+        public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State)
+        {
+            Obj o;
+            MemberType m;
+            Device d = Online(ref State);
+            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+                return null;
+            m = MemberId < 0 ? null : o.Member(MemberId);
+            State = MemberId >= 0 && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
+            return d.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
+        }
+
+        /// <summary>
+        /// The object's text with that member id in the language, else its default text; member
+        /// 0x10D (object description) falls back to the object's name.
+        /// </summary>
+        public string GetText(string ObjectId, int MemberId, int Language, ref object State)
+        {
+            Obj o;
+            MemberType m;
+            Device d = Online(ref State);
+            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+                return null;
+            State = 0;
+            Dictionary<int, string> texts;
+            o.Texts.TryGetValue(MemberId, out texts);
+            return Device.Text(texts, Language) ?? (MemberId == 0x10D ? o.Name : null);
+        }
+
+        /// <summary>
+        /// From position Index on, the next object that has a text with this member id: returns
+        /// the text and sets ObjectId and Index to it; at the end Index is -1.
+        /// </summary>
+        public string GetNextObjectText(int MemberId, int Language, ref object ObjectId, ref object Index, ref object State)
+        {
+            Device d = Online(ref State);
+            if (d == null)
+                return null;
+            for (int i = Math.Max(0, Convert.ToInt32(Index)); i < d.Objects.Count; i++)
+            {
+                Dictionary<int, string> texts;
+                if (d.Objects[i].Texts.TryGetValue(MemberId, out texts))
+                {
+                    ObjectId = d.Objects[i].Id;
+                    Index = i;
+                    return Device.Text(texts, Language);
+                }
+            }
+            Index = -1;
+            return string.Empty;
+        }
+    }
+
+    public class RainbowMemberInstanceDataClass : RainbowMemberInstanceData
+    {
+        internal readonly RainbowMemberInstanceData_t D;
+
+        internal RainbowMemberInstanceDataClass(RainbowMemberInstanceData_t d) { D = d; }
+
+        public ushort ObjectType { get { return D.ObjectType; } }
+        public uint ObjectUniqueId { get { return D.UniqueId; } }
+        public ushort Id { get { return D.MemberId; } }
+        public object Value { get { return D.Value; } }
+        public double LowLimit { get { return D.LowLimit; } }
+        public double HighLimit { get { return D.HighLimit; } }
+        public string ObjectHierarchy { get { return D.Hierarchy; } }
+        public short EnumType { get { return D.EnumType; } }
+        public string EnumText { get { return D.EnumText; } }
+    }
+
+    public class RainbowObjectInstanceDataCollectionClass : RainbowObjectInstanceDataCollection, IRainbowObjectInstanceDataCollectionRaw
+    {
+        internal readonly List<RainbowMemberInstanceData_t> Items;
+
+        internal RainbowObjectInstanceDataCollectionClass(List<RainbowMemberInstanceData_t> items, string version, string file = null)
+        {
+            Items = items;
+            Version = version;
+            FileName = file;
+        }
+
+        public int Count { get { return Items.Count; } }
+        public string FileName { get; internal set; }
+        public string Version { get; private set; }
+
+        /// <summary>
+        /// One row per member: object id, member id, value.
+        /// </summary>
+        public Array List
+        {
+            get
+            {
+                var a = new object[Items.Count, 3];
+                for (int i = 0; i < Items.Count; i++)
+                {
+                    a[i, 0] = Device.Id(Items[i].ObjectType, Items[i].UniqueId, -1);
+                    a[i, 1] = Items[i].MemberId;
+                    a[i, 2] = Items[i].Value;
+                }
+                return a;
+            }
+        }
+
+        public IEnumerator GetEnumerator()
+        {
+            return Items.Select(d => new RainbowMemberInstanceDataClass(d)).GetEnumerator();
+        }
+
+        public IRainbowMemberInstanceData FindEx(string ObjectId, int MemberId, bool NoExceptionNotFound)
+        {
+            string[] p = ObjectId.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (MemberId < 0 && p.Length > 2)
+                MemberId = (int)Device.Num(p[2]);
+            int i = p.Length < 2 ? -1 : Items.FindIndex(d => d.ObjectType == Device.Num(p[0]) && d.UniqueId == Device.Num(p[1]) && (MemberId < 0 || d.MemberId == MemberId));
+            if (i < 0 && !NoExceptionNotFound)
+                throw Device.Error(2, ObjectId);
+            return i < 0 ? null : new RainbowMemberInstanceDataClass(Items[i]);
+        }
+
+        public object FindValue(string ObjectId, int MemberId, bool NoExceptionNotFound)
+        {
+            IRainbowMemberInstanceData d = FindEx(ObjectId, MemberId, NoExceptionNotFound);
+            return d == null ? null : d.Value;
+        }
+
+        public void GetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data)
+        {
+            Data = Items[(int)Index];
+        }
+
+        public void WriteFile(string FileName, bool Compress)
+        {
+            this.FileName = CacheFile.WriteInstanceData(string.IsNullOrEmpty(FileName) ? this.FileName : FileName, this);
+        }
+    }
+
+    public class RainbowMemberDescriptionClass : RainbowMemberDescription
+    {
+        internal RainbowMemberDescriptionClass(RainbowMemberDescription_t d)
+        {
+            Name = d.MemberName;
+            COVType = d.COVType;
+        }
+
+        public string Name { get; private set; }
+        public RainbowCOV_t COVType { get; private set; }
+    }
+
+    public class RainbowObjectTypeDescriptionCollectionClass : RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
+    {
+        internal readonly List<RainbowMemberDescription_t> Items;
+
+        internal RainbowObjectTypeDescriptionCollectionClass(IEnumerable<RainbowMemberDescription_t> items, string version, string file = null)
+        {
+            Items = items.ToList();
+            Version = version;
+            FileName = file;
+        }
+
+        public int Count { get { return Items.Count; } }
+        public string FileName { get; internal set; }
+        public string Version { get; private set; }
+
+        public IEnumerator GetEnumerator()
+        {
+            return Items.Select(d => new RainbowMemberDescriptionClass(d)).GetEnumerator();
+        }
+
+        /// <summary>
+        /// ObjectType is the type number (or its "0x" text).
+        /// </summary>
+        public RainbowMemberDescription FindEx(ref object ObjectType, int MemberId, bool NoExceptionNotFound)
+        {
+            double type = ObjectType is string ? Device.Num((string)ObjectType) : Convert.ToDouble(ObjectType);
+            int i = Items.FindIndex(d => d.ObjectType == type && d.MemberId == MemberId);
+            if (i < 0 && !NoExceptionNotFound)
+                throw Device.Error(2, ObjectType + " " + MemberId);
+            return i < 0 ? null : new RainbowMemberDescriptionClass(Items[i]);
+        }
+
+        public void GetDecriptionRaw(uint Index, ref RainbowMemberDescription_t Data)
+        {
+            Data = Items[(int)Index];
+        }
+    }
+
+    public class RainbowObjectTypeInformationCollectionClass : IRainbowObjectTypeInformationCollection2, IRainbowObjectTypeInformationCollectionRaw
+    {
+        internal readonly List<RainbowMemberInformation_t> Items;
+
+        internal RainbowObjectTypeInformationCollectionClass(IEnumerable<RainbowMemberInformation_t> items, string version, string file = null)
+        {
+            Items = items.ToList();
+            Version = version;
+            FileName = file;
+        }
+
+        public int Count { get { return Items.Count; } }
+        public string FileName { get; internal set; }
+        public string Version { get; private set; }
+
+        public IEnumerator GetEnumerator()
+        {
+            return Items.GetEnumerator();
+        }
+
+        public void GetInformationRaw(uint Index, ref RainbowMemberInformation_t Data)
+        {
+            Data = Items[(int)Index];
+        }
+    }
+
+    /// <summary>
+    /// Change of value: after OpenMultiple, a write of a registered member raises Update and
+    /// UpdateMultiple with its instance data, when a number moved by at least COV1 or another
+    /// value changed.
+    /// </summary>
+    public class RainbowCOVClass : Bound, RainbowCOV
+    {
+        sealed class Registration
+        {
+            public double Cov;
+            public int SecLevel;
+            public Dictionary<ushort, object> Last = new Dictionary<ushort, object>();
+        }
+
+        readonly Dictionary<string, Registration> _regs = new Dictionary<string, Registration>();
+        Device _open;
+
+        public event _IRainbowCOVEvents_UpdateEventHandler Update;
+        public event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
+        public event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
+
+        public void OpenMultiple(RainbowUnitSystemType_t UnitSystem, int ProcessRate)
+        {
+            Close();
+            _open = Dev;
+            if (_open == null)
+                throw Device.Error(7, "COV");
+            _open.Changed += OnChanged;
+        }
+
+        public void RegisterSecurity(string ObjectId, ref object COV1, ref object COV2, int SecLevel)
+        {
+            Obj o;
+            MemberType m;
+            if (_open == null || _open.Find(ObjectId, -1, out o, out m) == 1)
+                throw Device.Error(_open == null ? 7 : 1, ObjectId);
+            var reg = new Registration { Cov = Convert.ToDouble(COV1), SecLevel = SecLevel };
+            foreach (KeyValuePair<ushort, object> v in o.Values)
+                reg.Last[v.Key] = v.Value;
+            lock (_regs)
+                _regs[ObjectId.Trim().Split(' ').Length > 2 ? Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId) : o.Id] = reg;
+        }
+
+        public void Unregister(string ObjectId)
+        {
+            lock (_regs)
+            {
+                if (string.IsNullOrEmpty(ObjectId))
+                    _regs.Clear();
+                else
+                    _regs.Remove(ObjectId);
+            }
+        }
+
+        public void Close()
+        {
+            if (_open != null)
+                _open.Changed -= OnChanged;
+            _open = null;
+            Unregister(null);
+        }
+
+        void OnChanged(Obj o, MemberType m)
+        {
+            Registration reg;
+            object last, value = o.Values[m.Desc.MemberId];
+            lock (_regs)
+            {
+                if (!_regs.TryGetValue(Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId), out reg) && !_regs.TryGetValue(o.Id, out reg))
+                    return;
+                if (reg.SecLevel >= 0 && reg.SecLevel > m.Read)
+                    return;
+                reg.Last.TryGetValue(m.Desc.MemberId, out last);
+                if (Equals(last, value) || (value is IConvertible && !(value is string) && !(value is bool) && last != null
+                    && Math.Abs(Convert.ToDouble(value) - Convert.ToDouble(last)) < reg.Cov))
+                    return;
+                reg.Last[m.Desc.MemberId] = value;
+            }
+            var col = new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString());
+            if (Update != null)
+                Update(o.Id, col);
+            if (UpdateMultiple != null)
+                UpdateMultiple(col);
+        }
+    }
+}
