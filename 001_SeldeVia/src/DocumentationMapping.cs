@@ -61,11 +61,11 @@ namespace SeldeVia
                 {
                     // The "as" cast leaves the field null when the server object lacks this
                     // interface; the null checks below then skip binding instead of throwing.
-                    _obh = Activator.CreateInstance(Type.GetTypeFromProgID("RainbowObjectHandlerSrv.RainbowObjectHandler")) as IRainbowObjectHandler4;
+                    _obh = Activator.CreateInstance(ComStandIn.ProgIds.GetTypeFromProgID("RainbowObjectHandlerSrv.RainbowObjectHandler")) as IRainbowObjectHandler4;
                 }
                 if (object.ReferenceEquals(_info, null))
                 {
-                    _info = Activator.CreateInstance(Type.GetTypeFromProgID("RainbowObjectHandlerSrv.RainbowInformation")) as IRainbowInformation;
+                    _info = Activator.CreateInstance(ComStandIn.ProgIds.GetTypeFromProgID("RainbowObjectHandlerSrv.RainbowInformation")) as IRainbowInformation;
                 }
                 if (!object.ReferenceEquals(_obh, null))
                 {

@@ -147,7 +147,7 @@ namespace SeldeVia
             this.EditMode = false;
             this.SelectionMode = false;
             this.Text = "GlobalText";
-            ExcelInstalled = null != Type.GetTypeFromProgID("Excel.Application");
+            ExcelInstalled = null != ComStandIn.ProgIds.GetTypeFromProgID("Excel.Application");
             _dlgSearch.ControlSearch += dlgSearch_ControlSearch;
             dgvGlobalText.Sorted += this.dgvGlobalText_Sorted;
         }

@@ -47,6 +47,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         internal static IEnumerable<Tuple<Obj, MemberType, Archive>> Archives(Device d, string Ids, string Separator)
         {
+            if (d == null)
+                throw Device.Error(7, Ids);
             if (string.IsNullOrEmpty(Ids))
                 return d.Objects.SelectMany(o => o.Archives.Select(a => Tuple.Create(o, o.Member(a.Key), a.Value)));
             var list = new List<Tuple<Obj, MemberType, Archive>>();

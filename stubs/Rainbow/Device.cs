@@ -174,7 +174,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         {
             TypeCode code = m.Desc.DataType < Codes.Length ? Codes[m.Desc.DataType] : TypeCode.String;
             var s = value as string;
-            if (s != null && code != TypeCode.String && code != TypeCode.Boolean)
+            bool b;
+            if (s != null && code != TypeCode.String && !bool.TryParse(s, out b))
                 value = Num(s);
             return System.Convert.ChangeType(value, code, CultureInfo.InvariantCulture);
         }
@@ -213,9 +214,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             o = Objects.FirstOrDefault(x => x.Type.Info.ObjectType == type && (name == null ? x.Uid == uid : x.Name == name));
             if (o == null)
                 return 1;
-            if (memberId < 0 && p.Length > 2)
+            if ((memberId < 0 || memberId >= 0xFFFF) && p.Length > 2)
                 memberId = (int)Num(p[2]);
-            m = memberId < 0 ? o.Type.Members.FirstOrDefault() : o.Member(memberId);
+            m = memberId < 0 || memberId >= 0xFFFF ? o.Type.Members.FirstOrDefault() : o.Member(memberId);
             return m == null ? 2 : 0;
         }
 

@@ -97,12 +97,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             Device d = Online(ref State);
             Obj o;
             MemberType m;
+            int state;
             if (d == null)
                 return null;
-            int state = d.Find(ObjectId, MemberId, out o, out m);
-            object value = state == 0 ? d.Read(ObjectId, MemberId, SecLevel, out state) : null;
+            d.Read(ObjectId, MemberId, SecLevel, out state);
             State = state;
-            return state == 0 ? new RainbowMemberInstanceDataClass(d.Data(o, m, Language)) : null;
+            return state == 0 && d.Find(ObjectId, MemberId, out o, out m) == 0 ? new RainbowMemberInstanceDataClass(d.Data(o, m, Language)) : null;
         }
 
         public IRainbowObjectTypeDescriptionCollection GetObjectTypeDescription(int ObjectType, bool Async, ref object State)
@@ -152,8 +152,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             Device d = Online(ref State);
             if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
                 return null;
-            m = MemberId < 0 ? null : o.Member(MemberId);
-            State = MemberId >= 0 && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
+            m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
+            State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
             return d.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
         }
 
@@ -387,27 +387,39 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             _open.Changed += OnChanged;
         }
 
+        /// <summary>
+        /// The registration key: the object id, with the member when the id names one.
+        /// </summary>
+        string Key(string id, out Obj o)
+        {
+            MemberType m = null;
+            o = null;
+            int state = _open == null ? 7 : _open.Find(id, -1, out o, out m);
+            if (state != 0)
+                throw Device.Error(state, id);
+            return id.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Length > 2 ? Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId) : o.Id;
+        }
+
         public void RegisterSecurity(string ObjectId, ref object COV1, ref object COV2, int SecLevel)
         {
             Obj o;
-            MemberType m;
-            if (_open == null || _open.Find(ObjectId, -1, out o, out m) == 1)
-                throw Device.Error(_open == null ? 7 : 1, ObjectId);
+            string key = Key(ObjectId, out o);
             var reg = new Registration { Cov = Convert.ToDouble(COV1), SecLevel = SecLevel };
             foreach (KeyValuePair<ushort, object> v in o.Values)
                 reg.Last[v.Key] = v.Value;
             lock (_regs)
-                _regs[ObjectId.Trim().Split(' ').Length > 2 ? Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId) : o.Id] = reg;
+                _regs[key] = reg;
         }
 
         public void Unregister(string ObjectId)
         {
+            Obj o;
             lock (_regs)
             {
                 if (string.IsNullOrEmpty(ObjectId))
                     _regs.Clear();
                 else
-                    _regs.Remove(ObjectId);
+                    _regs.Remove(Key(ObjectId, out o));
             }
         }
 
