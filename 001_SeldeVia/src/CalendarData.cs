@@ -174,6 +174,24 @@ namespace RainbowData
                 get { return this.objectId; }
             }
 
+            public ObjectId ObjectId
+            {
+                get { return this.objectId; }
+            }
+
+            /// <summary>
+            /// The display name, or the instance name while no display name is known.
+            /// </summary>
+            public string DisplayName
+            {
+                get { return string.IsNullOrEmpty(DispName) ? InstName : DispName; }
+            }
+
+            public string InstanceName
+            {
+                get { return InstName; }
+            }
+
             /// <summary>
             /// A read level is only enforced when the caller's level is not negative, and only when
             /// DispName is empty or a read level is set. In that case the calendar is visible when
@@ -309,13 +327,9 @@ namespace RainbowData
             }
         }
 
-        /// <summary>
-        /// Evaluated lazily, so the filter runs against the list as it is when the result is
-        /// enumerated.
-        /// </summary>
-        internal IEnumerable<Calendar> GetVisbleCalendars(int iSecLevel)
+        internal IList<Calendar> GetVisibleCalendars(int iSecLevel)
         {
-            return this.lstCalendar.Where(cal => cal.IsVisible(iSecLevel));
+            return this.lstCalendar.Where(cal => cal.IsVisible(iSecLevel)).ToList();
         }
     }
 }

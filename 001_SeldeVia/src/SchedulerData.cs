@@ -13,7 +13,7 @@ namespace RainbowData
     /// Holds every time scheduler of the project and reads and writes them as "scheduler" elements
     /// below a "schedulers" root in Schedulers.xml.
     /// </summary>
-    internal class SchedulerData
+    internal class Scheduler
     {
         public const int MaxSchedulers = 8;
         /// <summary>
@@ -23,7 +23,7 @@ namespace RainbowData
         public const int MaxRules = 12/2;
         public const int HoursPerDay = 24;
 
-        private readonly List<Scheduler> lstScheduler = new List<Scheduler>();
+        private readonly List<Week> lstScheduler = new List<Week>();
 
         public void Load(string strDir)
         {
@@ -45,7 +45,7 @@ namespace RainbowData
             XmlNodeList scheduler = item.SelectNodes("scheduler");
             if (scheduler != null)
             {
-                this.lstScheduler.AddRange(scheduler.Cast<XmlNode>().Select(pg => new Scheduler(pg)));
+                this.lstScheduler.AddRange(scheduler.Cast<XmlNode>().Select(pg => new Week(pg)));
             }
         }
 
@@ -60,7 +60,7 @@ namespace RainbowData
             XmlDocument doc = new XmlDocument();
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", string.Empty));
             XmlNode root = doc.AppendChild(doc.CreateElement("schedulers"));
-            foreach (Scheduler sched in this.lstScheduler)
+            foreach (Week sched in this.lstScheduler)
             {
                 XmlNode XmlItem = root.AppendChild(doc.CreateElement("scheduler"));
                 sched.Save(doc, XmlItem);
@@ -77,7 +77,7 @@ namespace RainbowData
             get { return this.lstScheduler.Select(sched => sched.SObjectId).ToArray(); }
         }
 
-        public Scheduler[] Schedulers
+        public Week[] Schedulers
         {
             // Returns a copy of the list, so changing the array does not change the stored
             // schedulers.
@@ -93,12 +93,12 @@ namespace RainbowData
             }
         }
 
-        internal IEnumerable<Scheduler> GetVisbleSchedulers(int iSecLevel)
+        internal IList<Week> GetVisibleSchedulers(int iSecLevel)
         {
-            return this.lstScheduler.Where(sched => sched.IsVisible(iSecLevel));
+            return this.lstScheduler.Where(sched => sched.IsVisible(iSecLevel)).ToList();
         }
 
-        internal class Scheduler
+        internal class Week
         {
             /// <summary>
             /// Tells how a command value marks "no value": BinaryNull treats anything above 1 as
@@ -111,6 +111,13 @@ namespace RainbowData
                 RealValue,
                 BinaryNull,
                 MultistateNull,
+                /// <summary>
+                /// The names the slot editor uses: Legacy drops the binary null entry (2) and Null
+                /// the multistate null entry (0) from a value list; Both keeps every entry.
+                /// </summary>
+                Both = Invalid,
+                Legacy = BinaryNull,
+                Null = MultistateNull,
             }
 
             private readonly ObjectId objectId;
@@ -123,16 +130,16 @@ namespace RainbowData
             public string InstName = string.Empty;
             public NullType NullTypeCmd = NullType.Invalid;
 
-            public Scheduler()
+            public Week()
             {
             }
 
-            public Scheduler(ObjectId objid)
+            public Week(ObjectId objid)
             {
                 this.objectId = objid;
             }
 
-            public Scheduler(XmlNode item)
+            public Week(XmlNode item)
             {
                 if (item.Attributes != null)
                 {
@@ -211,6 +218,19 @@ namespace RainbowData
             public ObjectId SObjectId
             {
                 get { return this.objectId; }
+            }
+
+            public ObjectId ObjectId
+            {
+                get { return this.objectId; }
+            }
+
+            /// <summary>
+            /// The display name, or the instance name while no display name is known.
+            /// </summary>
+            public string DisplayName
+            {
+                get { return string.IsNullOrEmpty(this.DispName) ? this.InstName : this.DispName; }
             }
 
             /// <summary>
@@ -326,7 +346,7 @@ namespace RainbowData
 
             public override bool Equals(object obj)
             {
-                Scheduler p = obj as Scheduler;
+                Week p = obj as Week;
                 // Two schedulers are equal when their object ids compare equal with ==, whatever
                 // their other settings.
                 return !ReferenceEquals(p, null) && this.objectId == p.objectId;
