@@ -1,0 +1,84 @@
+using RainbowData;
+using SeldeVia;
+using System;
+using System.Reflection;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    public class DialogTests
+    {
+        private static T Get<T>(Form form, string name)
+        {
+            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+        }
+
+        private static void Select(Form form, string combo, object id)
+        {
+            var cb = Get<ComboBox>(form, combo);
+            cb.SelectedIndex = cb.Items.IndexOf(new ListItem(id));
+        }
+
+        /// <summary>
+        /// Presses OK; returns true when the form closed, false when it refused the entry.
+        /// </summary>
+        private static bool Ok(Form form)
+        {
+            form.DialogResult = DialogResult.OK;
+            form.Close();
+            return !form.Visible;
+        }
+
+        [Fact]
+        public void DialogsHandBackTheEditedValueInItsPackedEncoding()
+        {
+            using (var date = new ChangeBacNetDateForm { Value = TimeConvert.Date.Get(124, 3, 15, 255) })
+            {
+                date.Show();
+                Assert.Equal("2024", Get<ComboBox>(date, "cbYear").Text);
+                Select(date, "cbMon", (byte)14);
+                Assert.True(Ok(date));
+                Assert.Equal(TimeConvert.Date.Get(124, 14, 15, 255), date.Value);
+            }
+
+            using (var time = new ChangeBacNetTimeForm { Value = TimeConvert.Time.Get(13, 45, 0, 0) })
+            {
+                time.Show();
+                Select(time, "cbMin", (byte)255);
+                Assert.True(Ok(time));
+                Assert.Equal(TimeConvert.Time.Get(13, 255, 0, 255), time.Value);
+            }
+
+            using (var week = new ChangeBacNetWeekForm { Value = TimeConvert.Week.Get(3, 6, 1) })
+            {
+                week.Show();
+                Select(week, "cbDOW", (byte)5);
+                Assert.True(Ok(week));
+                Assert.Equal(TimeConvert.Week.Get(3, 6, 5), week.Value);
+            }
+
+            using (var number = new ChangeValueItemForm { Value = 21.5f, EnumerationType = EnumType.Float, EnumerationText = "°C" })
+            {
+                number.Show();
+                Assert.Equal("21.5", Get<TextBox>(number, "tbValue").Text);
+                Get<TextBox>(number, "tbValue").Text = "null";
+                Assert.True(Ok(number));
+                Assert.Equal(float.NaN, number.Value);
+            }
+        }
+
+        [Fact]
+        public void AnEmptyFieldKeepsTheDialogOpenAndTheValueUnchanged()
+        {
+            // month 0 is in no list, so the month stays empty
+            uint value = TimeConvert.Date.Get(124, 0, 15, 255);
+            using (var date = new ChangeBacNetDateForm { Value = value })
+            {
+                date.Show();
+                Assert.False(Ok(date));
+                Assert.Equal(value, date.Value);
+            }
+        }
+    }
+}
