@@ -1,12 +1,202 @@
 using RainbowData;
+using RainbowData.Objects;
+using RAINBOWCOMHANDLERLib;
+using RAINBOWOBJECTHANDLERSRVLib;
+using SeldeVia;
 using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
 using Xunit;
 using static RainbowData.CalendarData;
 
 namespace Tests
 {
-    public class CalendarTests
+    /// <summary>
+    /// A private copy of the stand-in's sample device, connected, in a working folder.
+    /// </summary>
+    internal sealed class Sim
     {
+        public readonly string Dir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+        public readonly RainbowCommunicationClass Com = new RainbowCommunicationClass();
+        private readonly RainbowObjectHandlerClass _obh = new RainbowObjectHandlerClass();
+
+        public Sim()
+        {
+            Directory.CreateDirectory(Dir);
+            Com.InterfaceParameter = Path.Combine(Dir, "device.xml");
+            File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RainbowDevice.xml"), Com.InterfaceParameter);
+            Com.Connect();
+            _obh.SetInterface(Com);
+        }
+
+        public ObjectInstanceData Read()
+        {
+            object description = null, state = 0;
+            var oic = (IRainbowObjectInstanceDataCollection2)_obh.ReadObjectSecurity("", false, -1, ref description, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
+            return new ObjectInstanceData(Functions.GetObjectInstanceData(oic), null);
+        }
+
+        public object Member(string id, int member)
+        {
+            object state = 0;
+            return _obh.ReadMemberSecurity(id, member, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
+        }
+
+        public static T Field<T>(object o, string name)
+        {
+            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        public static void Click(object o, string menu)
+        {
+            Field<ToolStripItem>(o, menu).PerformClick();
+        }
+
+        public static void WaitFor(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++)
+            {
+                Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            Assert.True(done());
+        }
+
+        /// <summary>
+        /// Runs the action on the dialog of type T once it shows, while the caller waits in it.
+        /// </summary>
+        public static void OnDialog<T>(Action<T> action) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T form = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (form != null)
+                {
+                    timer.Dispose();
+                    action(form);
+                }
+            };
+            timer.Start();
+        }
+    }
+
+    public class CalendarTests : IDisposable
+    {
+        private const string Holidays = "0x2209 0x00000001";
+        private readonly Sim _sim = new Sim();
+        private readonly Form _form = new Form();
+        private readonly CalendarsControl _cals;
+        private readonly Control _cal;
+        private readonly ListView _rules;
+
+        public CalendarTests()
+        {
+            _cals = new CalendarsControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = _sim.Read(), SecurityDescriptions = new[] { "0|Admin", "1|Service", "2|User" } };
+            _form.Controls.Add(_cals);
+            _form.Show();
+            _cals.Settings(-1, 0, -1);
+            _cals.SetInterface(_sim.Com);
+            _cals.LoadControl();
+            _cals.UpdateControl();
+            _cals.Start();
+            _cal = Sim.Field<TD.SandDock.TabControl>(_cals, "tabCalendars").TabPages[0].Controls[0];
+            _rules = Sim.Field<ListView>(_cal, "lvRules");
+            Sim.WaitFor(() => _cal.Enabled && _rules.Items.Count == 2);
+        }
+
+        public void Dispose()
+        {
+            _form.Dispose();
+        }
+
+        /// <summary>
+        /// New, then Apply of what the page shows; returns the new rule's choice, start, end and
+        /// week members (532, 542, 552, 562 + its slot) from the device.
+        /// </summary>
+        private object[] NewRule(Action<Control> page)
+        {
+            Sim.Click(_cal, "mnuNew");
+            page(_cal);
+            Sim.Field<Button>(_cal, "btnApply").PerformClick();
+            int slot = _rules.SelectedIndices[0] - 1;
+            return new[] { 532, 542, 552, 562 }.Select(m => _sim.Member(Holidays, m + slot)).ToArray();
+        }
+
+        private static void Select(Control cal, string combo, object id)
+        {
+            var cb = Sim.Field<ComboBox>(cal, combo);
+            cb.SelectedIndex = cb.Items.IndexOf(new ListItem(id));
+        }
+
+        [Fact]
+        public void RulesAreCreatedAppliedDeletedAndReadBackAndSettingsSaved()
+        {
+            Assert.Equal(new[] { "<Summary>", "Rule:1" }, _rules.Items.Cast<ListViewItem>().Select(i => i.Text));
+
+            object[] rule = NewRule(cal => { });
+            Assert.Equal((int)Choice.Choice_Date, rule[0]);
+            Assert.Equal(TimeConvert.Date.Get(DateTime.Today, true), rule[1]);
+
+            _rules.Items[1].Selected = false;
+            _rules.Items[2].Selected = true;
+            Sim.Click(_cal, "mnuDel");
+            Sim.WaitFor(() => _cal.Enabled && _rules.Items.Count == 2);
+            Assert.Equal((int)Choice.Choice_None, _sim.Member(Holidays, 533));
+            Assert.Equal((int)Choice.Choice_Range, _sim.Member(Holidays, 532));
+
+            Sim.OnDialog<CalendarEditForm>(form =>
+            {
+                form.SecurityLevelRead = 1;
+                form.SecurityLevelWrite = 2;
+                form.MappingCloud = false;
+                form.DialogResult = DialogResult.OK;
+            });
+            Sim.Click(_cals, "mnuEdit");
+            _cals.SaveControl();
+            var saved = System.Xml.Linq.XElement.Load(Path.Combine(_sim.Dir, "Calendars.xml")).Elements("calendar").First();
+            Assert.Equal(new[] { Holidays, "1", "2", "0" }, new[] { "objectid", "seclevelread", "seclevelwrite", "mapcloud" }.Select(a => (string)saved.Attribute(a)));
+        }
+
+        [Fact]
+        public void ApplyPacksTheRulePageIntoTheDeviceMembers()
+        {
+            // Month page: the 2nd Wednesday of every month
+            object[] rule = NewRule(cal =>
+            {
+                var tabs = Sim.Field<TD.SandDock.TabControl>(cal, "tabRules");
+                tabs.SelectedIndex = tabs.TabPages.IndexOf(Sim.Field<TD.SandDock.TabPage>(cal, "tabMonth"));
+                Sim.Field<RadioButton>(cal, "rbDayWeek").Checked = true;
+                Select(cal, "cbWeek", (byte)2);
+                Select(cal, "cbDowMon", (byte)3);
+            });
+            Assert.Equal((int)Choice.Choice_Week, rule[0]);
+            Assert.Equal(TimeConvert.Week.Get(255, 2, 3), rule[3]);
+
+            // Free page: the odd months' last days of any year, to the end of 2030
+            rule = NewRule(cal =>
+            {
+                var tabs = Sim.Field<TD.SandDock.TabControl>(cal, "tabRules");
+                tabs.SelectedIndex = tabs.TabPages.IndexOf(Sim.Field<TD.SandDock.TabPage>(cal, "tabFree"));
+                Sim.Field<RadioButton>(cal, "rbDateFree").Checked = true;
+                Select(cal, "cbYearFreeStart", (byte)255);
+                Select(cal, "cbMonFreeStart", (byte)13);
+                Select(cal, "cbDayFreeStart", (byte)32);
+                Select(cal, "cbDowFreeStart", (byte)255);
+                Sim.Field<CheckBox>(cal, "chkFreeEnd").Checked = true;
+                Select(cal, "cbYearFreeEnd", (byte)130);
+                Select(cal, "cbMonFreeEnd", (byte)12);
+                Select(cal, "cbDayFreeEnd", (byte)31);
+                Select(cal, "cbDowFreeEnd", (byte)255);
+            });
+            Assert.Equal((int)Choice.Choice_Range, rule[0]);
+            Assert.Equal(TimeConvert.Date.Get(255, 13, 32, 255), rule[1]);
+            Assert.Equal(TimeConvert.Date.Get(130, 12, 31, 255), rule[2]);
+        }
+
         [Fact]
         public void RuleTakesInTheDaysOfItsDateRangeOrWeekPattern()
         {

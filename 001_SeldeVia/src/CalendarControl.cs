@@ -175,12 +175,18 @@ namespace SeldeVia
                 {
                     // FinalReleaseComObject drops every runtime-callable-wrapper reference, so the
                     // field must be nulled right away so the dead wrapper is never used again.
-                    Marshal.FinalReleaseComObject(_obh);
+                    if (Marshal.IsComObject(_obh))
+                    {
+                        Marshal.FinalReleaseComObject(_obh);
+                    }
                     _obh = null;
                 }
                 if (!ReferenceEquals(_info, null))
                 {
-                    Marshal.FinalReleaseComObject(_info);
+                    if (Marshal.IsComObject(_info))
+                    {
+                        Marshal.FinalReleaseComObject(_info);
+                    }
                     _info = null;
                 }
             }
@@ -289,7 +295,7 @@ namespace SeldeVia
 
                 // The collection returned by the COM call is released at once after its data has
                 // been copied out.
-                if (!ReferenceEquals(oic, null))
+                if (!ReferenceEquals(oic, null) && Marshal.IsComObject(oic))
                 {
                     Marshal.FinalReleaseComObject(oic);
                 }
@@ -1060,7 +1066,7 @@ namespace SeldeVia
                     {
                         // Week of month goes into bits 8 to 15 and day of week into bits 16 to 23,
                         // with the top and low bytes set to 0xFF. Week 2 and day 3 give
-                        // 0xFF030102.
+                        // 0xFF0302FF.
                         UInt32 week = Convert.ToUInt32(item.Id) << 8;
 
                         item = cbDowMon.SelectedItem as ListItem;

@@ -5,6 +5,7 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using RainbowData.Objects;
 
 namespace RainbowData
 {
@@ -193,6 +194,35 @@ namespace RainbowData
             }
 
             /// <summary>
+            /// The object's members as last read from the device; null until then.
+            /// </summary>
+            public ObjectInstanceData ObjectInstanceData { get; set; }
+
+            /// <summary>
+            /// A member's value from the last read of the object, else from the given instance data.
+            /// </summary>
+            public object GetValue(ushort memberid, ObjectInstanceData data)
+            {
+                ObjectId objid = new ObjectId(this.objectId, memberid);
+                MemberInstanceData mid = ReferenceEquals(ObjectInstanceData, null) ? null : ObjectInstanceData.Get(objid);
+                if (ReferenceEquals(mid, null) && !ReferenceEquals(data, null))
+                {
+                    mid = data.Get(objid);
+                }
+                return ReferenceEquals(mid, null) ? null : mid.Value;
+            }
+
+            /// <summary>
+            /// Puts a written value into the last read of the object and into the given instance data.
+            /// </summary>
+            public void WriteValue(object value, ushort memberid, ObjectInstanceData data)
+            {
+                ObjectId objid = new ObjectId(this.objectId, memberid);
+                if (!ReferenceEquals(ObjectInstanceData, null)) ObjectInstanceData.ReplaceValue(objid, value);
+                if (!ReferenceEquals(data, null)) data.ReplaceValue(objid, value);
+            }
+
+            /// <summary>
             /// A read level is only enforced when the caller's level is not negative, and only when
             /// DispName is empty or a read level is set. In that case the calendar is visible when
             /// its read level is at least the caller's level. With an empty DispName and an unset
@@ -325,6 +355,34 @@ namespace RainbowData
                 this.lstCalendar.Clear();
                 if (!ReferenceEquals(value, null)) this.lstCalendar.AddRange(value);
             }
+        }
+
+        /// <summary>
+        /// Takes in every calendar object of the instance data, and every scheduler object as a
+        /// schedule with a single rule: a missing one is added, and each gets its names. Returns
+        /// true when one was added, so that the list needs saving.
+        /// </summary>
+        public bool Check(ObjectInstanceData data, ObjectInstanceData dataDefault, bool service)
+        {
+            bool modified = false;
+            foreach (var objects in new[] { data, dataDefault }.Where(d => !ReferenceEquals(d, null)))
+            {
+                foreach (ObjectId objid in objects.Data.Select(pair => pair.Key).Where(id => id.Type == ObjectId.TypeCalendar || id.Type == ObjectId.TypeSchedulerReal || id.Type == ObjectId.TypeSchedulerWord).Distinct())
+                {
+                    Calendar cal = this.lstCalendar.FirstOrDefault(c => Equals(c.SObjectId, objid));
+                    if (ReferenceEquals(cal, null))
+                    {
+                        cal = new Calendar(objid);
+                        this.lstCalendar.Add(cal);
+                        modified = true;
+                    }
+                    cal.IsCalendar = objid.Type == ObjectId.TypeCalendar;
+                    cal.InstName = objid.Build();
+                    cal.DispName = objects.BuildName(objid);
+                    if (string.IsNullOrEmpty(cal.DispName)) cal.DispName = cal.InstName;
+                }
+            }
+            return modified;
         }
 
         internal IList<Calendar> GetVisibleCalendars(int iSecLevel)

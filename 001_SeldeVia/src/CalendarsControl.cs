@@ -147,13 +147,19 @@ namespace SeldeVia
                 {
                     // FinalReleaseComObject drops every runtime reference at once, so the field
                     // must be nulled right after and never used again.
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_obh))
+                    {
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    }
                     _obh = null;
                 }
 
                 if (!ReferenceEquals(_info, null))
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_info))
+                    {
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    }
                     _info = null;
                 }
             }

@@ -7,6 +7,7 @@ namespace RainbowData
     using System.Linq;
     using System.Xml;
     using RAINBOWOBJECTHANDLERSRVLib;
+    using RainbowData.Objects;
     using XmlElement = System.Xml.XmlElement;
 
     /// <summary>
@@ -91,6 +92,54 @@ namespace RainbowData
                     this.lstScheduler.AddRange(value);
                 }
             }
+        }
+
+        /// <summary>
+        /// Member of a scheduler object that holds the id of its calendar.
+        /// </summary>
+        internal const ushort MemberCalendar = 0x102;
+
+        /// <summary>
+        /// Takes in every scheduler object of the instance data: a missing one is added, and each
+        /// gets its names, its calendar from the device and the null handling of its command.
+        /// Returns true when one was added, so that the list needs saving.
+        /// </summary>
+        public bool Check(ObjectInstanceData data, ObjectInstanceData dataDefault, bool service)
+        {
+            bool bModified = false;
+            foreach (var objects in new[] { data, dataDefault }.Where(d => !ReferenceEquals(d, null)))
+            {
+                foreach (ObjectId objid in objects.Data.Select(pair => pair.Key).Where(id => id.Type == ObjectId.TypeSchedulerReal || id.Type == ObjectId.TypeSchedulerWord).Distinct())
+                {
+                    Week sched = this.lstScheduler.FirstOrDefault(s => Equals(s.SObjectId, objid));
+                    if (ReferenceEquals(sched, null))
+                    {
+                        sched = new Week(objid);
+                        this.lstScheduler.Add(sched);
+                        bModified = true;
+                    }
+
+                    sched.InstName = objid.Build();
+                    sched.DispName = objects.BuildName(objid);
+                    if (string.IsNullOrEmpty(sched.DispName))
+                    {
+                        sched.DispName = sched.InstName;
+                    }
+
+                    MemberInstanceData cal = objects.Get(new ObjectId(objid, MemberCalendar));
+                    if (!ReferenceEquals(cal, null) && ObjectId.IsValid(cal.Value as string))
+                    {
+                        sched.ObjectCal = new ObjectId((string)cal.Value);
+                    }
+
+                    if (!ReferenceEquals(sched.ObjectCmd, null))
+                    {
+                        sched.NullTypeCmd = sched.NullTypeFromCommand;
+                    }
+                }
+            }
+
+            return bModified;
         }
 
         internal IList<Week> GetVisibleSchedulers(int iSecLevel)
