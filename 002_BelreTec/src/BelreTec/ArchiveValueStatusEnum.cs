@@ -9,6 +9,7 @@ namespace BelreTec
     public enum ArchiveValueStatusEnum : short
     {
         LogNONE = 0x0,
+        GOOD = LogNONE,
         [Description("Trend Created")]
         LogNEW = 0x80,
         [Description("Trend Started")]

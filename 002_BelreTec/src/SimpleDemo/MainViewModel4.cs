@@ -6,6 +6,7 @@ using OxyPlot.Series;
 using System.IO;
 using OxyPlot.Annotations;
 using BelreTec;
+using DatapointState = BelreTec.ArchiveValueStatusEnum;
 
 namespace SimpleDemo
 {

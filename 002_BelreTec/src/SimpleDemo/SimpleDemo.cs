@@ -6,6 +6,7 @@ using OxyPlot.Axes;
 using OxyPlot.Series;
 
 using BelreTec;
+using DataPoint = OxyPlot.DataPoint;
 
 namespace SimpleDemo
 {
