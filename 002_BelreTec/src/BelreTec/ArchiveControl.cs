@@ -4,10 +4,9 @@ using System.ComponentModel;
 using RAINBOWOBJECTHANDLERSRVLib;
 using RAINBOWCOMHANDLERLib;
 using RAINBOWDATAMANAGERSRVLib;
-using SeldeVia;
+using RainbowData;
 using System.Windows;
 using SeldeVia.COMHandling;
-using Message = SeldeVia.Message;
 
 
 namespace BelreTec
@@ -274,7 +273,7 @@ namespace BelreTec
             {
                 case EngUnit.Default:
                     // Default is stored as Metric so the database never holds the Default mode.
-                    engUnit = SeldeVia.EngUnit.Metric; // set metric if default not used
+                    engUnit = EngUnit.Metric; // set metric if default not used
                     break;
                 case EngUnit.Enable:
                     // Offline the unit flag comes from the loaded instance data; online it is read
@@ -292,7 +291,7 @@ namespace BelreTec
                     }
                     // A true flag means Imperial and false means Metric; any other value leaves
                     // the mode as Enable.
-                    if (tmp is Boolean) engUnit = (Boolean)tmp ? SeldeVia.EngUnit.Imperial : SeldeVia.EngUnit.Metric;
+                    if (tmp is Boolean) engUnit = (Boolean)tmp ? EngUnit.Imperial : EngUnit.Metric;
                     break;
             }
 

@@ -479,10 +479,10 @@ namespace BelreTec
         /// </summary>
         public string ObjectId
         {
-            get { return SeldeVia.ObjectId.Build(objectType, objectUniqueID, -1); }
+            get { return RainbowData.ObjectId.Build(objectType, objectUniqueID, -1); }
             set
             {
-                if (!SeldeVia.ObjectId.Parse(value, out objectType, out objectUniqueID))
+                if (!RainbowData.ObjectId.Parse(value, out objectType, out objectUniqueID))
                 {
                     objectType = ushort.MaxValue;
                     objectUniqueID = 0u;
@@ -496,10 +496,10 @@ namespace BelreTec
         /// </summary>
         public string ObjectMemberId
         {
-            get { return SeldeVia.ObjectId.Build(objectType, objectUniqueID, memberID); }
+            get { return RainbowData.ObjectId.Build(objectType, objectUniqueID, memberID); }
             set
             {
-                if (!SeldeVia.ObjectId.Parse(value, out objectType, out objectUniqueID, out memberID))
+                if (!RainbowData.ObjectId.Parse(value, out objectType, out objectUniqueID, out memberID))
                 {
                     objectType = ushort.MaxValue;
                     objectUniqueID = 0u;

@@ -126,6 +126,16 @@ namespace BelreTec
             oCom.InterfaceParameter = ClimatixIPAddress + "," + port;
             return oCom;
         }
+        /******
+        * Prirazeni komunikacni vrstvy object handleru a pripojeni
+        ******/
+        public RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler ConnectObjectHandler(RAINBOWCOMHANDLERLib.RainbowCommunication oCom)
+        {
+            RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler oOBH = new RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler();
+            oOBH.SetInterface(oCom);
+            oCom.Connect(false);
+            return oOBH;
+        }
 
         /****************
          * Pouzito pri pokusu vytvorit funkci ktera bude cist hodnoty pri zmene

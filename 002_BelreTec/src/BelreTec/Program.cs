@@ -11,7 +11,7 @@ using Microsoft.Win32;
 
 using System.Data;
 using System.Data.SQLite;
-using SeldeVia;
+using RainbowData;
 
 namespace BelreTec
 {
