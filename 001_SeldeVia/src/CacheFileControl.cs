@@ -95,6 +95,7 @@ namespace SeldeVia
 			InitializeComponent();
 
 			oCache = new RainbowFileCache();
+			oCache.ReadObjectFilesFinished += oCache_ReadObjectFilesFinished;
 			oData = new RAINBOWOBJECTHANDLERSRVLib.RainbowData();
 		}
 

@@ -133,7 +133,10 @@ namespace SeldeVia
 			{
 				// FinalReleaseComObject drops every runtime callable wrapper reference at once;
 				// _data is nulled because later use would fail.
-				System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_data);
+				if (System.Runtime.InteropServices.Marshal.IsComObject(_data))
+				{
+					System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_data);
+				}
 				_data = null;
 			}
 

@@ -46,12 +46,18 @@ namespace SeldeVia
                 {
                     // FinalReleaseComObject drops every runtime-callable-wrapper reference at
                     // once, so no other holder of these objects may use them afterwards.
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_obh))
+                    {
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_obh);
+                    }
                     _obh = null;
                 }
                 if (!object.ReferenceEquals(_info, null))
                 {
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(_info))
+                    {
+                        System.Runtime.InteropServices.Marshal.FinalReleaseComObject(_info);
+                    }
                     _info = null;
                 }
             }

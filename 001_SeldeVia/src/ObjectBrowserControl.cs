@@ -636,7 +636,7 @@ public sealed partial class ObjectBrowserControl : UserControl, IModifiable
 					((IRainbowInformationSecurity)_info).ErrorFromState(ierror, _language);
 
 					voidl = Functions.GetObjectInstanceData(od);
-					if (od != null)
+					if (od != null && Marshal.IsComObject(od))
 						{
 						// Releases the collection's COM reference now instead of waiting for the
 						// finalizer. The managed list was already copied out of it by

@@ -87,7 +87,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             if (d == null)
                 return null;
             int state;
-            List<RainbowMemberInstanceData_t> list = d.ReadObjects(ObjectId, Language, SecLevel, out state);
+            // The whole object: a member in the id (the browser passes its tree id) is not a filter.
+            List<RainbowMemberInstanceData_t> list = d.ReadObjects(string.Join(" ", ObjectId.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Take(2)), Language, SecLevel, out state);
             State = state;
             return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language));
         }

@@ -40,11 +40,13 @@ namespace RainbowData
         }
 
         /// <summary>
-        /// The fields of a mapping text, one a row: "field;field;...".
+        /// The fields of a mapping text, one a row: "field;field;...". A field that does not
+        /// start with a member id is not one.
         /// </summary>
         public static string[] ParseMapping(string mapping)
         {
-            return (mapping ?? string.Empty).Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries).Select(f => f.Trim()).Where(f => f.Length > 0).ToArray();
+            ushort member = 0;
+            return (mapping ?? string.Empty).Split(';').Select(f => f.Trim()).Where(f => ConvertString.ToUInt16(f, ref member)).ToArray();
         }
 
         /// <summary>
