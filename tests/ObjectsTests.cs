@@ -141,6 +141,13 @@ namespace Tests
                 ListViewItem alarms = Row(ob, "0x0102");
                 Assert.Equal("Alarms", alarms.SubItems[1].Text);
                 Assert.Equal("High", alarms.SubItems[2].Text);
+                using (var search = new ObjectSearchForm())
+                {
+                    search.Settings(cf.ObjectTypeInformation, cf.ObjectTypeDescription, cf.ObjectInstanceDataDefault, Get<Mapping>(ob, "_mapping"), root, null);
+                    Get<TextBox>(search, "tbPattern").Text = "room*";
+                    search.GetType().GetMethod("btnSearch_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { null, EventArgs.Empty });
+                    Assert.Same(root.Nodes[0], search.SearchList.Single().TreeNode);
+                }
             }
         }
 
@@ -239,6 +246,89 @@ namespace Tests
                 Pump(() => objects != null);
                 Assert.Equal(new[] { "0x1000 0x00000001", "0x2302 0x00000001" }, objects);
                 Assert.Equal(objects, info);
+            }
+        }
+        private static MemberInstanceData Mid(ushort type, uint uid, ushort member, object value, short enumType = 0, string enumText = null)
+        {
+            return new MemberInstanceData(type, uid, member, value, 0, 0, enumType, enumText, (ushort)0);
+        }
+
+        [Fact]
+        public void MappingNamesComeFromTheLanguageColumnThenTheApplicationColumnThenTheDevice()
+        {
+            string dir = NewDir(), objects = Path.Combine(dir, "objects.txt"), members = Path.Combine(dir, "members.txt");
+            File.WriteAllLines(objects, new[] { "#0x2302 0x1\t0x100\tHidden", "0x2302 0x1\t0x100\tTemp\t\t\tTemperatur\tTempérature", "0x2302 0x2\t0x100\tPressure" });
+            File.WriteAllLines(members, new[] { "0x2302\t0x100\tPV\t\t\tIstwert" });
+            var mapping = new Mapping
+            {
+                ObjectInstanceData = new ObjectInstanceData(new[] { Mid(0x2302, 3, 0x1100, "Flow") }, null),
+                ObjectTypeDescription = new ObjectTypeDescription(new[] { new MemberDescription(0x2302, 0x101, "Limit", 8, false, RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t.RCOV_NO, 0, 0) }, null)
+            };
+            string[] languages = { "-1|Default", "1|Français", "0|Deutsch" };
+            mapping.SetQuery(new[] { objects }, new[] { members }, null, languages, 1);
+            Assert.Equal("Température", mapping.QueryObjectName(new ObjectId("0x2302 0x1 0x1100"), false));
+            Assert.Equal("PV", mapping.QueryMemberName(0x2302, 0x100));
+            mapping.SetQuery(new[] { objects }, new[] { members }, null, languages, 0);
+            Assert.Equal("Temperatur", mapping.QueryObjectName(new ObjectId("0x2302 0x1 0x1100"), false));
+            Assert.Equal("Istwert", mapping.QueryMemberName(0x2302, 0x100));
+            Assert.Equal("Pressure", mapping.QueryObjectName(new ObjectId("0x2302 0x2"), false));
+            Assert.Equal("Flow", mapping.QueryObjectName(new ObjectId("0x2302 0x3"), false));
+            Assert.Equal("Limit", mapping.QueryMemberName(0x2302, 0x101));
+            Assert.Equal(string.Empty, mapping.QueryObjectName(new ObjectId("0x2302 0x4"), false));
+            Assert.Equal(string.Empty, mapping.QueryMemberName(0x2302, 0x102));
+        }
+
+        [Fact]
+        public void ValueTextsShowEnumerationsBitfieldsAndDimensions()
+        {
+            Assert.Equal("NULL", MemberInstanceDataAddress.GetValueText(float.NaN));
+            Assert.Equal("1", MemberInstanceDataAddress.GetValueText(true));
+            Assert.Equal("0 = Off" + Environment.NewLine + "1 = On", Mid(0x2304, 1, 0x100, 1, 2, "Off*On").PropertyText());
+            Assert.Equal("High = Passive" + Environment.NewLine + "Low = Active", Mid(0x2302, 1, 0x102, (ushort)2, 3, "High#Low").PropertyText());
+            Assert.Equal("21.5 °C", Mid(0x2302, 1, 0x100, 21.5f, 1, "°C").PropertyText());
+            Assert.Equal(EnumType.Unknown, MemberInstanceData.GetEnumType(9));
+        }
+
+        [Fact]
+        public void BuildNameGivesTheUnitAndObjectNamesThatMakeTheId()
+        {
+            ushort unit = CheckSum.Build("U1");
+            uint uid = ((uint)unit << 16) | CheckSum.Build("Temp");
+            var data = new ObjectInstanceData(new[] { Mid(0x1000, unit, 0x1100, "U1"), Mid(0x2302, uid, 0x1100, "Temp"), Mid(0x2302, uid + 1, 0x1100, "Temp") }, null);
+            Assert.Equal("U1/Temp", data.BuildName(new ObjectId(0x2302, uid)));
+            Assert.Equal(string.Empty, data.BuildName(new ObjectId(0x2302, uid + 1)));
+        }
+
+        [Fact]
+        public void DocumentationParsesTheTemplateAndTheMappingTexts()
+        {
+            string text;
+            Documentation.ParserFields[] fields = Documentation.ParseDocumentation("Text=%T (%N)\nColumn=Member|80\r\nColumn=Register|60|-|R$1|(\\d+)\nnoise", out text);
+            Assert.Equal("%T (%N)", text);
+            Assert.Equal(new[] { "Member", "Register" }, fields.Select(f => f.ColumnName));
+            Assert.Equal("60", fields[1].ColumnWidth);
+            Assert.Equal("-", fields[1].Default);
+            Assert.Equal("R40001", Documentation.Parser(fields[1].Pattern, fields[1].Ouptut, "x40001"));
+            Assert.Equal(string.Empty, Documentation.Parser(fields[1].Pattern, fields[1].Ouptut, "none"));
+            Assert.Equal("0x0100", Documentation.Parser(fields[0].Pattern, fields[0].Ouptut, "0x0100"));
+            Assert.Equal(new[] { "0x0100,40001", "0x0102, 40002" }, Documentation.ParseMapping("0x0100,40001; 0x0102, 40002;Text=x"));
+            Assert.Equal(new[] { "0x0102", "40002" }, Documentation.ParseMappingItems("0x0102, 40002"));
+        }
+
+        [Fact]
+        public void BitFieldDialogSetsTheCheckedBitsAndKeepsTheOthersAndTheType()
+        {
+            using (var form = new ChangeBitFieldItemForm { EnumerationText = "A#B", Value = (ushort)5 })
+            {
+                form.Show();
+                var bits = Get<CheckedListBox>(form, "clbValue");
+                Assert.True(bits.GetItemChecked(0));
+                Assert.False(bits.GetItemChecked(1));
+                bits.SetItemChecked(0, false);
+                bits.SetItemChecked(1, true);
+                form.DialogResult = DialogResult.OK;
+                form.Close();
+                Assert.Equal((ushort)6, form.Value);
             }
         }
     }
