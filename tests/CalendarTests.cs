@@ -1,5 +1,4 @@
 using RainbowData;
-using RainbowData.Objects;
 using RAINBOWCOMHANDLERLib;
 using RAINBOWOBJECTHANDLERSRVLib;
 using SeldeVia;
@@ -32,11 +31,18 @@ namespace Tests
             _obh.SetInterface(Com);
         }
 
-        public ObjectInstanceData Read()
+        /// <summary>
+        /// The device data as a host reads them, with the default instance data.
+        /// </summary>
+        public CacheFiles Read()
         {
-            object description = null, state = 0;
-            var oic = (IRainbowObjectInstanceDataCollection2)_obh.ReadObjectSecurity("", false, -1, ref description, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
-            return new ObjectInstanceData(Functions.GetObjectInstanceData(oic), null);
+            var cache = new CacheFiles { Online = true, ObjectTypeInformationFile = Path.Combine(Dir, "oti"), ObjectTypeDescriptionFile = Path.Combine(Dir, "otd"), ObjectInstanceDataFile = Path.Combine(Dir, "oid") };
+            cache.SetInterface(Com);
+            int result = -1;
+            cache.ControlFinished += (s, e) => result = e.Info;
+            cache.Read(true, true);
+            WaitFor(() => result == 0);
+            return cache;
         }
 
         public object Member(string id, int member)
@@ -95,7 +101,8 @@ namespace Tests
 
         public CalendarTests()
         {
-            _cals = new CalendarsControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = _sim.Read(), SecurityDescriptions = new[] { "0|Admin", "1|Service", "2|User" } };
+            CacheFiles cache = _sim.Read();
+            _cals = new CalendarsControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = cache.ObjectInstanceData, ObjectInstanceDataDefault = cache.ObjectInstanceDataDefault, SecurityDescriptions = new[] { "0|Admin", "1|Service", "2|User" } };
             _form.Controls.Add(_cals);
             _form.Show();
             _cals.Settings(-1, 0, -1);

@@ -22,7 +22,8 @@ namespace Tests
         [Fact]
         public void WeekIsShownASlotChangedOnTheDeviceAndSettingsSaved()
         {
-            var scheds = new SchedulersControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = _sim.Read(), SecurityDescriptions = new[] { "0|Admin", "1|Service" } };
+            CacheFiles cache = _sim.Read();
+            var scheds = new SchedulersControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = cache.ObjectInstanceData, ObjectInstanceDataDefault = cache.ObjectInstanceDataDefault, SecurityDescriptions = new[] { "0|Admin", "1|Service" } };
             _form.Controls.Add(scheds);
             _form.Show();
             scheds.Settings(-1, 0, -1);

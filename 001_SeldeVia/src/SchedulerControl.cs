@@ -378,18 +378,21 @@ namespace SeldeVia
 
         private void ctxWeek_Opening(object sender, CancelEventArgs e)
         {
-            bool writeable = Writeable && !Service;
             int selected = lvWeek.SelectedItems.Count;
-            mnuNew.Enabled = writeable;
-            mnuEdit.Enabled = writeable && selected == 1;
-            mnuDel.Enabled = writeable && selected > 0;
+            mnuNew.Enabled = Writeable;
+            mnuEdit.Enabled = Writeable && selected == 1;
+            mnuDel.Enabled = Writeable && selected > 0;
             mnuCalendar.Enabled = IsValid(Property.ObjectCal);
             mnuSettings.Enabled = !Service;
+            mnuSearchBrowser.Enabled = !Service;
         }
 
         private void mnuNew_Click(object sender, EventArgs e)
         {
-            EditRange(null);
+            if (Writeable)
+            {
+                EditRange(null);
+            }
         }
 
         private void mnuEdit_Click(object sender, EventArgs e)
@@ -402,6 +405,11 @@ namespace SeldeVia
 
         private void mnuDel_Click(object sender, EventArgs e)
         {
+            if (!Writeable)
+            {
+                return;
+            }
+
             var ranges = lvWeek.SelectedItems.Cast<ListViewItem>().Select(item => (RuleRange)item.Tag).ToList();
             foreach (RuleRange range in ranges)
             {
