@@ -280,6 +280,8 @@ namespace SeldeVia
         private void bgwRead_DoWork(object sender, DoWorkEventArgs e)
         {
             ObjectInstanceData data = ReadObject();
+            // Every value member has the value type, dimension and enumeration of the first.
+            _valueData = data?.Get(new ObjectId(Property.ObjectId, MemberValue));
             var days = new SchedulerDay[Days];
             for (int d = 0; d < Days; d++)
             {
@@ -291,7 +293,6 @@ namespace SeldeVia
                     if (!ReferenceEquals(time?.Value, null) && !ReferenceEquals(value, null))
                     {
                         rules.Add(new Rule { TimeBN = Convert.ToUInt32(time.Value), Value = Property.EvalValue(value.Value) });
-                        _valueData = value;
                     }
                 }
 
