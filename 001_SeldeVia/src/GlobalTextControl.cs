@@ -14,8 +14,8 @@ namespace SeldeVia
     using System.Text;
     using System.Windows.Forms;
 
-    using DataGridViewFiltering;
-    using DataGridViewSearchForm;
+    using static DataGridViewFiltering;
+    using static DataGridViewSearchForm;
 
     using RainbowData;
 
@@ -2081,7 +2081,7 @@ namespace SeldeVia
             {
                 if (DialogResult.Yes == MessageBox.Show("Overwrite global text with Excel working files?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
-                    Excel.Application excel = (Excel.Application)Activator.CreateInstance(Type.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
+                    Excel.Application excel = new Excel.Application();
                     excel.DisplayAlerts = false; // prevent save querys
                     Excel.Application app = excel;
                     Excel.Workbooks xbooks = app.Workbooks;
@@ -2092,11 +2092,11 @@ namespace SeldeVia
                         Excel.Workbook xbook = xbooks.Open(excelFile);
                         xbook.SaveAs(outfile, FileFormat: Excel.XlFileFormat.xlUnicodeText, ReadOnlyRecommended: Type.Missing, CreateBackup: Type.Missing, AccessMode: Excel.XlSaveAsAccessMode.xlNoChange);
                         xbook.Close();
-                        Marshal.FinalReleaseComObject(xbook);
+                        if (Marshal.IsComObject(xbook)) Marshal.FinalReleaseComObject(xbook);
                     }
                     app.Quit();
-                    Marshal.FinalReleaseComObject(xbooks);
-                    Marshal.FinalReleaseComObject(app);
+                    if (Marshal.IsComObject(xbooks)) Marshal.FinalReleaseComObject(xbooks);
+                    if (Marshal.IsComObject(app)) Marshal.FinalReleaseComObject(app);
                     this.Modified = false;
                     UpdateControl(true);
                     OnControlConfirm();
