@@ -10,7 +10,7 @@ using System.Globalization;
 
 namespace RainbowData
 {
-    public class WatchData
+    public partial class WatchData
     {
         private readonly List<WatchPage> lstPages = new List<WatchPage>();
         private readonly List<WatchItem> lstItems = new List<WatchItem>();
@@ -70,7 +70,7 @@ namespace RainbowData
                 this.lstItems.Add(wi);
             }
         }
-        internal WatchItem LookupItem(WatchItem wi)
+        public WatchItem LookupItem(WatchItem wi)
         {
             int iIndex = this.lstItems.IndexOf(wi);
             return iIndex < 0 ? null : this.lstItems[iIndex];
@@ -78,7 +78,7 @@ namespace RainbowData
 
         internal bool HasObject(ObjectId obj)
         {
-            return lstPages.Any(pg => pg.Items.Select(it => new ObjectId(it.ObjectId, -1)).Contains(obj));
+            return lstPages.Any(pg => pg.Items.Where(it => it.Item != null).Select(it => new ObjectId(it.Item.ObjectId, -1)).Contains(obj));
         }
 
         internal bool UpdateItem(WatchItem wiOld, WatchItem wiNew)
@@ -100,10 +100,10 @@ namespace RainbowData
                 {
                     for (int ix = 0; ix < wp.Items.Count; ix++)
                     {
-                        WatchItem wi = wp.Items[ix];
+                        WatchItem wi = wp.Items[ix].Item;
                         if (Object.ReferenceEquals(wi, wiOld))
                         {
-                            wp.Items[ix] = wiNew;
+                            wp.Items[ix].Item = wiNew;
                         }
                     }
                 }
@@ -164,10 +164,10 @@ namespace RainbowData
             return true;
         }
 
-        internal IEnumerable<WatchPage> GetVisblePages(int iSecLevel)
+        public List<WatchPage> GetVisblePages(int iSecLevel)
         {
             List<WatchPage> lstVis = new List<WatchPage>();
-            lstVis.AddRange(this.lstPages.Where(wp => wp.IsVisible(iSecLevel)));
+            lstVis.AddRange(this.AllPages.Where(wp => wp.IsVisible(iSecLevel)));
             return lstVis;
         }
 
@@ -203,12 +203,14 @@ namespace RainbowData
         internal WatchItemMap[] BuildMapping()
         {
             List<WatchItemMap> lstMap = new List<WatchItemMap>(this.lstItems.Count);
-            for (int ip = 0; ip < this.lstPages.Count; ip++)
+            List<WatchPage> pages = this.AllPages.ToList();
+            for (int ip = 0; ip < pages.Count; ip++)
             {
-                WatchPage pg = this.lstPages[ip];
+                WatchPage pg = pages[ip];
                 for (int ii = 0; ii < pg.Items.Count; ii++)
                 {
-                    WatchItem it = pg.Items[ii];
+                    WatchItem it = pg.Items[ii].Item;
+                    if (it == null) continue;
                     WatchItemMap wim = new WatchItemMap(it);
                     int iIndex = lstMap.IndexOf(wim);
                     if (iIndex >= 0)
@@ -225,7 +227,7 @@ namespace RainbowData
                     {
                         wim.PagesJSON.Add(pgw);
                     }
-                    if ((it.MappingCloud < 0) ? pg.MappingCloud : (it.MappingCloud > 0))
+                    if ((it.MappingCloud < 0) ? pg.MappingCloud > 0 : (it.MappingCloud > 0))
                     {
                         wim.PagesCloud.Add(pgw);
                     }
@@ -239,7 +241,7 @@ namespace RainbowData
             List<WatchCovMap> lstCOV = new List<WatchCovMap>(this.lstItems.Count);
             foreach (WatchPage pg in this.lstPages)
             {
-                foreach (WatchItem it in pg.Items)
+                foreach (WatchItem it in pg.Items.Select(i => i.Item).Where(i => i != null))
                 {
                     if (it.CovType != CovType.Trigger)
                     {
@@ -258,7 +260,7 @@ namespace RainbowData
                         float fCOV = it.COV;
                         if (float.IsNaN(fCOV))
                         {
-                            IRainbowMemberInstanceData rlm = ((IRainbowObjectInstanceDataCollection2)oOID).FindEx(it.ObjectId, (int)it.MemberRead, true);
+                            IRainbowMemberInstanceData rlm = ((IRainbowObjectInstanceDataCollection2)oOID).FindEx(it.ObjectId.Build(), (int)it.MemberRead, true);
                             if (!Object.ReferenceEquals(rlm, null))
                             {
                                 double dHL = rlm.HighLimit;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Xml;
 
@@ -12,19 +13,19 @@ namespace RainbowData
     /// <summary>
     /// This class stores one watch-item related informations.
     /// </summary>
-    internal class WatchItem : ICloneable
+    public partial class WatchItem : ICloneable
     {
         /// <summary>
         /// Marker written as the "key" attribute of the root element by Data; HasData and Create
         /// accept only text carrying exactly this value, so changing it makes earlier copied text
         /// unreadable.
         /// </summary>
-        private const string Key = "{38AD83F1-E34E-4ED1-ACB3-C81273AA8C96}";
+        internal const string Key = "{38AD83F1-E34E-4ED1-ACB3-C81273AA8C96}";
 
         /// <summary>
         /// The base object id.
         /// </summary>
-        public readonly string ObjectId = string.Empty;
+        public ObjectId ObjectId = new ObjectId(string.Empty);
 
         /// <summary>
         /// Mapping JSON
@@ -49,12 +50,12 @@ namespace RainbowData
         /// <summary>
         /// Read member of this object. "freevaluea", "freevalueb", etc.
         /// </summary>
-        public readonly ushort MemberRead = ushort.MaxValue;
+        public ushort MemberRead = ushort.MaxValue;
 
         /// <summary>
         /// Write member of this object. "freevaluea", "freevalueb", etc.
         /// </summary>
-        public readonly ushort MemberWrite = ushort.MaxValue;
+        public ushort MemberWrite = ushort.MaxValue;
 
         /// <summary>
         /// Value of the object read member
@@ -152,11 +153,57 @@ namespace RainbowData
         /// </summary>
         public bool Avail = true;
 
+        /// <summary>
+        /// Global text key of the enumeration texts; empty takes the texts from the device.
+        /// </summary>
+        public string EnumerationKey = string.Empty;
+
+        /// <summary>
+        /// Value format; empty takes the default format.
+        /// </summary>
+        public string FormatText = string.Empty;
+
+        /// <summary>
+        /// Change-of-value filter of the cloud mapping. NaN = default from the high limit.
+        /// </summary>
+        public float MappingCov = float.NaN;
+
+        /// <summary>
+        /// The value and the change-of-value count as shown.
+        /// </summary>
+        public string TextValue = string.Empty;
+        public string TextCov = string.Empty;
+
+        /// <summary>
+        /// High limit of the read member.
+        /// </summary>
+        public double UpperLimit = double.NaN;
+
+        /// <summary>
+        /// Writeable is set, but the device does not let this level write the member.
+        /// </summary>
+        public bool WriteError;
+
+        /// <summary>
+        /// The pages showing this item.
+        /// </summary>
+        public readonly List<WatchPage> ReferredPages = new List<WatchPage>();
+
+        /// <summary>
+        /// Number of change-of-value updates since the last reset.
+        /// </summary>
+        internal int CovCount;
+
+        public bool Writable { get { return Writeable; } set { Writeable = value; } }
+        public float Cov { get { return COV; } set { COV = value; } }
+        public int MappingJson { get { return MappingJSON; } set { MappingJSON = value; } }
+        public bool Valid { get { return IsValid; } }
+
         public WatchItem() { }
 
         public WatchItem(string objid, ushort memread, ushort memwrite)
         {
-            ObjectId = objid;
+            ObjectId = new ObjectId(objid);
             MemberRead = memread;
             MemberWrite = memwrite;
         }
@@ -166,16 +213,14 @@ namespace RainbowData
             // The member id is forced to ushort.MaxValue before Build, so the stored id does not
             // depend on the member the caller passed; members are kept only in MemberRead and
             // MemberWrite.
-            objid.MemberId = ushort.MaxValue;
-            ObjectId = objid.Build();
+            ObjectId = new ObjectId(objid) { MemberId = ushort.MaxValue };
             MemberRead = memread;
             MemberWrite = memwrite;
         }
 
         public WatchItem(ObjectId objid)
         {
-            objid.MemberId = ushort.MaxValue;
-            ObjectId = objid.Build();
+            ObjectId = new ObjectId(objid) { MemberId = ushort.MaxValue };
         }
 
         /// <summary>
@@ -189,7 +234,7 @@ namespace RainbowData
             // Without attributes only Text is taken from the node.
             if (item.Attributes == null) return;
             var attObjectId = item.Attributes["objectid"];
-            if (attObjectId != null) ObjectId = attObjectId.InnerText;
+            if (attObjectId != null) ObjectId = new ObjectId(attObjectId.InnerText);
             var attMemRead = item.Attributes["memread"];
             if (attMemRead != null) MemberRead = ConvertString.ToUInt16(attMemRead.InnerText);
             var attMemWrite = item.Attributes["memwrite"];
@@ -227,6 +272,12 @@ namespace RainbowData
             attMapCloud = item.Attributes["mapautocloud"];
             if (attMapCloud != null)
                 MappingAutoCloud = ConvertString.ToInt32(attMapCloud.InnerText) > 0;
+            var attEnumKey = item.Attributes["enumkey"];
+            if (attEnumKey != null) EnumerationKey = attEnumKey.InnerText;
+            var attFormat = item.Attributes["format"];
+            if (attFormat != null) FormatText = attFormat.InnerText;
+            var attMapCov = item.Attributes["mapcov"];
+            if (attMapCov != null) MappingCov = ConvertString.ToSingle(attMapCov.InnerText);
             var attText = item.Attributes["text"];
             if (attText != null) Text = attText.InnerText;
         }
@@ -237,7 +288,7 @@ namespace RainbowData
         /// </summary>
         public WatchItem(WatchItem wi)
         {
-            ObjectId = wi.ObjectId.Clone() as string;
+            ObjectId = new ObjectId(wi.ObjectId);
             MemberRead = wi.MemberRead;
             MemberWrite = wi.MemberWrite;
             Text = wi.Text.Clone() as string;
@@ -261,6 +312,10 @@ namespace RainbowData
             ValueRead = wi.ValueRead;
             ValueWrite = wi.ValueWrite;
             Avail = wi.Avail;
+            EnumerationKey = wi.EnumerationKey;
+            FormatText = wi.FormatText;
+            MappingCov = wi.MappingCov;
+            UpperLimit = wi.UpperLimit;
         }
 
         /// <summary>
@@ -275,7 +330,7 @@ namespace RainbowData
         {
             get
             {
-                var objId = new ObjectId(ObjectId);
+                var objId = ObjectId;
                 // Each member keeps its low 15 bits; read fills bits 0-14 and write bits 15-29.
                 // Example: read 0x0001, write 0x0002 gives 0x1 | (0x2 << 15) = 0x10001. Members
                 // differing only in bit 15 give the same name.
@@ -295,7 +350,7 @@ namespace RainbowData
         #region Functions
         public override string ToString()
         {
-            return ObjectId;
+            return ObjectId.ToString();
         }
 
         /// <summary>
@@ -306,7 +361,7 @@ namespace RainbowData
         {
             var wi = obj as WatchItem;
             return (!ReferenceEquals(wi, null) 
-                && ObjectId == wi.ObjectId 
+                && Equals(ObjectId, wi.ObjectId) 
                 && MemberRead == wi.MemberRead
                 && MemberWrite == wi.MemberWrite);
         }
@@ -316,7 +371,7 @@ namespace RainbowData
         /// </summary>
         public override int GetHashCode()
         {
-            return (ObjectId.GetHashCode() ^ MemberRead.GetHashCode() ^ MemberWrite.GetHashCode());
+            return (ObjectId.Type.GetHashCode() ^ ObjectId.UniqueId.GetHashCode() ^ MemberRead.GetHashCode() ^ MemberWrite.GetHashCode());
         }
         #endregion
 
@@ -326,6 +381,20 @@ namespace RainbowData
             return new WatchItem(this);
         }
         #endregion
+
+        /// <summary>
+        /// Clears the shown value text before the values are read again.
+        /// </summary>
+        public void InitItemValues()
+        {
+            TextValue = string.Empty;
+        }
+
+        public void CovReset()
+        {
+            CovCount = 0;
+        }
+
 
         /// <summary>
         /// Tells whether a string is text produced by Data. Null, empty, malformed XML or a wrong
@@ -407,7 +476,7 @@ namespace RainbowData
             if (item.Attributes != null)
             {
                 item.Attributes.Append(doc.CreateAttribute("objectid")).InnerText =
-                    ObjectId;
+                    ObjectId.Build();
                 item.Attributes.Append(doc.CreateAttribute("memread")).InnerText =
                     MemberRead.ToString(CultureInfo.InvariantCulture);
                 item.Attributes.Append(doc.CreateAttribute("memwrite")).InnerText =
@@ -427,6 +496,12 @@ namespace RainbowData
                     item.Attributes.Append(doc.CreateAttribute("comment")).InnerText = Comment;
                 if (!string.IsNullOrEmpty(Mapping))
                     item.Attributes.Append(doc.CreateAttribute("mapping")).InnerText = Mapping;
+                if (!string.IsNullOrEmpty(EnumerationKey))
+                    item.Attributes.Append(doc.CreateAttribute("enumkey")).InnerText = EnumerationKey;
+                if (!string.IsNullOrEmpty(FormatText))
+                    item.Attributes.Append(doc.CreateAttribute("format")).InnerText = FormatText;
+                if (!float.IsNaN(MappingCov))
+                    item.Attributes.Append(doc.CreateAttribute("mapcov")).InnerText = ConvertString.ToString(MappingCov);
                 if (MappingJSON >= 0)
                 {
                     item.Attributes.Append(doc.CreateAttribute("mapjson")).InnerText =

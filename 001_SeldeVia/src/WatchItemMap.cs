@@ -6,7 +6,7 @@ namespace RainbowData
     /// Links an item to the pages that map it for JSON and for cloud; equality follows the item's
     /// own Equals, so one entry exists per object and member pair.
     /// </summary>
-    internal class WatchItemMap
+    public class WatchItemMap
     {
         public readonly WatchItem Item;
         public List<Page> PagesJSON;
@@ -18,6 +18,18 @@ namespace RainbowData
             PagesJSON = new List<Page>();
             PagesCloud = new List<Page>();
         }
+
+        /// <summary>
+        /// The item with the levels that apply to it: its line's, else the page's.
+        /// </summary>
+        public WatchItemMap(WatchItem wi, int secLevel, int secRead, int secWrite) : this(wi)
+        {
+            SecLevelRead = secLevel < 0 ? secRead : secLevel;
+            SecLevelWrite = wi.SecLevelWrite < 0 ? secWrite : wi.SecLevelWrite;
+        }
+
+        public readonly int SecLevelRead = -1;
+        public readonly int SecLevelWrite = -1;
 
         public override bool Equals(object obj)
         {

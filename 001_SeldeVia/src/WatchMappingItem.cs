@@ -12,7 +12,7 @@ namespace RainbowData
 
         public WatchMappingItem(WatchItem wi)
         {
-            objectId = wi.ObjectId;
+            objectId = wi.ObjectId.ToString();
             name = wi.InstanceName;
         }
 

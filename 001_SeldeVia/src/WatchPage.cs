@@ -9,7 +9,7 @@ namespace RainbowData
     /// <summary>
     /// A complete 'watch' page. It is a set of values that change over time.
     /// </summary>
-    internal class WatchPage : ICloneable
+    public partial class WatchPage : ICloneable
     {
         /// <summary>
         /// Marker written as the root "key" attribute by Data; HasData and the string constructor
@@ -33,14 +33,66 @@ namespace RainbowData
         public int SecurityLevelRead { get; set; }
         public int SecurityLevelWrite { get; set; }
 
-        public bool MappingJSON { get; set; }
-        public bool MappingCloud { get; set; }
+        public bool MappingJSON { get { return MappingJson > 0; } set { MappingJson = value ? 1 : 0; } }
+        public int MappingJson { get; set; }
+        public int MappingCloud { get; set; }
         public bool MappingAutoJSON { get; set; }
         public bool MappingAutoCloud { get; set; }
         public float COV1 { get; set; }
         public float COV2 { get; set; }
 
-        public List<WatchItem> Items { get; set; }
+        public List<WatchPageItem> Items { get; set; }
+
+        /// <summary>
+        /// Page name, unique in the files; Names hold the older per-language names.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
+        /// The shown text: ObjectText evaluated by WatchData.
+        /// </summary>
+        public string TextName { get; set; }
+        public string ObjectText { get; set; }
+
+        /// <summary>
+        /// "object" or "language", after the kind of ObjectText.
+        /// </summary>
+        public string Description { get; set; }
+
+        /// <summary>
+        /// Name of the file data holding the page.
+        /// </summary>
+        public string FileData { get; set; }
+
+        public bool Root { get; set; }
+        public string Home { get; set; }
+
+        /// <summary>
+        /// HMI page or view node; 0 = none.
+        /// </summary>
+        public int Hmi { get; set; }
+
+        /// <summary>
+        /// An inherited page shows the object that the link to it names, not its own.
+        /// </summary>
+        public bool Inherited { get; set; }
+        public ObjectId InheritObjectId { get; set; }
+        public ObjectId ObjectId { get; set; }
+        public ObjectId EnableObjectId { get; set; }
+
+        /// <summary>
+        /// The page is reached in the navigation tree.
+        /// </summary>
+        public bool Exists { get; set; }
+
+        /// <summary>
+        /// The WatchData the page was copied from, to tell a move from a copy.
+        /// </summary>
+        public Guid Instance { get; set; }
+
+        public int SecurityLevel { get { return SecurityLevelRead; } set { SecurityLevelRead = value; } }
+        public float Cov1 { get { return COV1; } set { COV1 = value; } }
+        public float Cov2 { get { return COV2; } set { COV2 = value; } }
         #endregion
 
         #region Construction
@@ -48,7 +100,7 @@ namespace RainbowData
         {
             id = ++_iPageCnt;
             MappingJSON = true;
-            MappingCloud = true;
+            MappingCloud = 1;
             MappingAutoJSON = false;
             MappingAutoCloud = true;
             SecurityLevelRead = -1;
@@ -57,7 +109,8 @@ namespace RainbowData
             COV2 = 0.1f;
             ColumnWidths = string.Empty;
             Names = null;
-            Items = new List<WatchItem>();
+            Items = new List<WatchPageItem>();
+            ObjectText = string.Empty;
         }
 
         public WatchPage(WatchPage wp)
@@ -77,6 +130,7 @@ namespace RainbowData
             // Items are copied deeply, so edits to the copy do not change the original page's
             // items.
             Items = CloneItems(wp.Items).ToList();
+            CopyNewer(wp);
         }
 
         /// <summary>
@@ -104,9 +158,43 @@ namespace RainbowData
         #endregion
 
         #region Functions
-        private static IEnumerable<WatchItem> CloneItems(IEnumerable<WatchItem> items)
+        private static IEnumerable<WatchPageItem> CloneItems(IEnumerable<WatchPageItem> items)
         {
-            return items.Select(wi => new WatchItem(wi));
+            return items.Select(wi => new WatchPageItem(wi));
+        }
+
+        private void CopyNewer(WatchPage wp)
+        {
+            Name = wp.Name;
+            TextName = wp.TextName;
+            ObjectText = wp.ObjectText;
+            Description = wp.Description;
+            FileData = wp.FileData;
+            Root = wp.Root;
+            Home = wp.Home;
+            Hmi = wp.Hmi;
+            Inherited = wp.Inherited;
+            InheritObjectId = wp.InheritObjectId;
+            ObjectId = wp.ObjectId;
+            EnableObjectId = wp.EnableObjectId;
+            Instance = wp.Instance;
+        }
+
+        /// <summary>
+        /// Takes the settings of wp, keeping this page's items.
+        /// </summary>
+        public void Copy(WatchPage wp)
+        {
+            Names = wp.Names;
+            SecurityLevelRead = wp.SecurityLevelRead;
+            SecurityLevelWrite = wp.SecurityLevelWrite;
+            MappingJson = wp.MappingJson;
+            MappingCloud = wp.MappingCloud;
+            MappingAutoJSON = wp.MappingAutoJSON;
+            MappingAutoCloud = wp.MappingAutoCloud;
+            COV1 = wp.COV1;
+            COV2 = wp.COV2;
+            CopyNewer(wp);
         }
 
         public bool IsVisible(int iCurSecLevel)
@@ -121,7 +209,7 @@ namespace RainbowData
         {
             // Names entries have the form "language|text"; the text of the first entry is shown,
             // whatever its language.
-            var strDefault = "Page";
+            var strDefault = string.IsNullOrEmpty(Name) ? "Page" : Name;
             if (!ReferenceEquals(Names, null) && (Names.Length > 0))
             {
                 var sect = Names[0].Split('|');
@@ -245,6 +333,15 @@ namespace RainbowData
         {
             if (page.Attributes != null)
             {
+                var att = new Dictionary<string, object>
+                {
+                    { "name", Name }, { "text", ObjectText }, { "description", Description }, { "filedata", FileData },
+                    { "home", Home }, { "object", ObjectId }, { "enable", EnableObjectId }, { "inherit", InheritObjectId },
+                    { "root", Root ? "1" : null }, { "inherited", Inherited ? "1" : null }, { "hmi", Hmi > 0 ? (object)Hmi : null },
+                    { "instance", Instance == Guid.Empty ? null : (object)Instance }
+                };
+                foreach (var a in att.Where(a => !ReferenceEquals(a.Value, null) && a.Value.ToString().Length > 0))
+                    page.Attributes.Append(doc.CreateAttribute(a.Key)).InnerText = a.Value.ToString();
                 page.Attributes.Append(doc.CreateAttribute("seclevelread")).InnerText =
                             SecurityLevelRead.ToString(CultureInfo.InvariantCulture);
                 page.Attributes.Append(doc.CreateAttribute("seclevelwrite")).InnerText =
@@ -256,11 +353,11 @@ namespace RainbowData
                 // Written through the float formatter, while Load reads these with
                 // ConvertString.ToInt32.
                 page.Attributes.Append(doc.CreateAttribute("mapjson")).InnerText =
-                            ConvertString.ToString(MappingJSON ? 1f : 0f);
+                            ConvertString.ToString((float)MappingJson);
                 page.Attributes.Append(doc.CreateAttribute("mapautojson")).InnerText =
                             (MappingAutoJSON ? 1 : 0).ToString(CultureInfo.InvariantCulture);
                 page.Attributes.Append(doc.CreateAttribute("mapcloud")).InnerText =
-                            ConvertString.ToString(MappingCloud ? 1f : 0f);
+                            ConvertString.ToString((float)MappingCloud);
                 page.Attributes.Append(doc.CreateAttribute("mapautocloud")).InnerText =
                             (MappingAutoCloud ? 1 : 0).ToString(CultureInfo.InvariantCulture);
                 if (!ReferenceEquals(Names, null))
@@ -295,15 +392,28 @@ namespace RainbowData
         {
             if (page.Attributes != null)
             {
+                Func<string, string> att = n => page.Attributes[n] == null ? null : page.Attributes[n].InnerText;
+                Name = att("name");
+                ObjectText = att("text") ?? string.Empty;
+                Description = att("description");
+                FileData = att("filedata");
+                Home = att("home");
+                ObjectId = att("object") == null ? null : new ObjectId(att("object"));
+                EnableObjectId = att("enable") == null ? null : new ObjectId(att("enable"));
+                InheritObjectId = att("inherit") == null ? null : new ObjectId(att("inherit"));
+                Root = att("root") == "1";
+                Inherited = att("inherited") == "1";
+                Hmi = ConvertString.ToInt32(att("hmi") ?? "0");
+                Instance = att("instance") == null ? Guid.Empty : new Guid(att("instance"));
                 var attMapJson = page.Attributes["mapjson"];
                 if (attMapJson != null)
-                    MappingJSON = ConvertString.ToInt32(attMapJson.InnerText) > 0;
+                    MappingJson = ConvertString.ToInt32(attMapJson.InnerText);
                 attMapJson = page.Attributes["mapautojson"];
                 if (attMapJson != null)
                     MappingAutoJSON = ConvertString.ToInt32(attMapJson.InnerText) > 0;
                 var attMapCloud = page.Attributes["mapcloud"];
                 if (attMapCloud != null)
-                    MappingCloud = ConvertString.ToInt32(attMapCloud.InnerText) > 0;
+                    MappingCloud = ConvertString.ToInt32(attMapCloud.InnerText);
                 attMapCloud = page.Attributes["mapautocloud"];
                 if (attMapCloud != null)
                     MappingAutoCloud = ConvertString.ToInt32(attMapCloud.InnerText) > 0;
@@ -352,26 +462,147 @@ namespace RainbowData
                 {
                     // Items are replaced only when the node list is not null; an empty list still
                     // clears the page.
-                    Items = new List<WatchItem>(nodes.Count);
+                    Items = new List<WatchPageItem>(nodes.Count);
 
                     foreach (XmlNode node in nodes)
                     {
-                        var wi = new WatchItem(node);
+                        var wpi = new WatchPageItem(node);
+                        var wi = wpi.Item;
                         // IndexOf uses WatchItem.Equals, so pages share one instance per object id
                         // and member pair, and settings of the first loaded copy win.
-                        var idx = lstAllItems.IndexOf(wi);
+                        var idx = ReferenceEquals(wi, null) ? -1 : lstAllItems.IndexOf(wi);
                         if (idx >= 0)
                         {
-                            wi = lstAllItems[idx];
+                            wpi.Item = lstAllItems[idx];
                         }
-                        else
+                        else if (!ReferenceEquals(wi, null))
                         {
                             lstAllItems.Add(wi);
                         }
-                        Items.Add(wi);
+                        Items.Add(wpi);
                     }
                 }
             }
         }
+            #region Newer members
+        /// <summary>
+        /// Next free item id of this page.
+        /// </summary>
+        public int NewItemId { get { return Items.Count == 0 ? 1 : Items.Max(i => i.Id) + 1; } }
+
+        /// <summary>
+        /// Units named by the object ids of the items (unit id and name).
+        /// </summary>
+        public IEnumerable<KeyValuePair<ushort, string>> ItemUnits
+        {
+            get
+            {
+                return ItemObjectIds.Where(id => id.Type >= RainbowData.ObjectId.TypeUnit)
+                    .Select(id => new KeyValuePair<ushort, string>(id.Unit.Item1, id.Unit.Item2));
+            }
+        }
+
+        private IEnumerable<ObjectId> ItemObjectIds
+        {
+            get
+            {
+                return Items.Select(i => i.Item != null ? i.Item.ObjectId : i.Text != null ? i.Text.ObjectId : null)
+                    .Where(RainbowData.ObjectId.IsValid);
+            }
+        }
+
+        /// <summary>
+        /// Moves the objects of unit source to the unit destination (id and name).
+        /// </summary>
+        public void ReplaceUnit(ushort source, Tuple<ushort, string> destination)
+        {
+            foreach (var id in ItemObjectIds.Where(id => id.Type >= RainbowData.ObjectId.TypeUnit && id.Unit.Item1 == source).ToList())
+                id.ReplaceUnit(destination.Item1, destination.Item2);
+        }
+
+        public bool HasItem(WatchPageItem wpi)
+        {
+            return Items.Contains(wpi);
+        }
+
+        /// <summary>
+        /// The item of this page equal to wi, or null.
+        /// </summary>
+        public WatchItem LookupItem(WatchItem wi)
+        {
+            return Items.Select(i => i.Item).FirstOrDefault(i => !ReferenceEquals(i, null) && i.Equals(wi));
+        }
+
+        /// <summary>
+        /// Clears the change-of-value counts of the items before they are registered again.
+        /// </summary>
+        public void InitCovValues()
+        {
+            foreach (var wi in Items.Select(i => i.Item).Where(i => !ReferenceEquals(i, null)))
+            {
+                wi.CovReset();
+                wi.TextCov = wi.CovType != CovType.None ? "-" : string.Empty;
+            }
+        }
+
+        /// <summary>
+        /// One entry per object to register for change-of-value updates; inherited pages register
+        /// the inherited object. Items of type Events are read on demand and are left out.
+        /// </summary>
+        public IEnumerable<WatchCovMap> GetCovMap(ObjectId inherit)
+        {
+            var map = new List<WatchCovMap>();
+            foreach (var wpi in Items.Where(i => i.Avail && !ReferenceEquals(i.Item, null) && i.Item.CovType != CovType.Events))
+            {
+                var objid = Inherited && RainbowData.ObjectId.IsValid(inherit) ? inherit : wpi.Item.ObjectId;
+                var cov = new WatchCovMap(objid, this, wpi.Item);
+                var i = map.IndexOf(cov);
+                if (i < 0)
+                    map.Add(cov);
+                else
+                {
+                    map[i].COV1 = Math.Min(map[i].COV1, cov.COV1);
+                    map[i].COV2 = Math.Min(map[i].COV2, cov.COV2);
+                }
+            }
+            return map;
+        }
+
+        /// <summary>
+        /// Tells whether the text holds pages other than the page named name.
+        /// </summary>
+        public static bool HasData(string strData, string name)
+        {
+            return Parse(strData).Any(wp => !string.Equals(wp.Name, name));
+        }
+
+        /// <summary>
+        /// The first page of the text, or null.
+        /// </summary>
+        public static WatchPage Create(string strData)
+        {
+            return Parse(strData).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// The pages of clipboard text; text that holds no pages gives an empty list.
+        /// </summary>
+        private static List<WatchPage> Parse(string strData)
+        {
+            var pages = new List<WatchPage>();
+            if (!HasData(strData))
+                return pages;
+            var doc = new XmlDocument();
+            doc.LoadXml(strData);
+            var items = new List<WatchItem>();
+            foreach (XmlNode node in doc.DocumentElement.SelectNodes("page"))
+            {
+                var wp = new WatchPage();
+                wp.Load(node, items);
+                pages.Add(wp);
+            }
+            return pages;
+        }
+        #endregion
     }
 }

@@ -1,0 +1,65 @@
+using System.Linq;
+using RainbowData;
+using Xunit;
+
+namespace Tests
+{
+    public class WatchTests
+    {
+        private static WatchPageItem ItemLine(string id, ushort member)
+        {
+            var oid = new ObjectId(id);
+            return new WatchPageItem
+            {
+                Id = 3,
+                ObjectText = "%T - %N",
+                Description = "object",
+                Comment = "supply",
+                SecLevel = 2,
+                Page = "Boiler",
+                Item = new WatchItem(oid, member, member) { Writable = true, Cov = 0.5f, FormatText = "0.0 +", Mapping = "T1" }
+            };
+        }
+
+        [Fact]
+        public void PageItemRoundTripsThroughClipboardText()
+        {
+            var data = ItemLine("0x2302 0x000058BC", 0x100).GetData();
+            Assert.True(WatchPageItem.HasData(data));
+            Assert.False(WatchText.HasData(data));
+            var copy = WatchPageItem.Create(data);
+            Assert.Equal(new object[] { 3, "%T - %N", "object", "supply", 2, "Boiler" },
+                new object[] { copy.Id, copy.ObjectText, copy.Description, copy.Comment, copy.SecLevel, copy.Page });
+            Assert.Equal("0x2302 0x000058BC", copy.Item.ObjectId.Build());
+            Assert.Equal(new object[] { (ushort)0x100, true, 0.5f, "0.0 +", "T1" },
+                new object[] { copy.Item.MemberRead, copy.Item.Writable, copy.Item.Cov, copy.Item.FormatText, copy.Item.Mapping });
+
+            var text = new WatchPageItem { ObjectText = "Heating", Text = new WatchText { ObjectId = new ObjectId("0x2302 0x000058BC") } };
+            Assert.True(WatchText.HasData(text.GetData()));
+            Assert.Equal("0x2302 0x000058BC", WatchPageItem.Create(text.GetData()).Text.ObjectId.Build());
+            Assert.Null(WatchPageItem.Create("0x2302 0x000058BC"));
+        }
+
+        [Fact]
+        public void PageRoundTripsThroughClipboardTextAndSharesEqualItems()
+        {
+            var wp = new WatchPage { Name = "Boiler", ObjectText = "Boiler %T", Home = "Root", Inherited = true, Hmi = 7, SecurityLevel = 1 };
+            wp.Items.Add(ItemLine("0x2302 0x000058BC", 0x100));
+            wp.Items.Add(ItemLine("0x2302 0x000058BC", 0x100));
+            wp.Items.Add(new WatchPageItem(new WatchPage { Name = "Pump", ObjectText = "Pump" }) { Id = 5 });
+
+            var data = wp.Data;
+            Assert.True(WatchPage.HasData(data, "Root"));
+            Assert.False(WatchPage.HasData(data, "Boiler"));
+            Assert.False(WatchPage.HasData(ItemLine("0x2302 0x000058BC", 0x100).GetData(), null));
+            var copy = WatchPage.Create(data);
+            Assert.Equal(new object[] { "Boiler", "Boiler %T", "Root", true, 7, 1 },
+                new object[] { copy.Name, copy.ObjectText, copy.Home, copy.Inherited, copy.Hmi, copy.SecurityLevel });
+            Assert.Equal(3, copy.Items.Count);
+            Assert.Same(copy.Items[0].Item, copy.Items[1].Item);
+            Assert.Equal("Pump", copy.Items[2].Page);
+            Assert.NotNull(copy.Items[2].Text);
+            Assert.Equal(6, copy.NewItemId);
+        }
+    }
+}
