@@ -380,7 +380,7 @@ namespace RainbowData
                             map.MappingLength += strNetLine.Length;
 
                             string strAutoMap = bAuto ? (" (" + wim.Item.Mapping + ")") : string.Empty;
-                            string strLine = wim.Item.ObjectId + '\t' +
+                            string strLine = wim.Item.ObjectId.ToString() + '\t' +
                                              string.Format("0x{0:X04}", (ushort)0x8130) + '\t' +
                                              strMap + strAutoMap + '\t' +
                                              strNetLine;
@@ -461,7 +461,7 @@ namespace RainbowData
                             map.MappingLength += strCOV.Length;
 
                             string strAutoMap = bAuto ? (" (" + wim.Item.Mapping + ")") : string.Empty;
-                            string strLine =  wim.Item.ObjectId + '\t' +
+                            string strLine =  wim.Item.ObjectId.ToString() + '\t' +
                                              string.Format("0x{0:X04}", (ushort)0x8140) + '\t' +
                                              strMap + strAutoMap + '\t' +
                                              strCOV;

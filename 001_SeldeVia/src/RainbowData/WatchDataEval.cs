@@ -55,9 +55,8 @@ namespace RainbowData
         /// </summary>
         public void SetGlobalText()
         {
-            var content = ReferenceEquals(GlobalText.TextFiles, null) ? null : GlobalText.ReadFile(GlobalText.TextFiles);
-            var all = new[] { content }.Concat(_fileData.Select(f => f.Languages.Content)).Where(c => !ReferenceEquals(c, null));
-            GlobalText.Content = GlobalText.MergeContent(all);
+            var all = new[] { GlobalText.ReadFile(GlobalText.TextFiles).Item1 }.Concat(_fileData.Select(f => f.Languages.Content));
+            GlobalText.Content = GlobalText.MergeContent(all.Where(c => !ReferenceEquals(c, null))).Item1;
         }
 
         /// <summary>
@@ -67,7 +66,7 @@ namespace RainbowData
         {
             text = text ?? string.Empty;
             foreach (var key in GlobalText.GetKeysFromText(text))
-                text = text.Replace(GlobalText.CreateGlobalKey(key), GlobalText.GetText(key, Language));
+                text = text.Replace(GlobalText.CreateGlobalKey(key), TextOf(key));
             if (!ObjectId.IsValid(id))
                 return text;
             if (text.Contains(ObjectName) && !ReferenceEquals(oid, null))
@@ -82,6 +81,20 @@ namespace RainbowData
                 text = text.Replace(MemberName, e.Name);
             }
             return text;
+        }
+
+        /// <summary>
+        /// The text of a key in the current language: the catalog's columns after key and comment
+        /// follow the language descriptions; an empty text falls back to the first language.
+        /// </summary>
+        private string TextOf(string key)
+        {
+            string[] row;
+            if (!GlobalText.HasKey(key) || !GlobalText.Content.TryGetValue(key, out row))
+                return GlobalText.CreateGlobalKey(key);
+            var langs = (GlobalText.LanguageDescriptions ?? new string[0]).Select(l => l.Split('|')[0].ToInt32()).ToList();
+            var column = 2 + Math.Max(0, langs.IndexOf(Language));
+            return column < row.Length && !string.IsNullOrEmpty(row[column]) ? row[column] : row.Length > 2 ? row[2] : key;
         }
 
         private static ObjectId Resolve(WatchPage wp, ObjectId own, ObjectId inherit)

@@ -93,7 +93,7 @@ namespace RainbowData
         public string Name { get; private set; }
         public string Path { get; private set; }
         public int Override { get; private set; }
-        public bool EditMode { get; private set; }
+        public bool EditMode { get; internal set; }
         public List<WatchPage> Pages { get; private set; }
         public WatchFormat Format { get; private set; }
         public int MappingJson { get; set; }
@@ -122,7 +122,7 @@ namespace RainbowData
             Pages.Clear();
             _items.Clear();
             if (!File.Exists(Path))
-                return false;
+                return EnsureRoot();
             var doc = new XmlDocument { XmlResolver = null };
             doc.Load(Path);
             var root = doc.DocumentElement;
@@ -145,7 +145,17 @@ namespace RainbowData
                 n => n.SelectNodes("value").Cast<XmlNode>().Select(v => v.InnerText).ToArray());
             Languages.Content = texts.Count > 0 ? texts : null;
             Languages.Modified = false;
-            return true;
+            return EnsureRoot() || true;
+        }
+
+        /// <summary>
+        /// The main file always has a root page, where the navigation starts. Returns false.
+        /// </summary>
+        private bool EnsureRoot()
+        {
+            if (IsMain() && !Pages.Any(p => p.Root))
+                AddPage(new WatchPage { Name = HasPage("Root") ? NewPageName("Root") : "Root", ObjectText = "Root", Root = true }, 0);
+            return false;
         }
 
         public bool Save()
