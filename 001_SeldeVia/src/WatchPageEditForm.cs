@@ -256,7 +256,7 @@ namespace SeldeVia
             }
 
             wp.MappingJSON = MappingJSON;
-            wp.MappingCloud = MappingCloud;
+            wp.MappingCloud = MappingCloud ? 1 : 0;
             wp.MappingAutoJSON = MappingAutoJSON;
             wp.MappingAutoCloud = MappingAutoCloud;
             wp.COV1 = COV1;

@@ -117,7 +117,7 @@ namespace SeldeVia
             get { return UpdateItem(); }
             set
             {
-                lblObjectId.Text = value.ObjectId;       
+                lblObjectId.Text = value.ObjectId.ToString();
                 tbComment.Text = value.Comment;         
                 tbMapAuto.Text = value.MappingName;      
                 tbMapDef.Text = value.Mapping.ToUpper(); // IMPORTANT for correct CompareTo() !!!!
