@@ -68,7 +68,7 @@ namespace RainbowData
             foreach (var key in GlobalText.GetKeysFromText(text))
                 text = text.Replace(GlobalText.CreateGlobalKey(key), TextOf(key));
             if (!ObjectId.IsValid(id))
-                return text;
+                return text.Replace(ObjectName, string.Empty).Replace(MemberName, string.Empty).Trim();
             if (text.Contains(ObjectName) && !ReferenceEquals(oid, null))
                 text = text.Replace(ObjectName, oid.BuildName(id));
             if (text.Contains(MemberName))
