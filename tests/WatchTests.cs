@@ -61,5 +61,47 @@ namespace Tests
             Assert.NotNull(copy.Items[2].Text);
             Assert.Equal(6, copy.NewItemId);
         }
+            [Fact]
+        public void DefaultFormatFollowsEnumTypeDataTypeAndHighLimitThresholds()
+        {
+            var data = new WatchData();
+            var format = new WatchFormat();
+            Assert.Equal("+", data.GetDefaultFormat(new WatchItem { EnumType = EnumType.Enumeration }, null, null, null));
+            Assert.Equal(format.ValueDimension0, data.GetDefaultFormat(new WatchItem { EnumType = EnumType.Value, UpperLimit = 5 }, null, null, null));
+            Assert.Equal(format.Value1, data.GetDefaultFormat(new WatchItem { UpperLimit = 10 }, null, null, null));
+            Assert.Equal(format.Value3, data.GetDefaultFormat(new WatchItem { UpperLimit = -5000 }, null, null, null));
+            Assert.Equal("0.0 +", data.GetFormat(new WatchItem { FormatText = "0.0 +", UpperLimit = 5 }, null, null, null));
+            Assert.Equal("21.3 °C", Functions.EvalPrintValue(21.25, EnumType.Value, "°C", MDT_DATATYPES.MDT_UNKNOWN, format.ValueDimension1));
+        }
+
+        [Fact]
+        public void FilesKeepPagesAndLinksAndLowerOverrideHidesPages()
+        {
+            var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "watch" + System.Guid.NewGuid().ToString("N"));
+            var common = System.IO.Path.Combine(dir, "common");
+            System.IO.Directory.CreateDirectory(common);
+            var data = new WatchData();
+            data.InitFileData(WatchData.GetFiles(dir, common, null, false), null);
+            var main = data.GetMainFileData();
+            Assert.False(main.Load());
+            Assert.Equal("Root", data.RootPage.Name);
+            var pump = new WatchPage { Name = main.NewPageName(), ObjectText = "Pump" };
+            main.AddPage(pump, -1);
+            data.RootPage.Items.Add(new WatchPageItem(pump) { Id = 1 });
+            Assert.True(main.Save());
+            System.IO.File.Copy(main.Path, System.IO.Path.Combine(common, "Shared" + WatchFile.Extension));
+
+            data = new WatchData();
+            data.InitFileData(WatchData.GetFiles(dir, common, null, false), null);
+            data.FileData.ForEach(f => f.Load());
+            Assert.Equal(new[] { "Project", "Shared" }, data.FileData.Select(f => f.Name));
+            Assert.Same(data.FileData[0].GetPage("Page1"), data.GetPage("Page1"));
+            Assert.Equal(new[] { "Root" }, data.GetReferences("Page1").Select(p => p.Name));
+            var path = WatchData.NameFromPathObject(WatchData.BuildPath("Root/Boiler|0x2302 0x00000001", "Page1|0x2304 0x00000001"));
+            Assert.Equal("Page1", path.Item1);
+            Assert.Equal("0x2304 0x00000001", path.Item2.Build());
+            data.ReplacePageLink("Page1", "Pump", "Project");
+            Assert.Equal("Pump", data.RootPage.Items[0].Page);
+        }
     }
 }
