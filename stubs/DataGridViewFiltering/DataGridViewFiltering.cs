@@ -22,23 +22,16 @@ public static class DataGridViewFiltering
         {
             return;
         }
-        var box = new TextBox { Text = cell.Filter, Bounds = dgv.GetCellDisplayRectangle(column, -1, false) };
-        box.KeyDown += (s, e) =>
+        var box = new FilterBox { Text = cell.Filter, Bounds = dgv.GetCellDisplayRectangle(column, -1, false) };
+        Action commit = () =>
         {
-            if (e.KeyCode == Keys.Escape)
+            if (box.Parent == null)
             {
-                box.Text = cell.Filter;
+                return;
             }
-            if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Enter)
-            {
-                e.SuppressKeyPress = true;
-                dgv.Focus();
-            }
-        };
-        box.Leave += (s, e) =>
-        {
             dgv.Controls.Remove(box);
             dgv.BeginInvoke(new Action(box.Dispose));
+            dgv.Focus();
             if (cell.Filter != box.Text.Trim())
             {
                 cell.Filter = box.Text.Trim();
@@ -54,6 +47,19 @@ public static class DataGridViewFiltering
                 }
             }
         };
+        box.KeyDown += (s, e) =>
+        {
+            if (e.KeyCode == Keys.Escape)
+            {
+                box.Text = cell.Filter;
+            }
+            if (e.KeyCode == Keys.Escape || e.KeyCode == Keys.Enter)
+            {
+                e.SuppressKeyPress = true;
+                commit();
+            }
+        };
+        box.Leave += (s, e) => commit();
         dgv.Controls.Add(box);
         box.Focus();
     }
@@ -107,6 +113,17 @@ public static class DataGridViewFiltering
             {
                 row.Visible = filters.All(x => x.Regex.IsMatch(Convert.ToString(row.Cells[x.Index].Value)));
             }
+        }
+    }
+
+    /// <summary>
+    /// The input box of DefineFilter; it takes Enter and Escape before the grid does.
+    /// </summary>
+    class FilterBox : TextBox
+    {
+        protected override bool IsInputKey(Keys keyData)
+        {
+            return keyData == Keys.Enter || keyData == Keys.Escape || base.IsInputKey(keyData);
         }
     }
 

@@ -53,14 +53,14 @@ public class DataGridViewSearchForm : Form
     public List<DataGridViewCell> SearchList { get; private set; } = new List<DataGridViewCell>();
 
     /// <summary>
-    /// Offers the columns of the grid to search in, the current one selected.
+    /// Offers the columns of the grid to search in, all of them selected.
     /// </summary>
     public void Settings(DataGridView dgv)
     {
         _column.Items.Clear();
         _column.Items.Add("(all columns)");
         _column.Items.AddRange(dgv.Columns.Cast<DataGridViewColumn>().Select(c => c.HeaderText).ToArray());
-        _column.SelectedIndex = dgv.CurrentCell == null ? 0 : dgv.CurrentCell.ColumnIndex + 1;
+        _column.SelectedIndex = 0;
     }
 
     void Find()
