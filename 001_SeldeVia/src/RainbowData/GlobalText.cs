@@ -4,7 +4,6 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using System.Text.RegularExpressions;
-using SeldeVia;
 
 namespace RainbowData
 {
@@ -136,7 +135,7 @@ namespace RainbowData
         private static Dictionary<string, string[]> ReadContent(string file)
         {
             // quoted cells come back with their quotes doubled
-            var csv = new CSV { Delimiter = "\t", Quotes = "\"", Comment = string.Empty };
+            var csv = new Csv { Delimiter = "\t", Quotes = "\"", Comment = string.Empty };
             var content = new Dictionary<string, string[]>();
             int length = 0;
             foreach (var line in File.ReadLines(file))
