@@ -315,7 +315,7 @@ namespace RainbowData
             return unchecked((uint)Convert.ToInt32(value, CultureInfo.InvariantCulture));
         }
 
-        public static string ToStringNull(object value)
+        public static string ToStringNull(this object value)
         {
             return ReferenceEquals(value, null) ? null : value.ToString();
         }

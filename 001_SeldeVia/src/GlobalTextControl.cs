@@ -1117,8 +1117,8 @@ namespace SeldeVia
                 string[] text = tmp[0].Split('\t');
                 if (text.Length >= 3 && text[0] == this.Text)
                 {
-                    ConvertString.ToInt32(text[1], out xsize);
-                    ConvertString.ToInt32(text[2], out ysize);
+                    ConvertString.ToInt32(text[1], ref xsize);
+                    ConvertString.ToInt32(text[2], ref ysize);
                     int lmt = ysize >= 0 ? ysize : tmp.Length - 1;
                     lines.Capacity = tmp.Length;
                     for (int i = 1; i < tmp.Length && i <= lmt; i++)
