@@ -56,6 +56,16 @@ namespace Tests
             return form;
         }
 
+        /// <summary>
+        /// Picks the language in the language dialog and presses OK.
+        /// </summary>
+        private static void Language(Form form, string name)
+        {
+            var cb = Get<ComboBox>(form, "cbLanguage");
+            cb.SelectedIndex = cb.FindStringExact(name);
+            form.DialogResult = DialogResult.OK;
+        }
+
         [Fact]
         public void CatalogTakesANewKeyAndLanguageAndReloadsWhatWasSaved()
         {
@@ -92,13 +102,6 @@ namespace Tests
                 Assert.Equal(new[] { "K1", "first", "Salut" }, ctl.GetContent("K1"));
                 Assert.Equal(new[] { "K2", "Comment", "K2" }, ctl.GetContent("K2"));
             }
-        }
-
-        private static void Language(Form form, string name)
-        {
-            var cb = Get<ComboBox>(form, "cbLanguage");
-            cb.SelectedIndex = cb.FindStringExact(name);
-            form.DialogResult = DialogResult.OK;
         }
 
         [Fact]
