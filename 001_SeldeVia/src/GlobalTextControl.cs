@@ -2081,7 +2081,7 @@ namespace SeldeVia
             {
                 if (DialogResult.Yes == MessageBox.Show("Overwrite global text with Excel working files?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
-                    Excel.Application excel = new Excel.Application();
+                    Excel.Application excel = (Excel.Application)Activator.CreateInstance(ComStandIn.ProgIds.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                     excel.DisplayAlerts = false; // prevent save querys
                     Excel.Application app = excel;
                     Excel.Workbooks xbooks = app.Workbooks;

@@ -13,9 +13,6 @@ using ExcelDataReader;
 
 namespace Microsoft.Office.Interop.Excel
 {
-    [ComImport]
-    [Guid("000208D5-0000-0000-C000-000000000046")]
-    [CoClass(typeof(ApplicationClass))]
     public interface Application
     {
         Workbooks Workbooks { get; }
@@ -30,6 +27,7 @@ namespace Microsoft.Office.Interop.Excel
     }
 
     [ProgId("Excel.Application")]
+    [Guid("00024500-0000-0000-C000-000000000046")]
     public class ApplicationClass : Application
     {
         readonly WorkbooksClass _workbooks = new WorkbooksClass();
