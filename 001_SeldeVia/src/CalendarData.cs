@@ -5,19 +5,20 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml;
+using RainbowData.Objects;
 
 namespace RainbowData
 {
     internal class CalendarData
     {
         /// <summary>
-        /// Inv has the same value as Cal, so the two compare equal.
+        /// Inv has the same value as Choice_None, so the two compare equal.
         /// </summary>
-        internal enum CalendarChoice : ushort { Date = 0, Range, WDay, Cal, Inv = 3 };
+        internal enum Choice : ushort { Choice_Date = 0, Choice_Range, Choice_Week, Choice_None, Inv = 3 };
 
-        internal class CalendarRule
+        internal class Rule
         {
-            private CalendarChoice _choice;
+            private Choice _choice;
             private uint _dateStart;
             private uint _dateEnd;
             private uint _week;
@@ -26,12 +27,12 @@ namespace RainbowData
             /// <summary>
             /// A new rule starts with every value at UInt32.MaxValue and Modified false.
             /// </summary>
-            public CalendarRule()
+            public Rule()
             {
                 Clear();
             }
 
-            public CalendarChoice Choice
+            public Choice Choice
             {
                 get { return _choice; }
                 set
@@ -83,11 +84,29 @@ namespace RainbowData
             public void Clear()
             {
                 // Setting the properties marks the rule modified, so Modified is reset last.
-                Choice = CalendarChoice.Cal; //default
+                Choice = Choice.Choice_None; //default
                 DateStart = UInt32.MaxValue;
                 DateEnd = UInt32.MaxValue;
                 Week = UInt32.MaxValue;
                 Modified = false;
+            }
+
+            /// <summary>
+            /// Tells whether the rule takes in the day: a date pattern, a range between two date
+            /// patterns, or a week-and-day pattern. A rule without a choice takes in no day.
+            /// </summary>
+            public static bool EvalRuleCalendar(DateTime day, Rule rule)
+            {
+                switch (rule.Choice)
+                {
+                    case Choice.Choice_Date:
+                        return TimeConvert.CheckDate(new TimeConvert.Date(rule.DateStart), day);
+                    case Choice.Choice_Range:
+                        return TimeConvert.CheckDateRange(new TimeConvert.Date(rule.DateStart), new TimeConvert.Date(rule.DateEnd), day);
+                    case Choice.Choice_Week:
+                        return TimeConvert.CheckWeek(new TimeConvert.Week(rule.Week), day);
+                }
+                return false;
             }
         }
 
@@ -154,6 +173,53 @@ namespace RainbowData
             public ObjectId SObjectId
             {
                 get { return this.objectId; }
+            }
+
+            public ObjectId ObjectId
+            {
+                get { return this.objectId; }
+            }
+
+            /// <summary>
+            /// The display name, or the instance name while no display name is known.
+            /// </summary>
+            public string DisplayName
+            {
+                get { return string.IsNullOrEmpty(DispName) ? InstName : DispName; }
+            }
+
+            public string InstanceName
+            {
+                get { return InstName; }
+            }
+
+            /// <summary>
+            /// The object's members as last read from the device; null until then.
+            /// </summary>
+            public ObjectInstanceData ObjectInstanceData { get; set; }
+
+            /// <summary>
+            /// A member's value from the last read of the object, else from the given instance data.
+            /// </summary>
+            public object GetValue(ushort memberid, ObjectInstanceData data)
+            {
+                ObjectId objid = new ObjectId(this.objectId, memberid);
+                MemberInstanceData mid = ReferenceEquals(ObjectInstanceData, null) ? null : ObjectInstanceData.Get(objid);
+                if (ReferenceEquals(mid, null) && !ReferenceEquals(data, null))
+                {
+                    mid = data.Get(objid);
+                }
+                return ReferenceEquals(mid, null) ? null : mid.Value;
+            }
+
+            /// <summary>
+            /// Puts a written value into the last read of the object and into the given instance data.
+            /// </summary>
+            public void WriteValue(object value, ushort memberid, ObjectInstanceData data)
+            {
+                ObjectId objid = new ObjectId(this.objectId, memberid);
+                if (!ReferenceEquals(ObjectInstanceData, null)) ObjectInstanceData.ReplaceValue(objid, value);
+                if (!ReferenceEquals(data, null)) data.ReplaceValue(objid, value);
             }
 
             /// <summary>
@@ -292,12 +358,36 @@ namespace RainbowData
         }
 
         /// <summary>
-        /// Evaluated lazily, so the filter runs against the list as it is when the result is
-        /// enumerated.
+        /// Takes in every calendar object of the instance data, and every scheduler object as a
+        /// schedule with a single rule: a missing one is added, and each gets its names. Returns
+        /// true when one was added, so that the list needs saving.
         /// </summary>
-        internal IEnumerable<Calendar> GetVisbleCalendars(int iSecLevel)
+        public bool Check(ObjectInstanceData data, ObjectInstanceData dataDefault, bool service)
         {
-            return this.lstCalendar.Where(cal => cal.IsVisible(iSecLevel));
+            bool modified = false;
+            foreach (var objects in new[] { data, dataDefault }.Where(d => !ReferenceEquals(d, null)))
+            {
+                foreach (ObjectId objid in objects.Data.Select(pair => pair.Key).Where(id => id.Type == ObjectId.TypeCalendar || id.Type == ObjectId.TypeSchedulerReal || id.Type == ObjectId.TypeSchedulerWord).Distinct())
+                {
+                    Calendar cal = this.lstCalendar.FirstOrDefault(c => Equals(c.SObjectId, objid));
+                    if (ReferenceEquals(cal, null))
+                    {
+                        cal = new Calendar(objid);
+                        this.lstCalendar.Add(cal);
+                        modified = true;
+                    }
+                    cal.IsCalendar = objid.Type == ObjectId.TypeCalendar;
+                    cal.InstName = objid.Build();
+                    cal.DispName = objects.BuildName(objid);
+                    if (string.IsNullOrEmpty(cal.DispName)) cal.DispName = cal.InstName;
+                }
+            }
+            return modified;
+        }
+
+        internal IList<Calendar> GetVisibleCalendars(int iSecLevel)
+        {
+            return this.lstCalendar.Where(cal => cal.IsVisible(iSecLevel)).ToList();
         }
     }
 }

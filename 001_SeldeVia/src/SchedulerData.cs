@@ -7,13 +7,14 @@ namespace RainbowData
     using System.Linq;
     using System.Xml;
     using RAINBOWOBJECTHANDLERSRVLib;
+    using RainbowData.Objects;
     using XmlElement = System.Xml.XmlElement;
 
     /// <summary>
     /// Holds every time scheduler of the project and reads and writes them as "scheduler" elements
     /// below a "schedulers" root in Schedulers.xml.
     /// </summary>
-    internal class SchedulerData
+    internal class Scheduler
     {
         public const int MaxSchedulers = 8;
         /// <summary>
@@ -23,7 +24,7 @@ namespace RainbowData
         public const int MaxRules = 12/2;
         public const int HoursPerDay = 24;
 
-        private readonly List<Scheduler> lstScheduler = new List<Scheduler>();
+        private readonly List<Week> lstScheduler = new List<Week>();
 
         public void Load(string strDir)
         {
@@ -45,7 +46,7 @@ namespace RainbowData
             XmlNodeList scheduler = item.SelectNodes("scheduler");
             if (scheduler != null)
             {
-                this.lstScheduler.AddRange(scheduler.Cast<XmlNode>().Select(pg => new Scheduler(pg)));
+                this.lstScheduler.AddRange(scheduler.Cast<XmlNode>().Select(pg => new Week(pg)));
             }
         }
 
@@ -60,7 +61,7 @@ namespace RainbowData
             XmlDocument doc = new XmlDocument();
             doc.AppendChild(doc.CreateXmlDeclaration("1.0", "utf-8", string.Empty));
             XmlNode root = doc.AppendChild(doc.CreateElement("schedulers"));
-            foreach (Scheduler sched in this.lstScheduler)
+            foreach (Week sched in this.lstScheduler)
             {
                 XmlNode XmlItem = root.AppendChild(doc.CreateElement("scheduler"));
                 sched.Save(doc, XmlItem);
@@ -77,7 +78,7 @@ namespace RainbowData
             get { return this.lstScheduler.Select(sched => sched.SObjectId).ToArray(); }
         }
 
-        public Scheduler[] Schedulers
+        public Week[] Schedulers
         {
             // Returns a copy of the list, so changing the array does not change the stored
             // schedulers.
@@ -93,12 +94,60 @@ namespace RainbowData
             }
         }
 
-        internal IEnumerable<Scheduler> GetVisbleSchedulers(int iSecLevel)
+        /// <summary>
+        /// Member of a scheduler object that holds the id of its calendar.
+        /// </summary>
+        internal const ushort MemberCalendar = 0x102;
+
+        /// <summary>
+        /// Takes in every scheduler object of the instance data: a missing one is added, and each
+        /// gets its names, its calendar from the device and the null handling of its command.
+        /// Returns true when one was added, so that the list needs saving.
+        /// </summary>
+        public bool Check(ObjectInstanceData data, ObjectInstanceData dataDefault, bool service)
         {
-            return this.lstScheduler.Where(sched => sched.IsVisible(iSecLevel));
+            bool bModified = false;
+            foreach (var objects in new[] { data, dataDefault }.Where(d => !ReferenceEquals(d, null)))
+            {
+                foreach (ObjectId objid in objects.Data.Select(pair => pair.Key).Where(id => id.Type == ObjectId.TypeSchedulerReal || id.Type == ObjectId.TypeSchedulerWord).Distinct())
+                {
+                    Week sched = this.lstScheduler.FirstOrDefault(s => Equals(s.SObjectId, objid));
+                    if (ReferenceEquals(sched, null))
+                    {
+                        sched = new Week(objid);
+                        this.lstScheduler.Add(sched);
+                        bModified = true;
+                    }
+
+                    sched.InstName = objid.Build();
+                    sched.DispName = objects.BuildName(objid);
+                    if (string.IsNullOrEmpty(sched.DispName))
+                    {
+                        sched.DispName = sched.InstName;
+                    }
+
+                    MemberInstanceData cal = objects.Get(new ObjectId(objid, MemberCalendar));
+                    if (!ReferenceEquals(cal, null) && ObjectId.IsValid(cal.Value as string))
+                    {
+                        sched.ObjectCal = new ObjectId((string)cal.Value);
+                    }
+
+                    if (!ReferenceEquals(sched.ObjectCmd, null))
+                    {
+                        sched.NullTypeCmd = sched.NullTypeFromCommand;
+                    }
+                }
+            }
+
+            return bModified;
         }
 
-        internal class Scheduler
+        internal IList<Week> GetVisibleSchedulers(int iSecLevel)
+        {
+            return this.lstScheduler.Where(sched => sched.IsVisible(iSecLevel)).ToList();
+        }
+
+        internal class Week
         {
             /// <summary>
             /// Tells how a command value marks "no value": BinaryNull treats anything above 1 as
@@ -111,6 +160,13 @@ namespace RainbowData
                 RealValue,
                 BinaryNull,
                 MultistateNull,
+                /// <summary>
+                /// The names the slot editor uses: Legacy drops the binary null entry (2) and Null
+                /// the multistate null entry (0) from a value list; Both keeps every entry.
+                /// </summary>
+                Both = Invalid,
+                Legacy = BinaryNull,
+                Null = MultistateNull,
             }
 
             private readonly ObjectId objectId;
@@ -123,16 +179,16 @@ namespace RainbowData
             public string InstName = string.Empty;
             public NullType NullTypeCmd = NullType.Invalid;
 
-            public Scheduler()
+            public Week()
             {
             }
 
-            public Scheduler(ObjectId objid)
+            public Week(ObjectId objid)
             {
                 this.objectId = objid;
             }
 
-            public Scheduler(XmlNode item)
+            public Week(XmlNode item)
             {
                 if (item.Attributes != null)
                 {
@@ -211,6 +267,19 @@ namespace RainbowData
             public ObjectId SObjectId
             {
                 get { return this.objectId; }
+            }
+
+            public ObjectId ObjectId
+            {
+                get { return this.objectId; }
+            }
+
+            /// <summary>
+            /// The display name, or the instance name while no display name is known.
+            /// </summary>
+            public string DisplayName
+            {
+                get { return string.IsNullOrEmpty(this.DispName) ? this.InstName : this.DispName; }
             }
 
             /// <summary>
@@ -326,7 +395,7 @@ namespace RainbowData
 
             public override bool Equals(object obj)
             {
-                Scheduler p = obj as Scheduler;
+                Week p = obj as Week;
                 // Two schedulers are equal when their object ids compare equal with ==, whatever
                 // their other settings.
                 return !ReferenceEquals(p, null) && this.objectId == p.objectId;
