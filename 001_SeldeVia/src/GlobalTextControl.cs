@@ -1117,8 +1117,8 @@ namespace SeldeVia
                 string[] text = tmp[0].Split('\t');
                 if (text.Length >= 3 && text[0] == this.Text)
                 {
-                    ConvertString.ToInt32(text[1], out xsize);
-                    ConvertString.ToInt32(text[2], out ysize);
+                    ConvertString.ToInt32(text[1], ref xsize);
+                    ConvertString.ToInt32(text[2], ref ysize);
                     int lmt = ysize >= 0 ? ysize : tmp.Length - 1;
                     lines.Capacity = tmp.Length;
                     for (int i = 1; i < tmp.Length && i <= lmt; i++)
@@ -2081,7 +2081,7 @@ namespace SeldeVia
             {
                 if (DialogResult.Yes == MessageBox.Show("Overwrite global text with Excel working files?", this.Text, MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
                 {
-                    Excel.Application excel = new Excel.Application();
+                    Excel.Application excel = (Excel.Application)Activator.CreateInstance(ComStandIn.ProgIds.GetTypeFromCLSID(new Guid("00024500-0000-0000-C000-000000000046")));
                     excel.DisplayAlerts = false; // prevent save querys
                     Excel.Application app = excel;
                     Excel.Workbooks xbooks = app.Workbooks;
