@@ -51,6 +51,7 @@ namespace Tests
             Assert.Equal(new[] { "K1", "c1", "one", "eins", "K1" }, merge.Item1["K1"]);
             Assert.Equal(new[] { "K2", "c2", "K2", "zwei", "deux" }, merge.Item1["K2"]);
             Assert.False(GlobalText.MergeContent(new[] { first, first }).Item2);
+            Assert.Equal(second, GlobalText.MergeContent(new[] { new Dictionary<string, string[]>(), second }).Item1);
         }
 
         [Fact]

@@ -57,10 +57,9 @@ namespace RainbowData
         /// </summary>
         public string GetComment(string key)
         {
-            string[] row;
-            if (HasKey(key) && Content.TryGetValue(key, out row) && row.Length > 1 && !string.IsNullOrWhiteSpace(row[1]))
+            if (HasKey(key) && Content[key].Length > 1 && !string.IsNullOrWhiteSpace(Content[key][1]))
             {
-                return row[1].Trim();
+                return Content[key][1].Trim();
             }
             return CreateGlobalKey(key);
         }
@@ -164,7 +163,7 @@ namespace RainbowData
         /// <summary>
         /// Merges catalogs into the first one: languages it lacks are added as columns, keys it
         /// lacks as rows; its own rows stay. A missing text is filled with the key, as a new
-        /// language column is.
+        /// language column is. An empty catalog (no file read) is not taken as the first.
         /// </summary>
         /// <returns>the merged content, and true if the others added to the first one</returns>
         public static Tuple<Dictionary<string, string[]>, bool> MergeContent(IEnumerable<Dictionary<string, string[]>> contents)
@@ -173,7 +172,7 @@ namespace RainbowData
             bool changed = false;
             foreach (var content in contents)
             {
-                if (null == merge)
+                if (null == merge || 0 == merge.Count)
                 {
                     merge = new Dictionary<string, string[]>(content);
                     continue;
