@@ -1,5 +1,6 @@
 using RAINBOWCOMHANDLERLib;
 using RainbowData;
+using SeldeVia;
 using System;
 using System.IO;
 using System.Windows.Forms;
@@ -22,6 +23,31 @@ namespace Host
 		/// Working folder of the modules' files.
 		/// </summary>
 		private readonly string _folder;
+
+		/// <summary>
+		/// Device data.
+		/// </summary>
+		private readonly CacheFiles _cache = new CacheFiles();
+
+		/// <summary>
+		/// Object browser, the target of the modules' ObjectIdSelect.
+		/// </summary>
+		private readonly ObjectBrowserControl _browser = new ObjectBrowserControl();
+
+		/// <summary>
+		/// Calendars, the target of the schedulers' ControlCalendar.
+		/// </summary>
+		private readonly CalendarsControl _calendars = new CalendarsControl();
+
+		/// <summary>
+		/// Schedulers.
+		/// </summary>
+		private readonly SchedulersControl _schedulers = new SchedulersControl();
+
+		/// <summary>
+		/// Security levels offered by the modules' edit forms.
+		/// </summary>
+		private static readonly string[] SecurityDescriptions = { "0|Admin", "1|Service", "2|Operator", "3|User" };
 
 		/// <summary>
 		/// Module tabs.
@@ -47,6 +73,131 @@ namespace Host
 			_folder = Directory.CreateDirectory(folder).FullName;
 			_com.InterfaceParameter = device;
 			_com.Connect();
+		}
+
+		/// <summary>
+		/// Reads the device data; the modules start when it is read.
+		/// </summary>
+		protected override void OnLoad(EventArgs e)
+		{
+			base.OnLoad(e);
+			_status.Text = "Reading device data";
+			_cache.Online = true;
+			_cache.ObjectTypeInformationFile = WorkFile("ObjTypeInfo.xml");
+			_cache.ObjectTypeDescriptionFile = WorkFile("ObjTypeDesc.xml");
+			_cache.ObjectInstanceDataFile = WorkFile("ObjInstData.xml");
+			_cache.ControlFinished += OnRead;
+			_cache.ControlError += OnMessage;
+			_cache.ControlWarning += OnMessage;
+			_cache.SetInterface(_com);
+			_cache.Read(false, true);
+		}
+
+		/// <summary>
+		/// Creates the modules on their tabs and starts them.
+		/// </summary>
+		private void OnRead(object sender, InformationEventArgs e)
+		{
+			_status.Text = e.Info == 0 ? "Online" : e.Text;
+
+			_browser.ObjectTypeInformation = _cache.ObjectTypeInformation;
+			_browser.ObjectTypeDescription = _cache.ObjectTypeDescription;
+			_browser.ObjectInstanceData = _cache.ObjectInstanceData;
+			_browser.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
+			_browser.ObjectCovFile = WorkFile("ObjectCov.txt");
+			_browser.Online = true;
+			_browser.ControlError += OnMessage;
+			_browser.ControlWarning += OnMessage;
+			Add("Objects", _browser);
+			_browser.SetInterface(_com);
+			_browser.Settings(0, 0, 0);
+			_browser.LoadControl();
+			_browser.Init();
+			_browser.Start();
+
+			_calendars.ObjectTypeDescriptionUnmanaged = _cache.ObjectTypeDescriptionUnmanaged;
+			_calendars.ObjectInstanceData = _cache.ObjectInstanceData;
+			_calendars.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
+			_calendars.ProjectDirectory = _folder;
+			_calendars.SecurityDescriptions = SecurityDescriptions;
+			_calendars.Online = true;
+			_calendars.ObjectIdSelect += OnObjectIdSelect;
+			_calendars.ControlError += OnMessage;
+			Add("Calendars", _calendars);
+			_calendars.Settings(0, 0, 0);
+			_calendars.SetInterface(_com);
+			_calendars.LoadControl();
+			_calendars.UpdateControl();
+			_calendars.Start();
+
+			_schedulers.ObjectTypeDescriptionUnmanaged = _cache.ObjectTypeDescriptionUnmanaged;
+			_schedulers.ObjectInstanceData = _cache.ObjectInstanceData;
+			_schedulers.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
+			_schedulers.ProjectDirectory = _folder;
+			_schedulers.SecurityDescriptions = SecurityDescriptions;
+			_schedulers.Online = true;
+			_schedulers.ObjectIdSelect += OnObjectIdSelect;
+			_schedulers.ControlCalendar += OnControlCalendar;
+			_schedulers.ControlError += OnMessage;
+			_schedulers.ControlWarning += OnMessage;
+			Add("Schedulers", _schedulers);
+			_schedulers.Settings(0, 0, 0);
+			_schedulers.SetInterface(_com);
+			_schedulers.LoadControl();
+			_schedulers.UpdateControl();
+			_schedulers.Start();
+		}
+
+		/// <summary>
+		/// Stops the modules and saves their files.
+		/// </summary>
+		protected override void OnFormClosing(FormClosingEventArgs e)
+		{
+			_browser.Stop();
+			_browser.SaveControl();
+			_calendars.Stop();
+			_calendars.SaveControl();
+			_schedulers.Stop();
+			_schedulers.SaveControl();
+			_com.Disconnect();
+			base.OnFormClosing(e);
+		}
+
+		/// <summary>
+		/// Shows a module on a new tab.
+		/// </summary>
+		private void Add(string text, Control module)
+		{
+			var page = new TabPage(text);
+			module.Dock = DockStyle.Fill;
+			page.Controls.Add(module);
+			_tabs.TabPages.Add(page);
+		}
+
+		/// <summary>
+		/// Selects an object in the browser.
+		/// </summary>
+		private void OnObjectIdSelect(object sender, ObjectId.ObjectEventArgs e)
+		{
+			_tabs.SelectedTab = (TabPage)_browser.Parent;
+			_browser.SelectObjectId(e.ObjectId);
+		}
+
+		/// <summary>
+		/// Shows a scheduler's calendar.
+		/// </summary>
+		private void OnControlCalendar(object sender, ObjectId.ObjectEventArgs e)
+		{
+			_tabs.SelectedTab = (TabPage)_calendars.Parent;
+			_calendars.Select(e.ObjectId);
+		}
+
+		/// <summary>
+		/// Gets the path of a file in the working folder.
+		/// </summary>
+		private string WorkFile(string name)
+		{
+			return Path.Combine(_folder, name);
 		}
 
 		/// <summary>
