@@ -280,6 +280,8 @@ namespace SeldeVia
         private void bgwRead_DoWork(object sender, DoWorkEventArgs e)
         {
             ObjectInstanceData data = ReadObject();
+            // Every value member has the value type, dimension and enumeration of the first.
+            _valueData = data?.Get(new ObjectId(Property.ObjectId, MemberValue));
             var days = new SchedulerDay[Days];
             for (int d = 0; d < Days; d++)
             {
@@ -291,7 +293,6 @@ namespace SeldeVia
                     if (!ReferenceEquals(time?.Value, null) && !ReferenceEquals(value, null))
                     {
                         rules.Add(new Rule { TimeBN = Convert.ToUInt32(time.Value), Value = Property.EvalValue(value.Value) });
-                        _valueData = value;
                     }
                 }
 
@@ -378,18 +379,21 @@ namespace SeldeVia
 
         private void ctxWeek_Opening(object sender, CancelEventArgs e)
         {
-            bool writeable = Writeable && !Service;
             int selected = lvWeek.SelectedItems.Count;
-            mnuNew.Enabled = writeable;
-            mnuEdit.Enabled = writeable && selected == 1;
-            mnuDel.Enabled = writeable && selected > 0;
+            mnuNew.Enabled = Writeable;
+            mnuEdit.Enabled = Writeable && selected == 1;
+            mnuDel.Enabled = Writeable && selected > 0;
             mnuCalendar.Enabled = IsValid(Property.ObjectCal);
             mnuSettings.Enabled = !Service;
+            mnuSearchBrowser.Enabled = !Service;
         }
 
         private void mnuNew_Click(object sender, EventArgs e)
         {
-            EditRange(null);
+            if (Writeable)
+            {
+                EditRange(null);
+            }
         }
 
         private void mnuEdit_Click(object sender, EventArgs e)
@@ -402,6 +406,11 @@ namespace SeldeVia
 
         private void mnuDel_Click(object sender, EventArgs e)
         {
+            if (!Writeable)
+            {
+                return;
+            }
+
             var ranges = lvWeek.SelectedItems.Cast<ListViewItem>().Select(item => (RuleRange)item.Tag).ToList();
             foreach (RuleRange range in ranges)
             {
