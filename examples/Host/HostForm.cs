@@ -60,21 +60,6 @@ namespace Host
 		private readonly Label _status = new Label { Dock = DockStyle.Bottom, AutoEllipsis = true };
 
 		/// <summary>
-		/// The device data the modules work on.
-		/// </summary>
-		private readonly CacheFiles _cache = new CacheFiles { Online = true };
-
-		/// <summary>
-		/// Calendars module; the schedulers show their calendar in it.
-		/// </summary>
-		private readonly CalendarsControl _calendars = new CalendarsControl();
-
-		/// <summary>
-		/// Schedulers module.
-		/// </summary>
-		private readonly SchedulersControl _schedulers = new SchedulersControl();
-
-		/// <summary>
 		/// Initializes a new instance of the <see cref="HostForm"/> class.
 		/// </summary>
 		public HostForm(string folder, string device)
@@ -88,72 +73,6 @@ namespace Host
 			_folder = Directory.CreateDirectory(folder).FullName;
 			_com.InterfaceParameter = device;
 			_com.Connect();
-
-			_cache.ObjectTypeInformationFile = Path.Combine(_folder, "ObjectTypeInformation.dat");
-			_cache.ObjectTypeDescriptionFile = Path.Combine(_folder, "ObjectTypeDescription.dat");
-			_cache.ObjectInstanceDataFile = Path.Combine(_folder, "ObjectInstanceData.dat");
-			_cache.SetInterface(_com);
-			_cache.ControlError += OnMessage;
-			_cache.ControlFinished += (s, e) => StartModules();
-			Shown += (s, e) => _cache.Read(true, true);
-			FormClosing += (s, e) =>
-			{
-				_calendars.SaveControl();
-				_schedulers.SaveControl();
-			};
-
-			AddModule("Calendars", _calendars);
-			_calendars.ControlError += OnMessage;
-			AddModule("Schedulers", _schedulers);
-			_schedulers.ControlError += OnMessage;
-			_schedulers.ControlWarning += OnMessage;
-			_schedulers.ControlCalendar += (s, e) =>
-			{
-				_tabs.SelectedTab = (TabPage)_calendars.Parent;
-				_calendars.Select(e.ObjectId);
-			};
-		}
-
-		/// <summary>
-		/// Puts a module on its own tab.
-		/// </summary>
-		private void AddModule(string text, Control module)
-		{
-			var page = new TabPage(text);
-			module.Dock = DockStyle.Fill;
-			page.Controls.Add(module);
-			_tabs.TabPages.Add(page);
-		}
-
-		/// <summary>
-		/// Gives the modules the device data and their settings, loads their files and starts them.
-		/// </summary>
-		private void StartModules()
-		{
-			string[] levels = { "0|Administrator", "1|Service", "2|User" };
-			_calendars.Settings(-1, 0, -1);
-			_calendars.SetInterface(_com);
-			_calendars.Online = true;
-			_calendars.ProjectDirectory = _folder;
-			_calendars.SecurityDescriptions = levels;
-			_calendars.ObjectTypeDescriptionUnmanaged = _cache.ObjectTypeDescriptionUnmanaged;
-			_calendars.ObjectInstanceData = _cache.ObjectInstanceData;
-			_calendars.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
-			_calendars.LoadControl();
-			_calendars.UpdateControl();
-			_calendars.Start();
-
-			_schedulers.Settings(-1, 0, -1);
-			_schedulers.SetInterface(_com);
-			_schedulers.Online = true;
-			_schedulers.ProjectDirectory = _folder;
-			_schedulers.SecurityDescriptions = levels;
-			_schedulers.ObjectTypeDescriptionUnmanaged = _cache.ObjectTypeDescriptionUnmanaged;
-			_schedulers.ObjectInstanceData = _cache.ObjectInstanceData;
-			_schedulers.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
-			_schedulers.LoadControl();
-			_schedulers.UpdateControl();
-			_schedulers.Start();
 		}
 
 		/// <summary>
