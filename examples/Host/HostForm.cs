@@ -9,7 +9,8 @@ namespace Host
 {
 	/// <summary>
 	/// Example host: connects to the controller, reads its data and shows each module of SeldeVia on a tab.
-	/// Command line: Host.exe [working folder] [device file]; without a device file the stand-in takes
+	/// Command line: Host.exe [working folder] [device file]. The working folder defaults to Work beside
+	/// the program, which holds sample text files; without a device file the stand-in takes
 	/// RAINBOW_DEVICE or its sample device.
 	/// </summary>
 	public sealed class HostForm : Form
@@ -43,6 +44,26 @@ namespace Host
 		/// Schedulers.
 		/// </summary>
 		private readonly SchedulersControl _schedulers = new SchedulersControl();
+
+		/// <summary>
+		/// Text catalog.
+		/// </summary>
+		private readonly GlobalTextControl _texts = new GlobalTextControl();
+
+		/// <summary>
+		/// HMI language table.
+		/// </summary>
+		private readonly HmiLanguageControl _hmi = new HmiLanguageControl();
+
+		/// <summary>
+		/// Mapping editor.
+		/// </summary>
+		private readonly MappingEditControl _mapping = new MappingEditControl();
+
+		/// <summary>
+		/// Languages of the text files.
+		/// </summary>
+		private static readonly string[] Languages = { "English", "Deutsch" };
 
 		/// <summary>
 		/// Security levels offered by the modules' edit forms.
@@ -146,6 +167,29 @@ namespace Host
 			_schedulers.LoadControl();
 			_schedulers.UpdateControl();
 			_schedulers.Start();
+
+			_texts.TextFiles = new[] { WorkFile(Definitions.HMI.LanguageUserGlobalFile) };
+			_texts.EditMode = true;
+			_texts.ControlError += OnMessage;
+			_texts.ControlWarning += OnMessage;
+			Add("Texts", _texts);
+			_texts.LoadControl();
+
+			_hmi.Languages = Languages;
+			_hmi.LangFile = WorkFile(Definitions.HMI.LanguageUserFile);
+			_hmi.ControlError += OnMessage;
+			Add("HMI Languages", _hmi);
+			_hmi.UpdateHeader();
+			_hmi.LoadFile();
+
+			_mapping.Languages = Languages;
+			_mapping.LangFile = WorkFile("Mapping.txt");
+			_mapping.EditMode = true;
+			_mapping.ObjectIdSelect += OnObjectIdSelect;
+			_mapping.ControlError += OnMessage;
+			Add("Mapping", _mapping);
+			_mapping.UpdateHeader();
+			_mapping.LoadFile();
 		}
 
 		/// <summary>
@@ -159,6 +203,18 @@ namespace Host
 			_calendars.SaveControl();
 			_schedulers.Stop();
 			_schedulers.SaveControl();
+			if (_texts.Modified)
+			{
+				_texts.Save();
+			}
+			if (_hmi.Modified)
+			{
+				_hmi.Save();
+			}
+			if (_mapping.Modified)
+			{
+				_mapping.Save();
+			}
 			_com.Disconnect();
 			base.OnFormClosing(e);
 		}
@@ -215,7 +271,7 @@ namespace Host
 		public static void Main(string[] args)
 		{
 			Application.EnableVisualStyles();
-			Application.Run(new HostForm(args.Length > 0 ? args[0] : "Work", args.Length > 1 ? args[1] : null));
+			Application.Run(new HostForm(args.Length > 0 ? args[0] : Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Work"), args.Length > 1 ? args[1] : null));
 		}
 	}
 }
