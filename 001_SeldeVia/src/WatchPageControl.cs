@@ -1916,7 +1916,7 @@ namespace SeldeVia
 
         /// <summary>
         /// Inserts before the selected row, or appends when index is -1. The undo entry stores the
-        /// given index, so undo of an appended text deletes at -1, which DeleteFromItem ignores.
+        /// row the text got.
         /// </summary>
         private void InsertText(RainbowData.WatchPageItem wpi, int index = -1)
         {
@@ -1947,7 +1947,7 @@ namespace SeldeVia
             if (!string.IsNullOrEmpty(wpi.Page))
                 Manager.OnUpdatePage(wpi.Page, InheritedObjectId);
             Manager.OnUpdatePageItem(wpi);
-            _undoRedo.Save(RainbowData.UndoRedoManager.Action.Add, new RainbowData.WatchPageItem(wpi), index);
+            _undoRedo.Save(RainbowData.UndoRedoManager.Action.Add, new RainbowData.WatchPageItem(wpi), item.Index);
             Manager.OnUndoModified();
 
         }

@@ -359,9 +359,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     }
 
     /// <summary>
-    /// Change of value: after OpenMultiple, a write of a registered member raises Update and
-    /// UpdateMultiple with its instance data, when a number moved by at least COV1 or another
-    /// value changed.
+    /// Change of value: after OpenMultiple, a registration raises Update and UpdateMultiple with
+    /// the current values, and a write of a registered member raises them with its instance
+    /// data, when a number moved by at least COV1 or another value changed.
     /// </summary>
     public class RainbowCOVClass : Bound, RainbowCOV
     {
@@ -410,6 +410,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 reg.Last[v.Key] = v.Value;
             lock (_regs)
                 _regs[key] = reg;
+            int state;
+            Raise(o, new RainbowObjectInstanceDataCollectionClass(_open.ReadObjects(key, -1, SecLevel, out state), _open.Revision.ToString()));
         }
 
         public void Unregister(string ObjectId)
@@ -448,7 +450,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                     return;
                 reg.Last[m.Desc.MemberId] = value;
             }
-            var col = new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString());
+            Raise(o, new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString()));
+        }
+
+        void Raise(Obj o, RainbowObjectInstanceDataCollectionClass col)
+        {
             if (Update != null)
                 Update(o.Id, col);
             if (UpdateMultiple != null)

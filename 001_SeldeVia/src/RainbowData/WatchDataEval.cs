@@ -25,7 +25,8 @@ namespace RainbowData
         }
 
         /// <summary>
-        /// Placeholders of a text: the object's name and the member's name.
+        /// Placeholders of a text: the object's name (its symbol text, member 0x1100) and the
+        /// member's name.
         /// </summary>
         private const string ObjectName = "%T";
         private const string MemberName = "%N";
@@ -70,7 +71,10 @@ namespace RainbowData
             if (!ObjectId.IsValid(id))
                 return text.Replace(ObjectName, string.Empty).Replace(MemberName, string.Empty).Trim();
             if (text.Contains(ObjectName) && !ReferenceEquals(oid, null))
-                text = text.Replace(ObjectName, oid.BuildName(id));
+            {
+                var symbol = oid.Get(new ObjectId(id, ObjectInstanceData.MemberName));
+                text = text.Replace(ObjectName, ReferenceEquals(symbol, null) ? string.Empty : Convert.ToString(symbol.Value));
+            }
             if (text.Contains(MemberName))
             {
                 var e = new ReadMemberNameEventArgs(id);

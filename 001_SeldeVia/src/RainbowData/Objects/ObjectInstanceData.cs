@@ -48,9 +48,13 @@ namespace RainbowData.Objects
             return _data.TryGetValue(new MemberInstanceDataAddress(objectId), out mid) ? mid : null;
         }
 
+        /// <summary>
+        /// An id without member asks for the object: any of its members.
+        /// </summary>
         public bool Contains(ObjectId objectId)
         {
-            return _data.ContainsKey(new MemberInstanceDataAddress(objectId));
+            return _data.ContainsKey(new MemberInstanceDataAddress(objectId))
+                || objectId.MemberId == ushort.MaxValue && List.Any(m => m.ObjectId.Type == objectId.Type && m.ObjectId.UniqueId == objectId.UniqueId);
         }
 
         public void ReplaceValue(MemberInstanceData data, object value)
