@@ -46,6 +46,11 @@ namespace Host
 		private readonly SchedulersControl _schedulers = new SchedulersControl();
 
 		/// <summary>
+		/// Watch pages.
+		/// </summary>
+		private readonly WatchPagesControl _watch = new WatchPagesControl();
+
+		/// <summary>
 		/// Text catalog.
 		/// </summary>
 		private readonly GlobalTextControl _texts = new GlobalTextControl();
@@ -168,6 +173,25 @@ namespace Host
 			_schedulers.UpdateControl();
 			_schedulers.Start();
 
+			_watch.ObjectTypeInformation = _cache.ObjectTypeInformation;
+			_watch.ObjectTypeDescription = _cache.ObjectTypeDescription;
+			_watch.ObjectInstanceData = _cache.ObjectInstanceData;
+			_watch.ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault;
+			_watch.WorkingDirectory = _folder;
+			_watch.GlobalTextFiles = new[] { WorkFile(Definitions.HMI.LanguageUserGlobalFile) };
+			_watch.LanguageDescriptions = new[] { "0|English", "1|Deutsch" };
+			_watch.SecurityDescriptions = SecurityDescriptions;
+			_watch.DefaultHome = string.Empty;
+			_watch.Online = true;
+			_watch.ObjectIdSelect += OnObjectIdSelect;
+			_watch.ControlError += OnMessage;
+			_watch.ControlWarning += OnMessage;
+			Add("Watch Pages", _watch);
+			_watch.Settings(0, 0, 0);
+			_watch.SetInterface(_com);
+			_watch.LoadControl();
+			_watch.Start();
+
 			_texts.TextFiles = new[] { WorkFile(Definitions.HMI.LanguageUserGlobalFile) };
 			_texts.EditMode = true;
 			_texts.ControlError += OnMessage;
@@ -203,6 +227,8 @@ namespace Host
 			_calendars.SaveControl();
 			_schedulers.Stop();
 			_schedulers.SaveControl();
+			_watch.Stop();
+			_watch.SaveControl();
 			if (_texts.Modified)
 			{
 				_texts.Save();
