@@ -75,6 +75,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ItemIsWritableOnlyWhenTheUserAllowsItAndTheDeviceCan()
+        {
+            var cov = RAINBOWOBJECTHANDLERSRVLib.RainbowCOV_t.RCOV_VALUE;
+            var otd = new RainbowData.Objects.ObjectTypeDescription(new[]
+            {
+                new RainbowData.Objects.MemberDescription(0x2302, 0x100, "Present value", 8, false, cov, 0x0300, 0xFFFF),
+                new RainbowData.Objects.MemberDescription(0x2302, 0x101, "Alarm limit", 8, false, cov, 0xFF00, 0xFFFF)
+            }, null);
+            System.Func<ushort, bool, WatchItem> eval = (member, writable) =>
+            {
+                var wpi = new WatchPageItem { Item = new WatchItem(new ObjectId("0x2302 0x00000001"), member, member) { Writable = writable } };
+                new WatchData().EvalItem(new WatchPage(), wpi, null, null, otd, null, 0, null);
+                return wpi.Item;
+            };
+            Assert.False(eval(0x100, false).WriteableSec);
+            Assert.True(eval(0x100, true).WriteableSec);
+            Assert.True(eval(0x101, true).WriteError);
+        }
+
+        [Fact]
         public void FilesKeepPagesAndLinksAndLowerOverrideHidesPages()
         {
             var dir = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "watch" + System.Guid.NewGuid().ToString("N"));

@@ -1,0 +1,389 @@
+using RainbowData;
+using RAINBOWCOMHANDLERLib;
+using RAINBOWOBJECTHANDLERSRVLib;
+using SeldeVia;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// The jobs of WatchPagesControl, hosted online on a copy of the sample device.
+    /// </summary>
+    public class WatchPagesTests
+    {
+        /// <summary>
+        /// Root links Heating and, for two objects, the inherited page Sensor.
+        /// </summary>
+        private const string Pages = "<watchpages>" +
+            "<page name='Root' text='Root' root='1'>" +
+            "<item id='1' objecttext='Heating' page='Heating'><watchtext /></item>" +
+            "<item id='2' objecttext='%T' page='Sensor'><watchtext objectid='0x2302 0x00000001' /></item>" +
+            "<item id='3' objecttext='%T' page='Sensor'><watchtext objectid='0x2309 0x00000001' /></item></page>" +
+            "<page name='Heating' text='Heating' home='Root'>" +
+            "<item id='1' objectid='0x2302 0x00000001' memread='256' memwrite='256' objecttext='%T - %N' />" +
+            "<item id='2' objectid='0x2304 0x00000001' memread='256' memwrite='256' writeable='1' objecttext='%T - %N' /></page>" +
+            "<page name='Sensor' text='%T' inherited='1'>" +
+            "<item id='1' objectid='0x2302 0x00000001' memread='256' memwrite='256' objecttext='%N' /></page>" +
+            "</watchpages>";
+
+        private sealed class Host : IDisposable
+        {
+            public readonly string Dir = Path.Combine(Path.GetTempPath(), "WatchPagesTests", Guid.NewGuid().ToString("N"));
+            public readonly RainbowCommunicationClass Com = new RainbowCommunicationClass();
+            public readonly RainbowObjectHandlerClass Device = new RainbowObjectHandlerClass();
+            private readonly CacheFiles _cache = new CacheFiles { Online = true };
+            private readonly Form _form = new Form();
+            public WatchPagesControl Pages;
+
+            public Host(string pages = WatchPagesTests.Pages)
+            {
+                Directory.CreateDirectory(Dir);
+                Com.InterfaceParameter = Path.Combine(Dir, "device.xml");
+                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RainbowDevice.xml"), Com.InterfaceParameter);
+                Com.Connect(false);
+                Device.SetInterface(Com);
+                if (pages != null)
+                    File.WriteAllText(Path.Combine(Dir, "Project" + WatchFile.Extension), pages);
+                _cache.ObjectTypeInformationFile = Path.Combine(Dir, "oti.xml");
+                _cache.ObjectTypeDescriptionFile = Path.Combine(Dir, "otd.xml");
+                _cache.ObjectInstanceDataFile = Path.Combine(Dir, "oid.xml");
+                _cache.SetInterface(Com);
+                int result = -99;
+                _cache.ControlFinished += (s, e) => result = e.Info;
+                _cache.Read(true, true);
+                Pump(() => result != -99);
+                Open();
+            }
+
+            /// <summary>
+            /// Creates and starts the module, as the host does.
+            /// </summary>
+            public void Open()
+            {
+                Pages = new WatchPagesControl
+                {
+                    Dock = DockStyle.Fill, WorkingDirectory = Dir, Online = true, DefaultHome = string.Empty, GlobalTextFiles = new string[0],
+                    LanguageDescriptions = new[] { "0|English" }, SecurityDescriptions = new[] { "0|Admin", "3|User" },
+                    ObjectTypeInformation = _cache.ObjectTypeInformation, ObjectTypeDescription = _cache.ObjectTypeDescription,
+                    ObjectInstanceData = _cache.ObjectInstanceData, ObjectInstanceDataDefault = _cache.ObjectInstanceDataDefault
+                };
+                _form.Controls.OfType<WatchPagesControl>().ToList().ForEach(c => c.Dispose());
+                _form.Controls.Add(Pages);
+                _form.Show();
+                Pages.Settings(0, 0, 0);
+                Pages.SetInterface(Com);
+                Pages.LoadControl();
+                Pages.Start();
+            }
+
+            public T Find<T>(string name = null) where T : Control
+            {
+                return All(Pages).OfType<T>().First(c => name == null || c.Name == name);
+            }
+
+            /// <summary>
+            /// Opens a page of the main file once its lines are read.
+            /// </summary>
+            public WatchPageControl Engineer(string page)
+            {
+                var eng = Find<WatchPageEngineeringControl>("Project");
+                Call(eng.Parent, "Open");
+                return Loaded(eng.ShowPage(page));
+            }
+
+            public WatchPageNavigationControl Navigation
+            {
+                get { return All(Pages).OfType<WatchPageNavigationControl>().First(c => !(c.Parent is WatchPageNavigationOnlineControl)); }
+            }
+
+            /// <summary>
+            /// The page the navigation shows, once its lines are read.
+            /// </summary>
+            public WatchPageControl Shown
+            {
+                get { return Loaded((WatchPageControl)Call(Navigation, "GetCurrentWatchPageControl")); }
+            }
+
+            public object Read(string id)
+            {
+                object state = null;
+                return Device.ReadMemberSecurity(id, 0x100, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
+            }
+
+            public void Dispose()
+            {
+                _form.Dispose();
+                _cache.Dispose();
+            }
+        }
+
+        private static IEnumerable<Control> All(Control c)
+        {
+            return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
+        }
+
+        private static void Pump(Func<bool> done)
+        {
+            var sw = Stopwatch.StartNew();
+            while (!done() && sw.ElapsedMilliseconds < 10000)
+            {
+                Application.DoEvents();
+                Thread.Sleep(5);
+            }
+            Assert.True(done());
+        }
+
+        private static WatchPageControl Loaded(WatchPageControl page)
+        {
+            Pump(() => page.Loaded && Get<ListView>(page, "lvItems").Items.Cast<ListViewItem>().All(i => i.SubItems.Count > 1));
+            return page;
+        }
+
+        private static T Get<T>(object o, string name)
+        {
+            for (Type t = o.GetType(); t != null; t = t.BaseType)
+            {
+                FieldInfo f = t.GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+                if (f != null)
+                    return (T)f.GetValue(o);
+            }
+            return (T)o.GetType().GetProperty(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        private static object Call(object o, string name, params object[] args)
+        {
+            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == name && m.GetParameters().Length == args.Length).Invoke(o, args);
+        }
+
+        private static void Click(object o, string handler)
+        {
+            Call(o, handler, null, EventArgs.Empty);
+        }
+
+        /// <summary>
+        /// Name and value of each line of a page.
+        /// </summary>
+        private static string[] Lines(WatchPageControl page)
+        {
+            ListView lv = Get<ListView>(Loaded(page), "lvItems");
+            int value = Get<ColumnHeader>(page, "colValue").Index;
+            return lv.Items.Cast<ListViewItem>().Select(i => i.Text + (value > 0 ? "=" + i.SubItems[value].Text : "")).ToArray();
+        }
+
+        /// <summary>
+        /// Drops text on the last line of a page.
+        /// </summary>
+        private static void Drop(WatchPageControl page, string text)
+        {
+            ListView lv = Get<ListView>(page, "lvItems");
+            var pt = lv.PointToScreen(new System.Drawing.Point(5, lv.Height - 5));
+            page.DoDragDrop(new DragEventArgs(new DataObject(DataFormats.UnicodeText, text), 0, pt.X, pt.Y, DragDropEffects.Copy, DragDropEffects.Copy));
+        }
+
+        /// <summary>
+        /// Fills and confirms the dialog of type T once it shows.
+        /// </summary>
+        private static void Answer<T>(Action<T> fill) where T : Form
+        {
+            var timer = new System.Windows.Forms.Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (dialog != null)
+                {
+                    timer.Dispose();
+                    fill(dialog);
+                    dialog.DialogResult = DialogResult.OK;
+                }
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void NewPageWithItemsAndTextIsSavedAndReopened()
+        {
+            using (var h = new Host(null))
+            {
+                Click(h.Find<WatchPageEngineeringControl>("Project"), "mnuNew_Click");
+                WatchPageControl page = Loaded(h.Find<WatchPageControl>("Page1"));
+                Drop(page, "0x2302 0x00000001 0x0100");
+                Click(page, "btnAddText_Click");
+                Get<TextBox>(Get<Control>(page, "ucTextEdit"), "tbText").Text = "Boiler";
+                page.SelectItem(0);
+                Assert.Equal(new[] { "RoomTemp - Present value", "Boiler" }, Lines(page));
+                Assert.True(h.Pages.SaveControl());
+
+                h.Open();
+                Assert.Equal(new[] { "RoomTemp - Present value", "Boiler" }, Lines(h.Engineer("Page1")));
+            }
+        }
+
+        [Fact]
+        public void UndoAndRedoTakeBackAndRepeatAddModifyRemoveAndMove()
+        {
+            using (var h = new Host())
+            {
+                WatchPageControl page = h.Engineer("Heating");
+                Click(page, "btnAddText_Click");
+                page.SelectItem(0);
+                Get<TextBox>(Get<Control>(page, "ucItemEdit"), "tbText").Text = "Room";
+                page.SelectItem(1);
+                Loaded(page).SelectItem(1);
+                Click(page, "btnCut_Click");
+                // A line dragged to the top: the drop inserts the copy, the source then goes.
+                ListView lv = Get<ListView>(Loaded(page), "lvItems");
+                var wpi = (WatchPageItem)lv.Items[1].Tag;
+                wpi.Data = "Heating";
+                var pt = lv.PointToScreen(lv.Items[0].Position);
+                var drag = new DragEventArgs(new DataObject(DataFormats.UnicodeText, wpi.GetData()), 0, pt.X + 5, pt.Y + 5, DragDropEffects.Move, DragDropEffects.Move);
+                page.DoDragOver(drag);
+                page.DoDragDrop(drag);
+                Call(page, "RemoveItem", lv.Items[2]);
+                string[][] steps =
+                {
+                    new[] { "", "Room" },
+                    new[] { "Room", "" },
+                    new[] { "Room", "Pump - Present value", "" },
+                    new[] { "RoomTemp - Present value", "Pump - Present value", "" },
+                    new[] { "RoomTemp - Present value", "Pump - Present value" }
+                };
+                Assert.Equal(steps[0], Lines(page));
+                for (int i = 1; i < steps.Length; i++)
+                {
+                    Click(page, "mnuUndo_Click");
+                    Assert.Equal(steps[i], Lines(page));
+                }
+                for (int i = steps.Length - 2; i >= 0; i--)
+                {
+                    Click(page, "mnuRedo_Click");
+                    Assert.Equal(steps[i], Lines(page));
+                }
+            }
+        }
+
+        [Fact]
+        public void CopyPageGoesToTheChosenFileWithTheUnitReplaced()
+        {
+            using (var h = new Host())
+            {
+                File.WriteAllText(Path.Combine(h.Dir, "Plant" + WatchFile.Extension), "<watchpages />");
+                h.Open();
+                var eng = h.Find<WatchPageEngineeringControl>("Project");
+                ListView pages = Get<ListView>(eng, "lvPages");
+                pages.Items.Cast<ListViewItem>().Single(i => (string)i.Tag == "Heating").Selected = true;
+                Answer<WatchPageCopyForm>(f => f.Destination = "Plant");
+                Click(eng, "mnuCopyPage_Click");
+                WatchPage copy = eng.Manager.Data.FileData.Single(f => f.Name == "Plant").Pages.Single();
+                Assert.Equal("Heating", copy.ObjectText);
+                Assert.Equal("0x2302 0x00010001", copy.Items[0].Item.ObjectId.BuildNoMember());
+            }
+        }
+
+        [Fact]
+        public void NavigationFollowsTreeBreadcrumbBackAndHome()
+        {
+            using (var h = new Host())
+            {
+                WatchPageNavigationControl nav = h.Navigation;
+                Func<string> shown = () => h.Shown.Property.Name;
+                TreeView tree = Get<TreeView>(nav, "tvPages");
+                TreeNode root = tree.Nodes[0];
+                Assert.Equal(new[] { "Heating", "RoomTemp", "Valve" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
+                Assert.Equal("Root/Sensor|0x2309 0x00000001", ((WatchNode)root.Nodes[2].Tag).Path);
+
+                tree.SelectedNode = root.Nodes[2];
+                Pump(() => Lines(h.Shown).SequenceEqual(new[] { "Present value=40" }));
+                tree.SelectedNode = root.Nodes[0];
+                Assert.Equal("Heating", shown());
+                Click(nav, "btnBack_Click");
+                Assert.Equal("Sensor", shown());
+                ToolStrip crumbs = Get<ToolStrip>(Get<Control>(nav, "ucPage"), "tsBreadCrump");
+                crumbs.Items[0].PerformClick();
+                Assert.Equal("Root", shown());
+                nav.SetPage("Root/Heating");
+                Click(nav, "btnRoot_Click");
+                Assert.Equal("Root", shown());
+            }
+        }
+
+        [Fact]
+        public void OnlineValuesShowAndFollowTheDevice()
+        {
+            using (var h = new Host())
+            {
+                WatchPageNavigationControl nav = h.Navigation;
+                nav.SetPage("Root/Heating");
+                WatchPageControl page = h.Shown;
+                Pump(() => Lines(page)[1] == "Pump - Present value=On");
+                Assert.Equal("RoomTemp - Present value=22", Lines(page)[0]);
+                object off = false, state = null;
+                h.Device.WriteMemberSecurity("0x2304 0x00000001", 0x100, ref off, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
+                Pump(() => Lines(page)[1] == "Pump - Present value=Off");
+            }
+        }
+
+        [Fact]
+        public void ChangedValueIsWrittenToTheDevice()
+        {
+            using (var h = new Host())
+            {
+                WatchPageNavigationControl nav = h.Navigation;
+                nav.SetPage("Root/Heating");
+                WatchPageControl page = h.Shown;
+                Pump(() => Lines(page)[1] == "Pump - Present value=On");
+                Answer<WatchPageChangeValueForm>(f => Get<ComboBox>(f, "cbValue").SelectedIndex = 0);
+                Call(page, "ChangeItemValue", Get<ListView>(page, "lvItems").Items[1]);
+                Assert.Equal(false, h.Read("0x2304 0x00000001"));
+                Pump(() => Lines(page)[1] == "Pump - Present value=Off");
+            }
+        }
+
+        [Fact]
+        public void ErrorListNamesTheLinesWhoseObjectTheDeviceLacksAndOpensThem()
+        {
+            using (var h = new Host(Pages.Replace("0x2304 0x00000001", "0x2304 0x00000099")))
+            {
+                DataGridView errors = Get<DataGridView>(h.Pages, "dgvError");
+                Assert.Equal(new object[] { "Heating", "0x2304 0x00000099", "2", "Project", "Object", "Object not found" },
+                    errors.Rows.Cast<DataGridViewRow>().Single().Cells.Cast<DataGridViewCell>().Select(c => c.Value));
+                Call(h.Pages, "OpenPageFromError", errors.Rows[0]);
+                Assert.Equal(1, Get<ListView>(h.Find<WatchPageControl>("Heating"), "lvItems").SelectedIndices[0]);
+            }
+        }
+
+        [Fact]
+        public void SettingsAndFormatsAreSavedAndFormatTheValues()
+        {
+            using (var h = new Host())
+            {
+                WatchPagesControl w = h.Pages;
+                Get<TextBox>(w, "tbValueDim2").Text = "0.00 +";
+                Get<ComboBox>(w, "cbLevelVisible").SelectedIndex = 1;
+                Get<ComboBox>(w, "cbHome").SelectedItem = new ListItem("Heating");
+                Get<CheckBox>(w, "chkJSON").Checked = false;
+                Get<TextBox>(w, "tbMaxPage").Text = "20";
+                h.Navigation.SetPage("Root/Heating");
+                WatchPageControl page = h.Shown;
+                Pump(() => Lines(page)[0] == "RoomTemp - Present value=21.50");
+                Assert.Equal("Heating", w.DefaultHome);
+                w.SaveControl();
+
+                h.Open();
+                w = h.Pages;
+                Assert.Equal("0.00 +", w.FormatValueDimension2);
+                Assert.Equal(3, w.SecurityLevel);
+                Assert.False(w.MappingJson);
+                Assert.Equal("20", Get<TextBox>(w, "tbMaxPage").Text);
+            }
+        }
+    }
+}
