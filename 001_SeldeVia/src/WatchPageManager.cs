@@ -760,7 +760,7 @@ namespace SeldeVia
                             var mi = Functions.CreateMemberInstanceData(test);
                             value = mi.Value;
                             wi.EnumText = mi.EnumText;
-                            System.Runtime.InteropServices.Marshal.FinalReleaseComObject(test);
+                            if (System.Runtime.InteropServices.Marshal.IsComObject(test)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(test);
                             }
                         }
                     else
@@ -780,7 +780,7 @@ namespace SeldeVia
                     {
                     var mi = Functions.CreateMemberInstanceData(test);
                     wi.EnumText = mi.EnumText;
-                    System.Runtime.InteropServices.Marshal.FinalReleaseComObject(test);
+                    if (System.Runtime.InteropServices.Marshal.IsComObject(test)) System.Runtime.InteropServices.Marshal.FinalReleaseComObject(test);
                     }
                 }
 

@@ -137,7 +137,10 @@ namespace RainbowData
                 return false;
             }
             var id = Resolve(wp, wi.ObjectId, inherit);
+            // The device's writability is a new item's default only; the item's own choice stays.
+            var writable = wi.Writable;
             wi.UpdateData(otd);
+            wi.Writable = writable;
             var md = ReferenceEquals(otd, null) || !ObjectId.IsValid(id) ? null : otd.Get(id.Type, wi.MemberWrite);
             var deviceWritable = !ReferenceEquals(md, null) && md.IsMemberWritable();
             var writeLevel = wi.SecLevelWrite >= 0 ? wi.SecLevelWrite : wp.SecurityLevelWrite;

@@ -5,8 +5,8 @@ namespace RainbowData
     public partial class WatchItem
     {
         /// <summary>
-        /// Takes data type, change-of-value type and member name of the read member from the type
-        /// description; whether the user may write (Writeable) stays the item's own.
+        /// Takes data type, change-of-value type, member name and writability of the read and
+        /// write members from the type description.
         /// </summary>
         public void UpdateData(ObjectTypeDescription otd)
         {
@@ -16,6 +16,8 @@ namespace RainbowData
             DataType = (MDT_DATATYPES)(md.DataType & 0xFF);
             CovType = (CovType)md.CovType;
             DisplayName = md.Name;
+            var mw = otd.Get(ObjectId.Type, MemberWrite);
+            Writeable = !ReferenceEquals(mw, null) && mw.IsMemberWritable();
         }
     }
 }
