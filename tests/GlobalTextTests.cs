@@ -72,6 +72,8 @@ namespace Tests
 
                 Assert.False(read.Item2);
                 Assert.Equal(content, read.Item1);
+                // without any file the catalog is a new one, with its key and comment columns
+                Assert.Equal(new[] { "Key", "Comment" }, GlobalText.ReadFile(new[] { file + ".missing" }).Item1["++HEADERKEY++"]);
             }
             finally
             {

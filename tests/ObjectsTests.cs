@@ -183,7 +183,7 @@ namespace Tests
                 Assert.Equal(25.5f, ReadMember(com));
                 // The list shows the value that the device sent back through COV.
                 Assert.Equal(25.5f, cf.ObjectInstanceDataDefault.Get(new ObjectId("0x2302 0x1 0x100")).Value);
-                Assert.Equal("26 °C", Row(ob, "0x0100").SubItems[2].Text);
+                Assert.Equal("25.5 °C", Row(ob, "0x0100").SubItems[2].Text);
             }
         }
 

@@ -264,12 +264,12 @@ namespace RainbowData
 
         /// <summary>
         /// The display text of a member value: the entry of an enumeration, the set bits of a
-        /// bitfield, BACnet time, date and week texts, and numbers with their dimension, with the
-        /// decimals chosen by the high limit. NaN shows "NULL".
+        /// bitfield, BACnet time, date and week texts, and numbers with their dimension: whole
+        /// numbers without decimals, real values with up to two. NaN shows "NULL".
         /// </summary>
         public static string EvalPrintValue(object value, EnumType et, string enumText, MDT_DATATYPES dt, double highLimit)
         {
-            string format = highLimit < 10 ? "0.00 +" : highLimit < 100 ? "0.0 +" : "0 +";
+            string format = value is float || value is double ? "0.## +" : "0 +";
             return EvalPrintValue(value, et, enumText, dt, format);
         }
 

@@ -63,8 +63,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     internal sealed class Device
     {
         internal static readonly string[] Errors = { "No error", "Object not found", "Member not found", "Access denied at this security level", "Member is read only", "Value out of range", "Invalid value", "Not connected", "Operation cancelled", "No archive for this member" };
-        static readonly string[] DataTypes = { "STR16", "STR6", "STR40", "STR80", "BOOL", "WORD", "WORD15", "ACCESS", "FLOAT", "LONG", "ULONG", "INT", "STR20", "DOUBLE", "TIME", "DATE", "WNDAY" };
-        static readonly TypeCode[] Codes = { TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.Boolean, TypeCode.UInt16, TypeCode.UInt16, TypeCode.UInt16, TypeCode.Single, TypeCode.Int32, TypeCode.UInt32, TypeCode.Int16, TypeCode.String, TypeCode.Double, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32 };
+        static readonly string[] DataTypes = { "STR16", "STR6", "STR40", "STR80", "BOOL", "WORD", "WORD15", "ACCESS", "FLOAT", "LONG", "ULONG", "INT", "STR20", "DOUBLE", "TIME", "DATE", "WNDAY", "BACDATE", "BACWEEK" };
+        static readonly TypeCode[] Codes = { TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.Boolean, TypeCode.UInt16, TypeCode.UInt16, TypeCode.UInt16, TypeCode.Single, TypeCode.Int32, TypeCode.UInt32, TypeCode.Int16, TypeCode.String, TypeCode.Double, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32 };
         static readonly Dictionary<string, Device> Loaded = new Dictionary<string, Device>();
 
         public string Name, OSVersion, SerNum;

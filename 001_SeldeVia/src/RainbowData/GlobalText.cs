@@ -117,14 +117,20 @@ namespace RainbowData
         }
 
         /// <summary>
-        /// Reads the catalog files that exist and merges them (see MergeContent).
+        /// Reads the catalog files that exist and merges them (see MergeContent). Without any, the
+        /// content is a new catalog: a header of key and comment only.
         /// </summary>
         /// <returns>the content, and true if the files added to the first one</returns>
         public static Tuple<Dictionary<string, string[]>, bool> ReadFile(string[] files)
         {
-            return MergeContent(from file in files ?? new string[0]
-                                where File.Exists(file)
-                                select ReadContent(file));
+            var read = MergeContent(from file in files ?? new string[0]
+                                    where File.Exists(file)
+                                    select ReadContent(file));
+            if (read.Item1.Count == 0)
+            {
+                read.Item1.Add(HeaderKey, new[] { "Key", "Comment" });
+            }
+            return read;
         }
 
         /// <summary>
