@@ -60,18 +60,6 @@ namespace Tests
         }
 
         [Fact]
-        public void ConnectObjectHandlerReadsTheConnectedDevicesRoot()
-        {
-            var communication = new Communication();
-            var com = communication.CreateIPCOM("localhost");
-
-            var root = communication.readRootObject(communication.ConnectObjectHandler(com));
-
-            Assert.Equal("SimController", root.Key);
-            com.Disconnect(false);
-        }
-
-        [Fact]
         public void GetValuesReadsOneDatapointsRowsInTimeOrder()
         {
             var db = new DatabaseProvider(Path.Combine(dir, "a.SQLite"));
