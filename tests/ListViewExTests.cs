@@ -39,21 +39,11 @@ namespace Tests
         }
 
         [Fact]
-        public void EnterWritesTheEditedTextIntoTheSubItem()
+        public void EnterWritesTheEditedTextUnlessEscapeOrEndEditingCancels()
         {
             Assert.Equal("Neu", Edit("Neu", Keys.Enter));
             Assert.Equal(new[] { "begin 1", "end Neu False" }, _events);
-        }
-
-        [Fact]
-        public void CancelInSubItemEndEditingKeepsTheOldText()
-        {
             Assert.Equal("Seite", Edit("Neu", Keys.Enter, cancel: true));
-        }
-
-        [Fact]
-        public void EscapeKeepsTheOldText()
-        {
             Assert.Equal("Seite", Edit("Neu", Keys.Escape));
             Assert.Equal("end Seite True", _events.Last());
         }
