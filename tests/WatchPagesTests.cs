@@ -262,11 +262,17 @@ namespace Tests
                     Click(page, "mnuUndo_Click");
                     Assert.Equal(steps[i], Lines(page));
                 }
+                Assert.False(page.CanUndo);
                 for (int i = steps.Length - 2; i >= 0; i--)
                 {
                     Click(page, "mnuRedo_Click");
                     Assert.Equal(steps[i], Lines(page));
                 }
+                // A new edit drops what could still be redone
+                Click(page, "mnuUndo_Click");
+                Assert.True(page.CanRedo);
+                Click(page, "btnAddText_Click");
+                Assert.False(page.CanRedo);
             }
         }
 
