@@ -322,7 +322,7 @@ namespace Tests
         }
 
         [Fact]
-        public void OnlineValuesShowAndFollowTheDevice()
+        public void OnlineValuesShowAndAChangedValueIsWrittenToTheDeviceAndFollowsItsCov()
         {
             using (var h = new Host())
             {
@@ -331,21 +331,6 @@ namespace Tests
                 WatchPageControl page = h.Shown;
                 Pump(() => Lines(page)[1] == "Pump - Present value=On");
                 Assert.Equal("RoomTemp - Present value=22", Lines(page)[0]);
-                object off = false, state = null;
-                h.Device.WriteMemberSecurity("0x2304 0x00000001", 0x100, ref off, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
-                Pump(() => Lines(page)[1] == "Pump - Present value=Off");
-            }
-        }
-
-        [Fact]
-        public void ChangedValueIsWrittenToTheDevice()
-        {
-            using (var h = new Host())
-            {
-                WatchPageNavigationControl nav = h.Navigation;
-                nav.SetPage("Root/Heating");
-                WatchPageControl page = h.Shown;
-                Pump(() => Lines(page)[1] == "Pump - Present value=On");
                 Answer<WatchPageChangeValueForm>(f => Get<ComboBox>(f, "cbValue").SelectedIndex = 0);
                 Call(page, "ChangeItemValue", Get<ListView>(page, "lvItems").Items[1]);
                 Assert.Equal(false, h.Read("0x2304 0x00000001"));
