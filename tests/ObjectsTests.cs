@@ -171,11 +171,12 @@ namespace Tests
         }
 
         [Fact]
-        public void BrowserWritesAValueToTheDeviceAndShowsItsReadBack()
+        public void BrowserWritesAValueToTheDeviceAndACovThresholdToTheCovFile()
         {
             var com = Connect();
+            string covFile = Path.Combine(NewDir(), "cov.txt");
             using (CacheFiles cf = ReadOnline(com, NewDir()))
-            using (ObjectBrowserControl ob = Browse(cf, com, Path.Combine(NewDir(), "cov.txt")))
+            using (ObjectBrowserControl ob = Browse(cf, com, covFile))
             {
                 typeof(ObjectBrowserControl).GetField("_selItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ob, Row(ob, "0x0100"));
                 AnswerDialog("25.5");
@@ -184,7 +185,13 @@ namespace Tests
                 // The list shows the value that the device sent back through COV.
                 Assert.Equal(25.5f, cf.ObjectInstanceDataDefault.Get(new ObjectId("0x2302 0x1 0x100")).Value);
                 Assert.Equal("25.5 °C", Row(ob, "0x0100").SubItems[2].Text);
+
+                typeof(ObjectBrowserControl).GetField("_selItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ob, Row(ob, "0xF001"));
+                AnswerDialog("0.5");
+                Call(ob, "ChangeItemValue");
+                Assert.Equal("0.5", Row(ob, "0xF001").SubItems[2].Text);
             }
+            Assert.Equal(new[] { "0x2302 0x1 0.5 0.1" }, File.ReadAllLines(covFile));
         }
 
         private static object ReadMember(object com)
@@ -193,22 +200,6 @@ namespace Tests
             obh.SetInterface(com, 0);
             object state = 0;
             return obh.ReadMember("0x2302 0x1", 0x100, ref state);
-        }
-
-        [Fact]
-        public void BrowserSavesAnEditedCovThresholdToTheCovFile()
-        {
-            var com = Connect();
-            string covFile = Path.Combine(NewDir(), "cov.txt");
-            using (CacheFiles cf = ReadOnline(com, NewDir()))
-            using (ObjectBrowserControl ob = Browse(cf, com, covFile))
-            {
-                typeof(ObjectBrowserControl).GetField("_selItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ob, Row(ob, "0xF001"));
-                AnswerDialog("0.5");
-                Call(ob, "ChangeItemValue");
-                Assert.Equal("0.5", Row(ob, "0xF001").SubItems[2].Text);
-            }
-            Assert.Equal(new[] { "0x2302 0x1 0.5 0.1" }, File.ReadAllLines(covFile));
         }
 
         [Fact]
