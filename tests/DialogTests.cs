@@ -66,6 +66,19 @@ namespace Tests
                 Assert.True(Ok(number));
                 Assert.Equal(float.NaN, number.Value);
             }
+
+            // bit 0 cleared and bit 1 set; the bits beyond the names are kept, and the type too
+            using (var bits = new ChangeBitFieldItemForm { EnumerationText = "A#B", Value = (ushort)5 })
+            {
+                bits.Show();
+                var list = Get<CheckedListBox>(bits, "clbValue");
+                Assert.True(list.GetItemChecked(0));
+                Assert.False(list.GetItemChecked(1));
+                list.SetItemChecked(0, false);
+                list.SetItemChecked(1, true);
+                Assert.True(Ok(bits));
+                Assert.Equal((ushort)6, bits.Value);
+            }
         }
 
         [Fact]

@@ -305,22 +305,5 @@ namespace Tests
             Assert.Equal(new[] { "0x0100,40001", "0x0102, 40002" }, Documentation.ParseMapping("0x0100,40001; 0x0102, 40002;Text=x"));
             Assert.Equal(new[] { "0x0102", "40002" }, Documentation.ParseMappingItems("0x0102, 40002"));
         }
-
-        [Fact]
-        public void BitFieldDialogSetsTheCheckedBitsAndKeepsTheOthersAndTheType()
-        {
-            using (var form = new ChangeBitFieldItemForm { EnumerationText = "A#B", Value = (ushort)5 })
-            {
-                form.Show();
-                var bits = Get<CheckedListBox>(form, "clbValue");
-                Assert.True(bits.GetItemChecked(0));
-                Assert.False(bits.GetItemChecked(1));
-                bits.SetItemChecked(0, false);
-                bits.SetItemChecked(1, true);
-                form.DialogResult = DialogResult.OK;
-                form.Close();
-                Assert.Equal((ushort)6, form.Value);
-            }
-        }
     }
 }
