@@ -1,14 +1,10 @@
 using RainbowData;
-using RAINBOWCOMHANDLERLib;
-using RAINBOWOBJECTHANDLERSRVLib;
 using SeldeVia;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -36,31 +32,22 @@ namespace Tests
 
         private sealed class Host : IDisposable
         {
-            public readonly string Dir = Path.Combine(Path.GetTempPath(), "WatchPagesTests", Guid.NewGuid().ToString("N"));
-            public readonly RainbowCommunicationClass Com = new RainbowCommunicationClass();
-            public readonly RainbowObjectHandlerClass Device = new RainbowObjectHandlerClass();
-            private readonly CacheFiles _cache = new CacheFiles { Online = true };
+            private readonly Sim _sim = new Sim();
+            private readonly CacheFiles _cache;
             private readonly Form _form = new Form();
             public WatchPagesControl Pages;
 
             public Host(string pages = WatchPagesTests.Pages)
             {
-                Directory.CreateDirectory(Dir);
-                Com.InterfaceParameter = Path.Combine(Dir, "device.xml");
-                File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "RainbowDevice.xml"), Com.InterfaceParameter);
-                Com.Connect(false);
-                Device.SetInterface(Com);
                 if (pages != null)
                     File.WriteAllText(Path.Combine(Dir, "Project" + WatchFile.Extension), pages);
-                _cache.ObjectTypeInformationFile = Path.Combine(Dir, "oti.xml");
-                _cache.ObjectTypeDescriptionFile = Path.Combine(Dir, "otd.xml");
-                _cache.ObjectInstanceDataFile = Path.Combine(Dir, "oid.xml");
-                _cache.SetInterface(Com);
-                int result = -99;
-                _cache.ControlFinished += (s, e) => result = e.Info;
-                _cache.Read(true, true);
-                Pump(() => result != -99);
+                _cache = _sim.Read();
                 Open();
+            }
+
+            public string Dir
+            {
+                get { return _sim.Dir; }
             }
 
             /// <summary>
@@ -79,7 +66,7 @@ namespace Tests
                 _form.Controls.Add(Pages);
                 _form.Show();
                 Pages.Settings(0, 0, 0);
-                Pages.SetInterface(Com);
+                Pages.SetInterface(_sim.Com);
                 Pages.LoadControl();
                 Pages.Start();
             }
@@ -114,8 +101,7 @@ namespace Tests
 
             public object Read(string id)
             {
-                object state = null;
-                return Device.ReadMemberSecurity(id, 0x100, -1, RainbowUnitSystemType_t.UNITSYSTEM_NONE, ref state);
+                return _sim.Member(id, 0x100);
             }
 
             public void Dispose()
@@ -130,20 +116,9 @@ namespace Tests
             return c.Controls.Cast<Control>().SelectMany(x => new[] { x }.Concat(All(x)));
         }
 
-        private static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 10000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-            Assert.True(done());
-        }
-
         private static WatchPageControl Loaded(WatchPageControl page)
         {
-            Pump(() => page.Loaded && Get<ListView>(page, "lvItems").Items.Cast<ListViewItem>().All(i => i.SubItems.Count > 1));
+            Sim.WaitFor(() => page.Loaded && Get<ListView>(page, "lvItems").Items.Cast<ListViewItem>().All(i => i.SubItems.Count > 1));
             return page;
         }
 
@@ -187,25 +162,6 @@ namespace Tests
             ListView lv = Get<ListView>(page, "lvItems");
             var pt = lv.PointToScreen(new System.Drawing.Point(5, lv.Height - 5));
             page.DoDragDrop(new DragEventArgs(new DataObject(DataFormats.UnicodeText, text), 0, pt.X, pt.Y, DragDropEffects.Copy, DragDropEffects.Copy));
-        }
-
-        /// <summary>
-        /// Fills and confirms the dialog of type T once it shows.
-        /// </summary>
-        private static void Answer<T>(Action<T> fill) where T : Form
-        {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
-            {
-                T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
-                if (dialog != null)
-                {
-                    timer.Dispose();
-                    fill(dialog);
-                    dialog.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
         }
 
         [Fact]
@@ -286,7 +242,7 @@ namespace Tests
                 var eng = h.Find<WatchPageEngineeringControl>("Project");
                 ListView pages = Get<ListView>(eng, "lvPages");
                 pages.Items.Cast<ListViewItem>().Single(i => (string)i.Tag == "Heating").Selected = true;
-                Answer<WatchPageCopyForm>(f => f.Destination = "Plant");
+                Sim.OnDialog<WatchPageCopyForm>(f => { f.Destination = "Plant"; f.DialogResult = DialogResult.OK; });
                 Click(eng, "mnuCopyPage_Click");
                 WatchPage copy = eng.Manager.Data.FileData.Single(f => f.Name == "Plant").Pages.Single();
                 Assert.Equal("Heating", copy.ObjectText);
@@ -307,7 +263,7 @@ namespace Tests
                 Assert.Equal("Root/Sensor|0x2309 0x00000001", ((WatchNode)root.Nodes[2].Tag).Path);
 
                 tree.SelectedNode = root.Nodes[2];
-                Pump(() => Lines(h.Shown).SequenceEqual(new[] { "Present value=40" }));
+                Sim.WaitFor(() => Lines(h.Shown).SequenceEqual(new[] { "Present value=40" }));
                 tree.SelectedNode = root.Nodes[0];
                 Assert.Equal("Heating", shown());
                 Click(nav, "btnBack_Click");
@@ -329,12 +285,12 @@ namespace Tests
                 WatchPageNavigationControl nav = h.Navigation;
                 nav.SetPage("Root/Heating");
                 WatchPageControl page = h.Shown;
-                Pump(() => Lines(page)[1] == "Pump - Present value=On");
+                Sim.WaitFor(() => Lines(page)[1] == "Pump - Present value=On");
                 Assert.Equal("RoomTemp - Present value=22", Lines(page)[0]);
-                Answer<WatchPageChangeValueForm>(f => Get<ComboBox>(f, "cbValue").SelectedIndex = 0);
+                Sim.OnDialog<WatchPageChangeValueForm>(f => { Get<ComboBox>(f, "cbValue").SelectedIndex = 0; f.DialogResult = DialogResult.OK; });
                 Call(page, "ChangeItemValue", Get<ListView>(page, "lvItems").Items[1]);
                 Assert.Equal(false, h.Read("0x2304 0x00000001"));
-                Pump(() => Lines(page)[1] == "Pump - Present value=Off");
+                Sim.WaitFor(() => Lines(page)[1] == "Pump - Present value=Off");
             }
         }
 
@@ -364,7 +320,7 @@ namespace Tests
                 Get<TextBox>(w, "tbMaxPage").Text = "20";
                 h.Navigation.SetPage("Root/Heating");
                 WatchPageControl page = h.Shown;
-                Pump(() => Lines(page)[0] == "RoomTemp - Present value=21.50");
+                Sim.WaitFor(() => Lines(page)[0] == "RoomTemp - Present value=21.50");
                 Assert.Equal("Heating", w.DefaultHome);
                 w.SaveControl();
 
