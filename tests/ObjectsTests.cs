@@ -1,14 +1,11 @@
 using RainbowData;
 using RainbowData.Objects;
-using RAINBOWCOMHANDLERLib;
 using SeldeVia;
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
 using Xunit;
@@ -17,67 +14,24 @@ namespace Tests
 {
     public class ObjectsTests
     {
-        private static RainbowCommunicationClass Connect()
-        {
-            var com = new RainbowCommunicationClass { InterfaceParameter = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ObjectsDevice.xml") };
-            com.Connect(false);
-            return com;
-        }
-
-        private static string NewDir()
-        {
-            string dir = Path.Combine(Path.GetTempPath(), "ObjectsTests", Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(dir);
-            return dir;
-        }
-
-        /// <summary>
-        /// Runs the message loop until done, since the device answers on it.
-        /// </summary>
-        private static void Pump(Func<bool> done)
-        {
-            var sw = Stopwatch.StartNew();
-            while (!done() && sw.ElapsedMilliseconds < 10000)
-            {
-                Application.DoEvents();
-                Thread.Sleep(5);
-            }
-            Assert.True(done());
-        }
-
-        private static T Get<T>(object o, string name)
-        {
-            return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-        }
+        private const string Device = "ObjectsDevice.xml";
 
         private static object Call(object o, string name)
         {
             return o.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance, null, Type.EmptyTypes, null).Invoke(o, null);
         }
 
-        private static CacheFiles ReadOnline(object com, string dir)
-        {
-            var cf = new CacheFiles { Online = true, ObjectTypeInformationFile = Path.Combine(dir, "oti.xml"), ObjectTypeDescriptionFile = Path.Combine(dir, "otd.xml"), ObjectInstanceDataFile = Path.Combine(dir, "oid.xml") };
-            cf.SetInterface(com);
-            int result = -99;
-            cf.ControlFinished += (s, e) => result = e.Info;
-            cf.Read(true, true);
-            Pump(() => result != -99);
-            Assert.Equal(0, result);
-            return cf;
-        }
-
         [Fact]
         public void CacheFilesReadTheDeviceOnlineAndTheSameFilesOffline()
         {
-            string dir = NewDir();
+            var sim = new Sim(Device);
             var id = new ObjectId("0x2302 0x1 0x1100");
-            using (CacheFiles online = ReadOnline(Connect(), dir))
+            using (CacheFiles online = sim.Read())
             {
                 Assert.Equal("Room temperature", online.ObjectInstanceData.Get(id).Value);
                 Assert.NotSame(online.ObjectInstanceData, online.ObjectInstanceDataDefault);
             }
-            var offline = new CacheFiles { ObjectTypeInformationFile = "," + Path.Combine(dir, "oti.xml"), ObjectTypeDescriptionFile = "," + Path.Combine(dir, "otd.xml"), ObjectInstanceDataFile = ",," + Path.Combine(dir, "oid.xml") };
+            var offline = new CacheFiles { ObjectTypeInformationFile = "," + Path.Combine(sim.Dir, "oti"), ObjectTypeDescriptionFile = "," + Path.Combine(sim.Dir, "otd"), ObjectInstanceDataFile = ",," + Path.Combine(sim.Dir, "oid") };
             Assert.Equal(0, offline.ReadOffline());
             Assert.Equal("Room temperature", offline.ObjectInstanceData.Get(id).Value);
             Assert.Equal("Present value", offline.ObjectTypeDescription.Get(0x2302, 0x100).Name);
@@ -87,14 +41,14 @@ namespace Tests
         [Fact]
         public void CacheFileControlFinishesItsOnlineRead()
         {
-            string dir = NewDir();
-            using (var cfc = new CacheFileControl { Online = true, ObjectTypeInformationFile = Path.Combine(dir, "oti.xml"), ObjectTypeDescriptionFile = Path.Combine(dir, "otd.xml"), ObjectInstanceDataFile = Path.Combine(dir, "oid.xml") })
+            var sim = new Sim(Device);
+            using (var cfc = new CacheFileControl { Online = true, ObjectTypeInformationFile = Path.Combine(sim.Dir, "oti"), ObjectTypeDescriptionFile = Path.Combine(sim.Dir, "otd"), ObjectInstanceDataFile = Path.Combine(sim.Dir, "oid") })
             {
-                cfc.SetInterface(Connect());
+                cfc.SetInterface(sim.Com);
                 int result = -99;
                 cfc.ControlFinished += (s, info, text) => result = info;
                 cfc.Read();
-                Pump(() => result != -99);
+                Sim.WaitFor(() => result != -99);
                 Assert.Equal(0, result);
                 Assert.NotNull(cfc.ObjectInstanceData);
             }
@@ -119,23 +73,23 @@ namespace Tests
             bool read = false;
             ob.ReadFinished += (s, e) => read = true;
             Assert.True(ob.SelectObjectId(new ObjectId("0x2302 0x1 0x100")));
-            Pump(() => read);
+            Sim.WaitFor(() => read);
             return ob;
         }
 
         private static ListViewItem Row(ObjectBrowserControl ob, string member)
         {
-            return Get<ListView>(ob, "lvMembers").Items.Cast<ListViewItem>().Single(i => i.Text == member);
+            return Sim.Field<ListView>(ob, "lvMembers").Items.Cast<ListViewItem>().Single(i => i.Text == member);
         }
 
         [Fact]
         public void BrowserShowsTheObjectTreeAndTheMembersWithNamesAndValues()
         {
-            var com = Connect();
-            using (CacheFiles cf = ReadOnline(com, NewDir()))
-            using (ObjectBrowserControl ob = Browse(cf, com, null))
+            var sim = new Sim(Device);
+            using (CacheFiles cf = sim.Read())
+            using (ObjectBrowserControl ob = Browse(cf, sim.Com, null))
             {
-                TreeNode root = Get<TreeView>(ob, "tvObjects").Nodes[0];
+                TreeNode root = Sim.Field<TreeView>(ob, "tvObjects").Nodes[0];
                 Assert.Equal("Plant - (Unit)", root.Text);
                 Assert.Equal("Room temperature - (Analog input)", root.Nodes[0].Text);
                 ListViewItem alarms = Row(ob, "0x0102");
@@ -143,8 +97,8 @@ namespace Tests
                 Assert.Equal("High", alarms.SubItems[2].Text);
                 using (var search = new ObjectSearchForm())
                 {
-                    search.Settings(cf.ObjectTypeInformation, cf.ObjectTypeDescription, cf.ObjectInstanceDataDefault, Get<Mapping>(ob, "_mapping"), root, null);
-                    Get<TextBox>(search, "tbPattern").Text = "room*";
+                    search.Settings(cf.ObjectTypeInformation, cf.ObjectTypeDescription, cf.ObjectInstanceDataDefault, Sim.Field<Mapping>(ob, "_mapping"), root, null);
+                    Sim.Field<TextBox>(search, "tbPattern").Text = "room*";
                     search.GetType().GetMethod("btnSearch_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(search, new object[] { null, EventArgs.Empty });
                     Assert.Same(root.Nodes[0], search.SearchList.Single().TreeNode);
                 }
@@ -156,32 +110,25 @@ namespace Tests
         /// </summary>
         private static void AnswerDialog(string text)
         {
-            var timer = new System.Windows.Forms.Timer { Interval = 50 };
-            timer.Tick += (s, e) =>
+            Sim.OnDialog<ChangeValueItemForm>(dialog =>
             {
-                Form dialog = Application.OpenForms.OfType<ChangeValueItemForm>().FirstOrDefault();
-                if (dialog != null && dialog.Visible)
-                {
-                    timer.Dispose();
-                    dialog.Controls.Find("tbValue", true)[0].Text = text;
-                    dialog.DialogResult = DialogResult.OK;
-                }
-            };
-            timer.Start();
+                dialog.Controls.Find("tbValue", true)[0].Text = text;
+                dialog.DialogResult = DialogResult.OK;
+            });
         }
 
         [Fact]
         public void BrowserWritesAValueToTheDeviceAndACovThresholdToTheCovFile()
         {
-            var com = Connect();
-            string covFile = Path.Combine(NewDir(), "cov.txt");
-            using (CacheFiles cf = ReadOnline(com, NewDir()))
-            using (ObjectBrowserControl ob = Browse(cf, com, covFile))
+            var sim = new Sim(Device);
+            string covFile = Path.Combine(sim.Dir, "cov.txt");
+            using (CacheFiles cf = sim.Read())
+            using (ObjectBrowserControl ob = Browse(cf, sim.Com, covFile))
             {
                 typeof(ObjectBrowserControl).GetField("_selItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ob, Row(ob, "0x0100"));
                 AnswerDialog("25.5");
                 Call(ob, "ChangeItemValue");
-                Assert.Equal(25.5f, ReadMember(com));
+                Assert.Equal(25.5f, sim.Member("0x2302 0x1", 0x100));
                 // The list shows the value that the device sent back through COV.
                 Assert.Equal(25.5f, cf.ObjectInstanceDataDefault.Get(new ObjectId("0x2302 0x1 0x100")).Value);
                 Assert.Equal("25.5 °C", Row(ob, "0x0100").SubItems[2].Text);
@@ -194,20 +141,12 @@ namespace Tests
             Assert.Equal(new[] { "0x2302 0x1 0.5 0.1" }, File.ReadAllLines(covFile));
         }
 
-        private static object ReadMember(object com)
-        {
-            var obh = new RAINBOWOBJECTHANDLERSRVLib.RainbowObjectHandler();
-            obh.SetInterface(com, 0);
-            object state = 0;
-            return obh.ReadMember("0x2302 0x1", 0x100, ref state);
-        }
-
         [Fact]
         public void DocumentationMappingBuildsTheDocumentFromTheTemplate()
         {
             using (var dm = new DocumentationMapping())
             {
-                dm.SetInterface(Connect());
+                dm.SetInterface(new Sim(Device).Com);
                 XmlDocument doc = dm.Create(0x600, -1, -1, 0);
                 XmlNodeList rows = doc.SelectNodes("/documentation/body/row");
                 Assert.Equal("Register", doc.SelectNodes("/documentation/head/column")[1].InnerText);
@@ -222,19 +161,19 @@ namespace Tests
         [Fact]
         public void ObjectHierarchyReportsEachObjectOnce()
         {
-            string dir = NewDir();
-            using (ReadOnline(Connect(), dir))
+            var sim = new Sim(Device);
+            using (sim.Read())
             using (var oh = new ObjectHierarchy())
             {
-                oh.SetInterface(Connect());
-                oh.ObjectTypeInformationFile = Path.Combine(dir, "oti.xml");
-                oh.ObjectTypeDescriptionFile = Path.Combine(dir, "otd.xml");
+                oh.SetInterface(sim.Com);
+                oh.ObjectTypeInformationFile = Path.Combine(sim.Dir, "oti");
+                oh.ObjectTypeDescriptionFile = Path.Combine(sim.Dir, "otd");
                 var info = new List<string>();
                 string[] objects = null;
                 oh.Info += (s, e) => info.Add(e.Text);
                 oh.ReadObjectsFinished += (s, e) => objects = e.Objects;
                 oh.StartReadObjects();
-                Pump(() => objects != null);
+                Sim.WaitFor(() => objects != null);
                 Assert.Equal(new[] { "0x1000 0x00000001", "0x2302 0x00000001" }, objects);
                 Assert.Equal(objects, info);
             }
@@ -247,7 +186,8 @@ namespace Tests
         [Fact]
         public void MappingNamesComeFromTheLanguageColumnThenTheApplicationColumnThenTheDevice()
         {
-            string dir = NewDir(), objects = Path.Combine(dir, "objects.txt"), members = Path.Combine(dir, "members.txt");
+            string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
+            string objects = Path.Combine(dir, "objects.txt"), members = Path.Combine(dir, "members.txt");
             File.WriteAllLines(objects, new[] { "#0x2302 0x1\t0x100\tHidden", "0x2302 0x1\t0x100\tTemp\t\t\tTemperatur\tTempérature", "0x2302 0x2\t0x100\tPressure" });
             File.WriteAllLines(members, new[] { "0x2302\t0x100\tPV\t\t\tIstwert" });
             var mapping = new Mapping
