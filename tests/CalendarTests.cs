@@ -52,12 +52,6 @@ namespace Tests
             return new[] { 532, 542, 552, 562 }.Select(m => _sim.Member(Holidays, m + slot)).ToArray();
         }
 
-        private static void Select(Control cal, string combo, object id)
-        {
-            var cb = Sim.Field<ComboBox>(cal, combo);
-            cb.SelectedIndex = cb.Items.IndexOf(new ListItem(id));
-        }
-
         [Fact]
         public void RulesAreCreatedAppliedDeletedAndReadBackAndSettingsSaved()
         {
@@ -96,8 +90,8 @@ namespace Tests
                 var tabs = Sim.Field<TD.SandDock.TabControl>(cal, "tabRules");
                 tabs.SelectedIndex = tabs.TabPages.IndexOf(Sim.Field<TD.SandDock.TabPage>(cal, "tabMonth"));
                 Sim.Field<RadioButton>(cal, "rbDayWeek").Checked = true;
-                Select(cal, "cbWeek", (byte)2);
-                Select(cal, "cbDowMon", (byte)3);
+                Sim.Select(cal, "cbWeek", (byte)2);
+                Sim.Select(cal, "cbDowMon", (byte)3);
             });
             Assert.Equal((int)Choice.Choice_Week, rule[0]);
             Assert.Equal(TimeConvert.Week.Get(255, 2, 3), rule[3]);
@@ -108,15 +102,15 @@ namespace Tests
                 var tabs = Sim.Field<TD.SandDock.TabControl>(cal, "tabRules");
                 tabs.SelectedIndex = tabs.TabPages.IndexOf(Sim.Field<TD.SandDock.TabPage>(cal, "tabFree"));
                 Sim.Field<RadioButton>(cal, "rbDateFree").Checked = true;
-                Select(cal, "cbYearFreeStart", (byte)255);
-                Select(cal, "cbMonFreeStart", (byte)13);
-                Select(cal, "cbDayFreeStart", (byte)32);
-                Select(cal, "cbDowFreeStart", (byte)255);
+                Sim.Select(cal, "cbYearFreeStart", (byte)255);
+                Sim.Select(cal, "cbMonFreeStart", (byte)13);
+                Sim.Select(cal, "cbDayFreeStart", (byte)32);
+                Sim.Select(cal, "cbDowFreeStart", (byte)255);
                 Sim.Field<CheckBox>(cal, "chkFreeEnd").Checked = true;
-                Select(cal, "cbYearFreeEnd", (byte)130);
-                Select(cal, "cbMonFreeEnd", (byte)12);
-                Select(cal, "cbDayFreeEnd", (byte)31);
-                Select(cal, "cbDowFreeEnd", (byte)255);
+                Sim.Select(cal, "cbYearFreeEnd", (byte)130);
+                Sim.Select(cal, "cbMonFreeEnd", (byte)12);
+                Sim.Select(cal, "cbDayFreeEnd", (byte)31);
+                Sim.Select(cal, "cbDowFreeEnd", (byte)255);
             });
             Assert.Equal((int)Choice.Choice_Range, rule[0]);
             Assert.Equal(TimeConvert.Date.Get(255, 13, 32, 255), rule[1]);

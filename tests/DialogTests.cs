@@ -1,7 +1,6 @@
 using RainbowData;
 using SeldeVia;
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
@@ -9,17 +8,6 @@ namespace Tests
 {
     public class DialogTests
     {
-        private static T Get<T>(Form form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
-
-        private static void Select(Form form, string combo, object id)
-        {
-            var cb = Get<ComboBox>(form, combo);
-            cb.SelectedIndex = cb.Items.IndexOf(new ListItem(id));
-        }
-
         /// <summary>
         /// Presses OK; returns true when the form closed, false when it refused the entry.
         /// </summary>
@@ -36,8 +24,8 @@ namespace Tests
             using (var date = new ChangeBacNetDateForm { Value = TimeConvert.Date.Get(124, 3, 15, 255) })
             {
                 date.Show();
-                Assert.Equal("2024", Get<ComboBox>(date, "cbYear").Text);
-                Select(date, "cbMon", (byte)14);
+                Assert.Equal("2024", Sim.Field<ComboBox>(date, "cbYear").Text);
+                Sim.Select(date, "cbMon", (byte)14);
                 Assert.True(Ok(date));
                 Assert.Equal(TimeConvert.Date.Get(124, 14, 15, 255), date.Value);
             }
@@ -45,7 +33,7 @@ namespace Tests
             using (var time = new ChangeBacNetTimeForm { Value = TimeConvert.Time.Get(13, 45, 0, 0) })
             {
                 time.Show();
-                Select(time, "cbMin", (byte)255);
+                Sim.Select(time, "cbMin", (byte)255);
                 Assert.True(Ok(time));
                 Assert.Equal(TimeConvert.Time.Get(13, 255, 0, 255), time.Value);
             }
@@ -53,7 +41,7 @@ namespace Tests
             using (var week = new ChangeBacNetWeekForm { Value = TimeConvert.Week.Get(3, 6, 1) })
             {
                 week.Show();
-                Select(week, "cbDOW", (byte)5);
+                Sim.Select(week, "cbDOW", (byte)5);
                 Assert.True(Ok(week));
                 Assert.Equal(TimeConvert.Week.Get(3, 6, 5), week.Value);
             }
@@ -61,8 +49,8 @@ namespace Tests
             using (var number = new ChangeValueItemForm { Value = 21.5f, EnumerationType = EnumType.Float, EnumerationText = "°C" })
             {
                 number.Show();
-                Assert.Equal("21.5", Get<TextBox>(number, "tbValue").Text);
-                Get<TextBox>(number, "tbValue").Text = "null";
+                Assert.Equal("21.5", Sim.Field<TextBox>(number, "tbValue").Text);
+                Sim.Field<TextBox>(number, "tbValue").Text = "null";
                 Assert.True(Ok(number));
                 Assert.Equal(float.NaN, number.Value);
             }
@@ -71,7 +59,7 @@ namespace Tests
             using (var bits = new ChangeBitFieldItemForm { EnumerationText = "A#B", Value = (ushort)5 })
             {
                 bits.Show();
-                var list = Get<CheckedListBox>(bits, "clbValue");
+                var list = Sim.Field<CheckedListBox>(bits, "clbValue");
                 Assert.True(list.GetItemChecked(0));
                 Assert.False(list.GetItemChecked(1));
                 list.SetItemChecked(0, false);

@@ -1,3 +1,4 @@
+using RainbowData;
 using RAINBOWCOMHANDLERLib;
 using RAINBOWOBJECTHANDLERSRVLib;
 using SeldeVia;
@@ -54,6 +55,15 @@ namespace Tests
         public static T Field<T>(object o, string name)
         {
             return (T)o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>
+        /// Selects the item of a combo box that holds the ListItem of id.
+        /// </summary>
+        public static void Select(object o, string combo, object id)
+        {
+            var cb = Field<ComboBox>(o, combo);
+            cb.SelectedIndex = cb.Items.IndexOf(new ListItem(id));
         }
 
         public static void Click(object o, string menu)

@@ -21,16 +21,6 @@ namespace Tests
             return file;
         }
 
-        private static T Get<T>(object owner, string name)
-        {
-            return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-        }
-
-        private static void Click(object owner, string item)
-        {
-            Get<ToolStripMenuItem>(owner, item).PerformClick();
-        }
-
         /// <summary>
         /// Answers the next modal dialog (a form or message box) as soon as it shows.
         /// </summary>
@@ -61,7 +51,7 @@ namespace Tests
         /// </summary>
         private static void Language(Form form, string name)
         {
-            var cb = Get<ComboBox>(form, "cbLanguage");
+            var cb = Sim.Field<ComboBox>(form, "cbLanguage");
             cb.SelectedIndex = cb.FindStringExact(name);
             form.DialogResult = DialogResult.OK;
         }
@@ -78,22 +68,22 @@ namespace Tests
                 {
                     var add = (GlobalTextNewForm)f;
                     add.Key = "K1";
-                    refused = !Get<Button>(add, "btnOK").Enabled;
+                    refused = !Sim.Field<Button>(add, "btnOK").Enabled;
                     add.Key = "K2";
                     add.Value = "Bye";
                     add.DialogResult = DialogResult.OK;
                 });
-                Click(ctl, "mnuNew");
+                Sim.Click(ctl, "mnuNew");
                 Assert.True(refused);
                 Answer(f => Language(f, "German"));
-                Click(ctl, "mnuAddNewLanguage");
-                var grid = Get<DataGridView>(ctl, "dgvGlobalText");
+                Sim.Click(ctl, "mnuAddNewLanguage");
+                var grid = Sim.Field<DataGridView>(ctl, "dgvGlobalText");
                 typeof(DataGridView).GetMethod("OnColumnHeaderMouseClick", BindingFlags.NonPublic | BindingFlags.Instance)
                     .Invoke(grid, new object[] { new DataGridViewCellMouseEventArgs(2, -1, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
                 Answer(f => f.DialogResult = DialogResult.Yes);
-                Click(ctl, "mnuDeleteLanguage");
+                Sim.Click(ctl, "mnuDeleteLanguage");
                 Answer(f => Language(f, "French"));
-                Click(ctl, "mnuChangeLanguage");
+                Sim.Click(ctl, "mnuChangeLanguage");
                 ctl.SetContent("K1", new[] { "K1", "first", "Salut" });
                 Assert.True(ctl.Save());
                 ctl.ShutControl();
@@ -113,7 +103,7 @@ namespace Tests
             using (Host(ctl))
             {
                 Answer(f => f.DialogResult = DialogResult.Yes);
-                Click(ctl, "mnuImport");
+                Sim.Click(ctl, "mnuImport");
                 Assert.False(ctl.HasKey("Old"));
                 Assert.Equal(new[] { "K1", "first", "Say \"hi\"", "Grüße" }, ctl.GetContent("K1"));
             }
@@ -126,7 +116,7 @@ namespace Tests
             using (var form = new GlobalTextForm { TextFiles = new[] { file }, Key = "K1" })
             {
                 form.Show();
-                var grid = Get<DataGridView>(Get<GlobalTextControl>(form, "ucGlobal"), "dgvGlobalText");
+                var grid = Sim.Field<DataGridView>(Sim.Field<GlobalTextControl>(form, "ucGlobal"), "dgvGlobalText");
                 Assert.True(grid.Rows[0].Selected);
                 grid.ClearSelection();
                 grid.Rows[1].Selected = true;
@@ -145,7 +135,7 @@ namespace Tests
             {
                 ctl.UpdateHeader();
                 ctl.LoadFile();
-                var grid = Get<DataGridView>(ctl, "dgvMapping");
+                var grid = Sim.Field<DataGridView>(ctl, "dgvMapping");
                 Assert.Equal(3, grid.RowCount);
                 grid[5, 1].Value = "Text2";
 
@@ -157,17 +147,17 @@ namespace Tests
                     .Invoke(grid, new object[] { new DragEventArgs(drop, 0, at.X, at.Y, DragDropEffects.Copy, DragDropEffects.Copy) });
 
                 grid.CurrentCell = grid[0, 1];
-                Click(ctl, "mnuInsert");
+                Sim.Click(ctl, "mnuInsert");
                 grid[0, 1].Value = "spare";
-                Click(ctl, "mnuComment");
+                Sim.Click(ctl, "mnuComment");
                 grid.ClearSelection();
                 grid.Rows[0].Selected = true;
-                Click(ctl, "mnuComment");
+                Sim.Click(ctl, "mnuComment");
                 grid.ClearSelection();
                 grid.Rows[2].Selected = true;
                 Answer(f => f.DialogResult = DialogResult.Yes);
-                Click(ctl, "mnuDel");
-                Click(ctl, "mnuAdd");
+                Sim.Click(ctl, "mnuDel");
+                Sim.Click(ctl, "mnuAdd");
                 grid[2, 4].Value = "added";
                 Assert.True(ctl.Save());
             }
