@@ -659,48 +659,6 @@ namespace RainbowData
             return items;
         }
 
-        // ComboBox forms of the lists above
-        public static void FillDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillDow(dtf, bHasWC));
-        }
-        public static void FillFullDOW(DateTimeFormatInfo dtf, ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillFullDow(dtf, bHasWC));
-        }
-        public static void FillHour(ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillHour(bHasWC));
-        }
-        public static void FillMinute(ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillMinute(bHasWC));
-        }
-        public static void FillSeconds(ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillSeconds(bHasWC));
-        }
-        public static void FillDay(ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillDay(bHasWC));
-        }
-        public static void FillMonth(DateTimeFormatInfo dtf, ComboBox cb, bool bFullMonth, bool bHasWC)
-        {
-            Fill(cb, FillMonth(dtf, bFullMonth, bHasWC));
-        }
-        public static void FillYear(ComboBox cb, bool bHasWC)
-        {
-            Fill(cb, FillYear(bHasWC));
-        }
-        public static void FillWeek(DateTimeFormatInfo dtf, ComboBox cb, bool bLong, bool bHasWC)
-        {
-            Fill(cb, FillWeek(dtf, bLong, bHasWC));
-        }
-        static void Fill(ComboBox cb, List<ListItem> items)
-        {
-            cb.Items.Clear();
-            cb.Items.AddRange(items.ToArray());
-        }
 
         #endregion
 
