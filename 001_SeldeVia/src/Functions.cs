@@ -377,11 +377,6 @@ namespace RainbowData
             return state > 0 ? CheckState.Checked : state == 0 ? CheckState.Unchecked : CheckState.Indeterminate;
         }
 
-        internal static CheckState SetCheckState(bool state)
-        {
-            return state ? CheckState.Checked : CheckState.Unchecked;
-        }
-
         public static ImageList GetCheckBoxImageList()
         {
             // The image index must match GetCheckState: 0 is unchecked and 1 is checked.
