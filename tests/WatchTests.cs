@@ -70,6 +70,7 @@ namespace Tests
             Assert.Equal(format.ValueDimension0, data.GetDefaultFormat(new WatchItem { EnumType = EnumType.Value, UpperLimit = 5 }, null, null, null));
             Assert.Equal(format.Value1, data.GetDefaultFormat(new WatchItem { UpperLimit = 10 }, null, null, null));
             Assert.Equal(format.Value3, data.GetDefaultFormat(new WatchItem { UpperLimit = -5000 }, null, null, null));
+            Assert.Equal(format.IntegerValue, data.GetDefaultFormat(new WatchItem { DataType = MDT_DATATYPES.MDT_LONG, UpperLimit = 5 }, null, null, null));
             Assert.Equal("0.0 +", data.GetFormat(new WatchItem { FormatText = "0.0 +", UpperLimit = 5 }, null, null, null));
             Assert.Equal("21.3 °C", Functions.EvalPrintValue(21.25, EnumType.Value, "°C", MDT_DATATYPES.MDT_UNKNOWN, format.ValueDimension1));
         }

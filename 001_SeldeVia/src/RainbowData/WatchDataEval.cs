@@ -191,8 +191,19 @@ namespace RainbowData
 
         private static bool IsInteger(MDT_DATATYPES dt)
         {
-            var name = dt.ToString();
-            return name.Contains("INT") || name.Contains("_I") || name.Contains("_UI");
+            switch (dt)
+            {
+                case MDT_DATATYPES.MDT_WORD:
+                case MDT_DATATYPES.MDT_WORD15:
+                case MDT_DATATYPES.MDT_LONG:
+                case MDT_DATATYPES.MDT_ULONG:
+                case MDT_DATATYPES.MDT_INT:
+                case MDT_DATATYPES.VT_I1:
+                case MDT_DATATYPES.VT_UI1:
+                    return true;
+                default:
+                    return false;
+            }
         }
 
         /// <summary>
