@@ -395,7 +395,6 @@ namespace RainbowData
             CovCount = 0;
         }
 
-
         /// <summary>
         /// Tells whether a string is text produced by Data. Null, empty, malformed XML or a wrong
         /// key all give false instead of throwing.

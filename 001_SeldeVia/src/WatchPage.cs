@@ -484,7 +484,8 @@ namespace RainbowData
                 }
             }
         }
-            #region Newer members
+
+        #region Newer members
         /// <summary>
         /// Next free item id of this page.
         /// </summary>
