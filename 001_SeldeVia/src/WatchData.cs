@@ -70,7 +70,7 @@ namespace RainbowData
                 this.lstItems.Add(wi);
             }
         }
-        public WatchItem LookupItem(WatchItem wi)
+        internal WatchItem LookupItem(WatchItem wi)
         {
             int iIndex = this.lstItems.IndexOf(wi);
             return iIndex < 0 ? null : this.lstItems[iIndex];
@@ -164,7 +164,7 @@ namespace RainbowData
             return true;
         }
 
-        public List<WatchPage> GetVisblePages(int iSecLevel)
+        internal List<WatchPage> GetVisblePages(int iSecLevel)
         {
             List<WatchPage> lstVis = new List<WatchPage>();
             lstVis.AddRange(this.AllPages.Where(wp => wp.IsVisible(iSecLevel)));
