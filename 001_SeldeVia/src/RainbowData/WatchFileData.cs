@@ -122,7 +122,10 @@ namespace RainbowData
             Pages.Clear();
             _items.Clear();
             if (!File.Exists(Path))
-                return EnsureRoot();
+            {
+                EnsureRoot();
+                return false;
+            }
             var doc = new XmlDocument { XmlResolver = null };
             doc.Load(Path);
             var root = doc.DocumentElement;
@@ -145,17 +148,17 @@ namespace RainbowData
                 n => n.SelectNodes("value").Cast<XmlNode>().Select(v => v.InnerText).ToArray());
             Languages.Content = texts.Count > 0 ? texts : null;
             Languages.Modified = false;
-            return EnsureRoot() || true;
+            EnsureRoot();
+            return true;
         }
 
         /// <summary>
-        /// The main file always has a root page, where the navigation starts. Returns false.
+        /// The main file always has a root page, where the navigation starts.
         /// </summary>
-        private bool EnsureRoot()
+        private void EnsureRoot()
         {
             if (IsMain() && !Pages.Any(p => p.Root))
                 AddPage(new WatchPage { Name = HasPage("Root") ? NewPageName("Root") : "Root", ObjectText = "Root", Root = true }, 0);
-            return false;
         }
 
         public bool Save()
