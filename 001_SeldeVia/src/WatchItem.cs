@@ -210,7 +210,7 @@ namespace RainbowData
 
         public WatchItem(ObjectId objid, ushort memread, ushort memwrite)
         {
-            // The member id is forced to ushort.MaxValue before Build, so the stored id does not
+            // The copy's member id is forced to ushort.MaxValue, so the stored id does not
             // depend on the member the caller passed; members are kept only in MemberRead and
             // MemberWrite.
             ObjectId = new ObjectId(objid) { MemberId = ushort.MaxValue };
@@ -319,7 +319,7 @@ namespace RainbowData
         }
 
         /// <summary>
-        /// Validity depends only on the object id string, not on the member numbers.
+        /// Validity depends only on the object id, not on the member numbers.
         /// </summary>
         public bool IsValid { get { return RainbowData.ObjectId.IsValid(ObjectId); } }
 
