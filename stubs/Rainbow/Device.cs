@@ -33,14 +33,6 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public object Value;
     }
 
-    internal sealed class Archive
-    {
-        public bool Cycle, StopWhenFull;
-        public float Cov;
-        public DateTime Start;
-        public List<Sample> Samples = new List<Sample>();
-    }
-
     internal sealed class Obj
     {
         public ObjType Type;
@@ -50,7 +42,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public List<Obj> Children = new List<Obj>();
         public Dictionary<ushort, object> Values = new Dictionary<ushort, object>();
         public Dictionary<int, Dictionary<int, string>> Texts = new Dictionary<int, Dictionary<int, string>>();
-        public Dictionary<ushort, Archive> Archives = new Dictionary<ushort, Archive>();
+        public Dictionary<ushort, List<Sample>> Archives = new Dictionary<ushort, List<Sample>>();
         public string Id { get { return Device.Id(Type.Info.ObjectType, Uid, -1); } }
         public MemberType Member(int id) { return Type.Members.FirstOrDefault(m => m.Desc.MemberId == id); }
     }
@@ -146,10 +138,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             foreach (XElement a in x.Elements("archive"))
             {
                 MemberType m = o.Member((int)Num(a, "member"));
-                var ar = new Archive { Cycle = (string)a.Attribute("update") == "cycle", StopWhenFull = (bool?)a.Attribute("stopwhenfull") ?? false, Cov = (float)Num(a, "cov"), Start = (DateTime)a.Attribute("start") };
-                foreach (XElement s in a.Elements("sample"))
-                    ar.Samples.Add(new Sample { Time = (DateTime)s.Attribute("time"), Value = Convert(s.Value, m) });
-                o.Archives[m.Desc.MemberId] = ar;
+                o.Archives[m.Desc.MemberId] = a.Elements("sample").Select(s => new Sample { Time = (DateTime)s.Attribute("time"), Value = Convert(s.Value, m) }).ToList();
             }
             foreach (XElement c in x.Elements("object"))
                 AddObject(c, o);
@@ -269,10 +258,10 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 o.Values[m.Desc.MemberId] = value;
                 Revision++;
             }
-            Archive a;
+            List<Sample> a;
             if (o.Archives.TryGetValue(m.Desc.MemberId, out a))
                 lock (a)
-                    a.Samples.Add(new Sample { Time = DateTime.Now, Value = value });
+                    a.Add(new Sample { Time = DateTime.Now, Value = value });
             Action<Obj, MemberType> changed = Changed;
             if (changed != null)
                 changed(o, m);

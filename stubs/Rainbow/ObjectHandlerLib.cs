@@ -29,17 +29,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         DateTime TimeStart { get; }
     }
 
-    public delegate void _IRainbowArchiveEvents_ReadValuesFinished2EventHandler(int Result, string ErrorText, string ObjectId, int MemberId, int NumberOfValues, short State);
-
-    public interface _IRainbowArchiveEvents_Event
-    {
-        event _IRainbowArchiveEvents_ReadValuesStartedEventHandler ReadValuesStarted;
-        event _IRainbowArchiveEvents_ReadValuesProgress2EventHandler ReadValuesProgress2;
-        event _IRainbowArchiveEvents_ReadValuesFinished2EventHandler ReadValuesFinished2;
-    }
-
-    [ComImport, Guid("8FC7E001-6BD7-4F3E-9600-65E2D483FE09"), CoClass(typeof(RainbowArchiveClass))]
-    public interface RainbowArchive : IRainbowArchive4, _IRainbowArchiveEvents_Event { }
+    [ComImport, Guid("8FC7E001-6BD7-4F3E-9600-65E2D483FE09")]
+    public interface RainbowArchive : IRainbowArchive4 { }
 
     [ComImport, Guid("6AA35008-EA36-4130-AA91-2276FD2E5E38")]
     public interface IRainbowInformation
