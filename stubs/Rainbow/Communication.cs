@@ -1,4 +1,4 @@
-// Stands in for the RAINBOW communication, language, TCP client, USB and scripting servers. The
+// Stands in for the RAINBOW communication, TCP client, USB and scripting servers. The
 // communication object "connects" to the simulated controller of Device.cs (never to a network
 // address); TCP and USB transports loop their frames back.
 namespace RAINBOWCOMHANDLERLib
@@ -24,67 +24,6 @@ namespace RAINBOWCOMHANDLERLib
         public void Disconnect(bool Force = false)
         {
             Device = null;
-        }
-    }
-}
-
-namespace RAINBOWDATAMANAGERSRVLib
-{
-    using System.Collections.Generic;
-    using System.IO;
-    using RAINBOWOBJECTHANDLERSRVLib;
-
-    /// <summary>
-    /// Object names come from the instance data's hierarchy names, member names from the type
-    /// description; lines "id=text" of an existing language file override them (ids
-    /// "0xTTTT 0xUUUUUUUU" for objects, "0xTTTT 0xMMMM" for members).
-    /// </summary>
-    public class RainbowLanguageClass : RainbowLanguage
-    {
-        readonly Dictionary<string, string> _names = new Dictionary<string, string>();
-
-        static string Key(string id)
-        {
-            string[] p = id.TrimStart('!').Split(new[] { ' ' }, System.StringSplitOptions.RemoveEmptyEntries);
-            return p.Length < 2 ? id : Device.Id((ushort)Device.Num(p[0]), (uint)Device.Num(p[1]), -1);
-        }
-
-        void Load(string file)
-        {
-            if (File.Exists(file))
-                foreach (string line in File.ReadAllLines(file))
-                    if (line.Contains("="))
-                        _names[Key(line.Substring(0, line.IndexOf('=')))] = line.Substring(line.IndexOf('=') + 1);
-        }
-
-        public void SetQueryObjectNameData(string ObjLangFile, object ObjInstDataCol, int Language = -1)
-        {
-            var c = ObjInstDataCol as RainbowObjectInstanceDataCollectionClass;
-            if (c != null)
-                foreach (RainbowMemberInstanceData_t d in c.Items)
-                    _names[Device.Id(d.ObjectType, d.UniqueId, -1)] = d.Hierarchy.Substring(d.Hierarchy.LastIndexOf('/') + 1);
-            Load(ObjLangFile);
-        }
-
-        public void SetQueryMemberNameData(string MemLangFile, object ObjTypeDescCol, int Language = -1)
-        {
-            var c = ObjTypeDescCol as RainbowObjectTypeDescriptionCollectionClass;
-            if (c != null)
-                foreach (RainbowMemberDescription_t d in c.Items)
-                    _names[Device.Id(d.ObjectType, d.MemberId, -1)] = d.MemberName;
-            Load(MemLangFile);
-        }
-
-        public string QueryObjectName(string ObjectId)
-        {
-            string s;
-            return _names.TryGetValue(Key(ObjectId), out s) ? s : null;
-        }
-
-        public string QueryMemberName(int ObjectType, int MemberId)
-        {
-            string s;
-            return _names.TryGetValue(Device.Id((ushort)ObjectType, (uint)MemberId, -1), out s) ? s : null;
         }
     }
 }

@@ -18,7 +18,7 @@ namespace RAINBOWDATAMANAGERSRVLib
     [ComImport, Guid("19578AAD-BC3C-4B2C-BFDE-845AFFCA38A2")]
     public interface IRainbowLanguage3 { }
 
-    [ComImport, Guid("BFBB728F-DE97-4F2C-8BB1-B4DD5B6C84C9"), CoClass(typeof(RainbowLanguageClass))]
+    [ComImport, Guid("BFBB728F-DE97-4F2C-8BB1-B4DD5B6C84C9")]
     public interface RainbowLanguage : IRainbowLanguage4 { }
 }
 
