@@ -359,9 +359,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     }
 
     /// <summary>
-    /// Change of value: after OpenMultiple, a registration raises Update and UpdateMultiple with
-    /// the current values, and a write of a registered member raises them with its instance
-    /// data, when a number moved by at least COV1 or another value changed.
+    /// Change of value: after OpenMultiple, a registration raises UpdateMultiple with the current
+    /// values, and a write of a registered member raises it with its instance data, when a number
+    /// moved by at least COV1 or another value changed.
     /// </summary>
     public class RainbowCOVClass : Bound, RainbowCOV
     {
@@ -375,7 +375,6 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         readonly Dictionary<string, Registration> _regs = new Dictionary<string, Registration>();
         Device _open;
 
-        public event _IRainbowCOVEvents_UpdateEventHandler Update;
         public event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
         public event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
 
@@ -411,7 +410,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             lock (_regs)
                 _regs[key] = reg;
             int state;
-            Raise(o, new RainbowObjectInstanceDataCollectionClass(_open.ReadObjects(key, -1, SecLevel, out state), _open.Revision.ToString()));
+            UpdateMultiple?.Invoke(new RainbowObjectInstanceDataCollectionClass(_open.ReadObjects(key, -1, SecLevel, out state), _open.Revision.ToString()));
         }
 
         public void Unregister(string ObjectId)
@@ -450,15 +449,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                     return;
                 reg.Last[m.Desc.MemberId] = value;
             }
-            Raise(o, new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString()));
-        }
-
-        void Raise(Obj o, RainbowObjectInstanceDataCollectionClass col)
-        {
-            if (Update != null)
-                Update(o.Id, col);
-            if (UpdateMultiple != null)
-                UpdateMultiple(col);
+            UpdateMultiple?.Invoke(new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString()));
         }
     }
 }

@@ -85,7 +85,6 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
     public interface _IRainbowCOVEvents_Event
     {
-        event _IRainbowCOVEvents_UpdateEventHandler Update;
         event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
         event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
     }
