@@ -280,7 +280,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             };
         }
 
-        public string HierarchyName(Obj o, string separator, bool hierarchy)
+        public static string HierarchyName(Obj o, string separator, bool hierarchy)
         {
             return hierarchy ? (o.Parent == null ? "" : HierarchyName(o.Parent, separator, true)) + separator + o.Name : o.Name;
         }

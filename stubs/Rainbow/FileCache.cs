@@ -269,16 +269,16 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 MemberType m;
                 int state = d == null ? 7 : string.IsNullOrEmpty(RootObjectId) ? 0 : d.Find(RootObjectId, -1, out root, out m) == 1 ? 1 : 0;
                 if (state == 0)
-                    Walk(d, root ?? d.Objects[0], ObjTypeDescCol, Separator);
+                    Walk(root ?? d.Objects[0], ObjTypeDescCol, Separator);
                 ReadHierarchyFinished?.Invoke(-state, state == 0 ? string.Empty : Device.Errors[state]);
             });
         }
 
-        void Walk(Device d, Obj o, object otd, string separator)
+        void Walk(Obj o, object otd, string separator)
         {
-            ReadHierarchy2?.Invoke(o.Id, -1, d.HierarchyName(o, separator, true), o.Children.Count > 0, otd, o.Parent == null ? string.Empty : o.Parent.Id);
+            ReadHierarchy2?.Invoke(o.Id, -1, Device.HierarchyName(o, separator, true), o.Children.Count > 0, otd, o.Parent == null ? string.Empty : o.Parent.Id);
             foreach (Obj c in o.Children)
-                Walk(d, c, otd, separator);
+                Walk(c, otd, separator);
         }
     }
 }

@@ -31,6 +31,20 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             state = Dev == null ? 7 : 0;
             return Dev;
         }
+
+        /// <summary>
+        /// The object of the id on the connected device with state 0, or null with state 7 or 1.
+        /// </summary>
+        internal Obj Object(string id, ref object state)
+        {
+            Obj o;
+            MemberType m;
+            Device d = Online(ref state);
+            if (d == null || (int)(state = d.Find(id, -1, out o, out m)) == 1)
+                return null;
+            state = 0;
+            return o;
+        }
     }
 
     [ProgId("RainbowObjectHandlerSrv.RainbowInformation")]
@@ -128,13 +142,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public Array GetChildObjects(string ParentObjectId, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ParentObjectId, -1, out o, out m)) == 1)
-                return null;
-            State = 0;
-            return o.Children.Count == 0 ? null : o.Children.Select(c => c.Id).ToArray();
+            Obj o = Object(ParentObjectId, ref State);
+            return o == null || o.Children.Count == 0 ? null : o.Children.Select(c => c.Id).ToArray();
         }
 
         public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State)
@@ -148,14 +157,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+            Obj o = Object(ObjectId, ref State);
+            if (o == null)
                 return null;
-            m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
+            MemberType m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
             State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
-            return d.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
+            return Device.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
         }
 
         /// <summary>
@@ -164,12 +171,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public string GetText(string ObjectId, int MemberId, int Language, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+            Obj o = Object(ObjectId, ref State);
+            if (o == null)
                 return null;
-            State = 0;
             Dictionary<int, string> texts;
             o.Texts.TryGetValue(MemberId, out texts);
             return Device.Text(texts, Language) ?? (MemberId == 0x10D ? o.Name : null);
