@@ -209,7 +209,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             return m == null ? 2 : 0;
         }
 
-        static bool Allowed(int level, int secLevel)
+        internal static bool Allowed(int level, int secLevel)
         {
             return secLevel < 0 || secLevel <= level;
         }

@@ -161,7 +161,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             if (o == null)
                 return null;
             MemberType m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
-            State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
+            State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && !Device.Allowed(m.Read, SecLevel) ? 3 : 0;
             return Device.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
         }
 
@@ -445,7 +445,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             {
                 if (!_regs.TryGetValue(Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId), out reg) && !_regs.TryGetValue(o.Id, out reg))
                     return;
-                if (reg.SecLevel >= 0 && reg.SecLevel > m.Read)
+                if (!Device.Allowed(m.Read, reg.SecLevel))
                     return;
                 reg.Last.TryGetValue(m.Desc.MemberId, out last);
                 if (Equals(last, value) || (value is IConvertible && !(value is string) && !(value is bool) && last != null
