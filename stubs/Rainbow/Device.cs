@@ -209,6 +209,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             return m == null ? 2 : 0;
         }
 
+        internal static bool IsNumber(object value)
+        {
+            return value is IConvertible && !(value is string) && !(value is bool);
+        }
+
         internal static bool Allowed(int level, int secLevel)
         {
             return secLevel < 0 || secLevel <= level;
@@ -247,7 +252,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             {
                 return 6;
             }
-            if (m.Low < m.High && value is IConvertible && !(value is string) && !(value is bool))
+            if (m.Low < m.High && IsNumber(value))
             {
                 double d = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 if (d < m.Low || d > m.High)

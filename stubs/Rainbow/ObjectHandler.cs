@@ -448,7 +448,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 if (!Device.Allowed(m.Read, reg.SecLevel))
                     return;
                 reg.Last.TryGetValue(m.Desc.MemberId, out last);
-                if (Equals(last, value) || (value is IConvertible && !(value is string) && !(value is bool) && last != null
+                if (Equals(last, value) || (Device.IsNumber(value) && last != null
                     && Math.Abs(Convert.ToDouble(value) - Convert.ToDouble(last)) < reg.Cov))
                     return;
                 reg.Last[m.Desc.MemberId] = value;
