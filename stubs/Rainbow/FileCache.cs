@@ -13,26 +13,49 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     using System.Xml.Linq;
 
     /// <summary>
-    /// The cache file format: &lt;cache version="..."&gt; with one &lt;item&gt; per struct, whose
-    /// attributes are the struct's fields (an object field also gives its type code).
+    /// The items of a collection, the version of their data and the cache file they were read from
+    /// or written to. The file format: &lt;cache version="..."&gt; with one &lt;item&gt; per struct,
+    /// whose attributes are the struct's fields (an object field also gives its type code).
     /// </summary>
-    internal static class CacheFile
+    public abstract class ItemCollection<T>
     {
-        /// <summary>
-        /// A name without a directory goes to RainbowCache in the temp directory; a leading "$"
-        /// is dropped.
-        /// </summary>
-        public static string Path(object name, string standard)
+        internal readonly List<T> Items;
+
+        internal ItemCollection(IEnumerable<T> items, string version)
         {
-            string s = Convert.ToString(name).TrimStart('$');
-            s = string.IsNullOrEmpty(s) ? standard : s;
-            return System.IO.Path.IsPathRooted(s) ? s : System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RainbowCache", s);
+            Items = items.ToList();
+            Version = version;
         }
 
-        static string Write<T>(string path, string version, IEnumerable<T> items)
+        internal ItemCollection(string path)
         {
-            var root = new XElement("cache", new XAttribute("version", version));
-            foreach (T item in items)
+            XElement root = XElement.Load(path);
+            Version = (string)root.Attribute("version");
+            Items = new List<T>();
+            foreach (XElement e in root.Elements("item"))
+            {
+                object item = default(T);
+                foreach (FieldInfo f in typeof(T).GetFields())
+                {
+                    XAttribute a = e.Attribute(f.Name);
+                    if (a == null)
+                        continue;
+                    Type t = f.FieldType == typeof(object) ? Type.GetType("System." + (string)e.Attribute(f.Name + "Type")) : f.FieldType;
+                    f.SetValue(item, t.IsEnum ? Enum.Parse(t, a.Value) : Convert.ChangeType(a.Value, t, CultureInfo.InvariantCulture));
+                }
+                Items.Add((T)item);
+            }
+            FileName = Path.GetFullPath(path);
+        }
+
+        public int Count { get { return Items.Count; } }
+        public string FileName { get; private set; }
+        public string Version { get; private set; }
+
+        internal void Write(string path)
+        {
+            var root = new XElement("cache", new XAttribute("version", Version));
+            foreach (T item in Items)
             {
                 var e = new XElement("item");
                 foreach (FieldInfo f in typeof(T).GetFields())
@@ -46,68 +69,23 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 }
                 root.Add(e);
             }
-            Directory.CreateDirectory(System.IO.Path.GetDirectoryName(System.IO.Path.GetFullPath(path)));
+            Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));
             root.Save(path);
-            return System.IO.Path.GetFullPath(path);
+            FileName = Path.GetFullPath(path);
         }
+    }
 
-        static List<T> Read<T>(string path, out string version)
+    internal static class CacheFile
+    {
+        /// <summary>
+        /// A name without a directory goes to RainbowCache in the temp directory; a leading "$"
+        /// is dropped.
+        /// </summary>
+        public static string Path(object name, string standard)
         {
-            XElement root = XElement.Load(path);
-            version = (string)root.Attribute("version");
-            var list = new List<T>();
-            foreach (XElement e in root.Elements("item"))
-            {
-                object item = default(T);
-                foreach (FieldInfo f in typeof(T).GetFields())
-                {
-                    XAttribute a = e.Attribute(f.Name);
-                    if (a == null)
-                        continue;
-                    Type t = f.FieldType == typeof(object) ? Type.GetType("System." + (string)e.Attribute(f.Name + "Type")) : f.FieldType;
-                    f.SetValue(item, t.IsEnum ? Enum.Parse(t, a.Value) : Convert.ChangeType(a.Value, t, CultureInfo.InvariantCulture));
-                }
-                list.Add((T)item);
-            }
-            return list;
-        }
-
-        public static string WriteInstanceData(string path, RainbowObjectInstanceDataCollectionClass c)
-        {
-            return Write(path, c.Version, c.Items);
-        }
-
-        public static RainbowObjectInstanceDataCollectionClass ReadInstanceData(string path)
-        {
-            string version;
-            List<RainbowMemberInstanceData_t> items = Read<RainbowMemberInstanceData_t>(path, out version);
-            return new RainbowObjectInstanceDataCollectionClass(items, version, System.IO.Path.GetFullPath(path));
-        }
-
-        public static RainbowObjectTypeDescriptionCollectionClass ReadTypeDescription(string path)
-        {
-            string version;
-            List<RainbowMemberDescription_t> items = Read<RainbowMemberDescription_t>(path, out version);
-            return new RainbowObjectTypeDescriptionCollectionClass(items, version, System.IO.Path.GetFullPath(path));
-        }
-
-        public static RainbowObjectTypeInformationCollectionClass ReadTypeInformation(string path)
-        {
-            string version;
-            List<RainbowMemberInformation_t> items = Read<RainbowMemberInformation_t>(path, out version);
-            return new RainbowObjectTypeInformationCollectionClass(items, version, System.IO.Path.GetFullPath(path));
-        }
-
-        public static RainbowObjectTypeDescriptionCollectionClass WriteTypeDescription(string path, RainbowObjectTypeDescriptionCollectionClass c)
-        {
-            c.FileName = Write(path, c.Version, c.Items);
-            return c;
-        }
-
-        public static RainbowObjectTypeInformationCollectionClass WriteTypeInformation(string path, RainbowObjectTypeInformationCollectionClass c)
-        {
-            c.FileName = Write(path, c.Version, c.Items);
-            return c;
+            string s = Convert.ToString(name).TrimStart('$');
+            s = string.IsNullOrEmpty(s) ? standard : s;
+            return System.IO.Path.IsPathRooted(s) ? s : System.IO.Path.Combine(System.IO.Path.GetTempPath(), "RainbowCache", s);
         }
 
         /// <summary>
@@ -131,17 +109,17 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     {
         public IRainbowObjectTypeInformationCollection ReadObjectTypeInformationFile(string FileName)
         {
-            return File.Exists(FileName) ? CacheFile.ReadTypeInformation(FileName) : null;
+            return File.Exists(FileName) ? new RainbowObjectTypeInformationCollectionClass(FileName) : null;
         }
 
         public IRainbowObjectTypeDescriptionCollection ReadObjectTypeDescriptionFile(string FileName)
         {
-            return File.Exists(FileName) ? CacheFile.ReadTypeDescription(FileName) : null;
+            return File.Exists(FileName) ? new RainbowObjectTypeDescriptionCollectionClass(FileName) : null;
         }
 
         public IRainbowObjectInstanceDataCollection ReadObjectInstanceDataFile(string FileName)
         {
-            return File.Exists(FileName) ? CacheFile.ReadInstanceData(FileName) : null;
+            return File.Exists(FileName) ? new RainbowObjectInstanceDataCollectionClass(FileName) : null;
         }
     }
 
@@ -186,15 +164,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 {
                     string version = d.OSVersion, dataVersion = string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language);
                     ReadObjectTypeInformationProgress?.Invoke(0);
-                    oti = !ForceRead && File.Exists(ti) && (oti = CacheFile.ReadTypeInformation(ti)).Version == version ? oti
-                        : CacheFile.WriteTypeInformation(ti, new RainbowObjectTypeInformationCollectionClass(d.Types.Select(t => { ReadObjectTypeInformationProgress?.Invoke(t.Info.ObjectType); return t.Info; }), version));
+                    if (ForceRead || !File.Exists(ti) || (oti = new RainbowObjectTypeInformationCollectionClass(ti)).Version != version)
+                        (oti = new RainbowObjectTypeInformationCollectionClass(d.Types.Select(t => { ReadObjectTypeInformationProgress?.Invoke(t.Info.ObjectType); return t.Info; }), version)).Write(ti);
                     ReadObjectTypeDescriptionProgress?.Invoke(0, 0);
-                    otd = !ForceRead && File.Exists(td) && (otd = CacheFile.ReadTypeDescription(td)).Version == version ? otd
-                        : CacheFile.WriteTypeDescription(td, new RainbowObjectTypeDescriptionCollectionClass(d.Types.SelectMany(t => { ReadObjectTypeDescriptionProgress?.Invoke(t.Info.ObjectType, t.Info.MaxMember); return t.Members.Select(m => m.Desc); }), version));
+                    if (ForceRead || !File.Exists(td) || (otd = new RainbowObjectTypeDescriptionCollectionClass(td)).Version != version)
+                        (otd = new RainbowObjectTypeDescriptionCollectionClass(d.Types.SelectMany(t => { ReadObjectTypeDescriptionProgress?.Invoke(t.Info.ObjectType, t.Info.MaxMember); return t.Members.Select(m => m.Desc); }), version)).Write(td);
                     ReadObjectInstanceDataProgress?.Invoke(string.Empty);
-                    if (!ForceRead && File.Exists(id) && (oid = CacheFile.ReadInstanceData(id)).Version == dataVersion)
-                        result = 0;
-                    else
+                    if (ForceRead || !File.Exists(id) || (oid = new RainbowObjectInstanceDataCollectionClass(id)).Version != dataVersion)
                     {
                         var items = new List<RainbowMemberInstanceData_t>();
                         int state;
@@ -206,7 +182,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         result = _cancel ? 1 : 0;
                         oid = _cancel ? null : new RainbowObjectInstanceDataCollectionClass(items, dataVersion);
                         if (oid != null)
-                            oid.WriteFile(id, false);
+                            oid.Write(id);
                     }
                 }
                 ReadObjectFilesFinished?.Invoke(result, result == 0 ? string.Empty : Device.Errors[Math.Abs(result) == 1 ? 8 : -result], oti, otd, oid);
@@ -225,7 +201,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             CacheFile.Run(Async, () =>
             {
                 var states = new List<string>();
-                RainbowObjectInstanceDataCollectionClass oid = File.Exists(id) ? CacheFile.ReadInstanceData(id) : null;
+                RainbowObjectInstanceDataCollectionClass oid = File.Exists(id) ? new RainbowObjectInstanceDataCollectionClass(id) : null;
                 int result = d == null ? -7 : oid == null ? -1 : 0;
                 WriteObjectInstanceDataProgress?.Invoke(string.Empty, 0);
                 for (int i = 0; result == 0 && i < oid.Count && !_cancel; i++)
@@ -247,7 +223,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 bool written = !string.IsNullOrEmpty(StateTextFile);
                 if (written)
                     File.WriteAllLines(StateTextFile, states);
-                WriteObjectInstanceDataFileFinished?.Invoke(result, result < 0 ? Device.Errors[result == -7 ? 7 : 1] : string.Join("\n", states), written, oid, File.Exists(td) ? CacheFile.ReadTypeDescription(td) : null);
+                WriteObjectInstanceDataFileFinished?.Invoke(result, result < 0 ? Device.Errors[result == -7 ? 7 : 1] : string.Join("\n", states), written, oid, File.Exists(td) ? new RainbowObjectTypeDescriptionCollectionClass(td) : null);
             });
         }
     }

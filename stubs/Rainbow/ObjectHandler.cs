@@ -220,20 +220,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public string EnumText { get { return D.EnumText; } }
     }
 
-    public class RainbowObjectInstanceDataCollectionClass : RainbowObjectInstanceDataCollection, IRainbowObjectInstanceDataCollectionRaw
+    public class RainbowObjectInstanceDataCollectionClass : ItemCollection<RainbowMemberInstanceData_t>, RainbowObjectInstanceDataCollection, IRainbowObjectInstanceDataCollectionRaw
     {
-        internal readonly List<RainbowMemberInstanceData_t> Items;
+        internal RainbowObjectInstanceDataCollectionClass(IEnumerable<RainbowMemberInstanceData_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectInstanceDataCollectionClass(List<RainbowMemberInstanceData_t> items, string version, string file = null)
-        {
-            Items = items;
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectInstanceDataCollectionClass(string path) : base(path) { }
 
         /// <summary>
         /// One row per member: object id, member id, value.
@@ -282,7 +273,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         public void WriteFile(string FileName, bool Compress)
         {
-            this.FileName = CacheFile.WriteInstanceData(string.IsNullOrEmpty(FileName) ? this.FileName : FileName, this);
+            Write(string.IsNullOrEmpty(FileName) ? this.FileName : FileName);
         }
     }
 
@@ -298,20 +289,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public RainbowCOV_t COVType { get; private set; }
     }
 
-    public class RainbowObjectTypeDescriptionCollectionClass : RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
+    public class RainbowObjectTypeDescriptionCollectionClass : ItemCollection<RainbowMemberDescription_t>, RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
     {
-        internal readonly List<RainbowMemberDescription_t> Items;
+        internal RainbowObjectTypeDescriptionCollectionClass(IEnumerable<RainbowMemberDescription_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectTypeDescriptionCollectionClass(IEnumerable<RainbowMemberDescription_t> items, string version, string file = null)
-        {
-            Items = items.ToList();
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectTypeDescriptionCollectionClass(string path) : base(path) { }
 
         public IEnumerator GetEnumerator()
         {
@@ -336,20 +318,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         }
     }
 
-    public class RainbowObjectTypeInformationCollectionClass : IRainbowObjectTypeInformationCollection2, IRainbowObjectTypeInformationCollectionRaw
+    public class RainbowObjectTypeInformationCollectionClass : ItemCollection<RainbowMemberInformation_t>, IRainbowObjectTypeInformationCollection2, IRainbowObjectTypeInformationCollectionRaw
     {
-        internal readonly List<RainbowMemberInformation_t> Items;
+        internal RainbowObjectTypeInformationCollectionClass(IEnumerable<RainbowMemberInformation_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectTypeInformationCollectionClass(IEnumerable<RainbowMemberInformation_t> items, string version, string file = null)
-        {
-            Items = items.ToList();
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectTypeInformationCollectionClass(string path) : base(path) { }
 
         public IEnumerator GetEnumerator()
         {
