@@ -174,6 +174,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             return string.Format("0x{0:X4} 0x{1:X8}", type, uid) + (member >= 0 && member < 0xFFFF ? string.Format(" 0x{0:X4}", member) : "");
         }
 
+        /// <summary>
+        /// The version of instance data read at a security level in a language; every write
+        /// changes it.
+        /// </summary>
+        internal string DataVersion(int secLevel, int language)
+        {
+            return string.Format("{0}/{1}/{2}/{3}", OSVersion, Revision, secLevel, language);
+        }
+
         internal static string Text(Dictionary<int, string> texts, int language)
         {
             string s;

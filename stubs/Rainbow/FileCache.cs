@@ -162,7 +162,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 int result = d == null ? -7 : 0;
                 if (d != null)
                 {
-                    string version = d.OSVersion, dataVersion = string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language);
+                    string version = d.OSVersion, dataVersion = d.DataVersion(SecLevel, Language);
                     ReadObjectTypeInformationProgress?.Invoke(0);
                     if (ForceRead || !File.Exists(ti) || (oti = new RainbowObjectTypeInformationCollectionClass(ti)).Version != version)
                         (oti = new RainbowObjectTypeInformationCollectionClass(d.Types.Select(t => { ReadObjectTypeInformationProgress?.Invoke(t.Info.ObjectType); return t.Info; }), version)).Write(ti);

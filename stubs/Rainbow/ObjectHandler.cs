@@ -104,7 +104,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             // The whole object: a member in the id (the browser passes its tree id) is not a filter.
             List<RainbowMemberInstanceData_t> list = d.ReadObjects(string.Join(" ", ObjectId.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Take(2)), Language, SecLevel, out state);
             State = state;
-            return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language));
+            return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, d.DataVersion(SecLevel, Language));
         }
 
         public RainbowMemberInstanceData ReadDataPropertyMember(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
