@@ -308,7 +308,6 @@ namespace TD.SandDock
     {
         private int _contentSize;
         private SandDockManager _manager;
-        private SplitLayoutSystem _layoutSystem;
         internal bool Floats;
 
         public int ContentSize
@@ -326,10 +325,8 @@ namespace TD.SandDock
         /// <summary>Selects the selected control of each control layout in it.</summary>
         public SplitLayoutSystem LayoutSystem
         {
-            get => _layoutSystem;
             set
             {
-                _layoutSystem = value;
                 foreach (ControlLayoutSystem layout in value.LayoutSystems.OfType<ControlLayoutSystem>())
                     if (Pages.Contains(layout.SelectedControl)) Select(layout.SelectedControl);
             }
@@ -369,35 +366,21 @@ namespace TD.SandDock
         }
     }
 
+    /// <summary>A layout as the designer gives it; only which window each part selects is kept.</summary>
     public abstract class LayoutSystemBase
     {
-        protected LayoutSystemBase(SizeF workingSize) => WorkingSize = workingSize;
-
-        public SizeF WorkingSize { get; }
     }
 
     public class SplitLayoutSystem : LayoutSystemBase
     {
-        public SplitLayoutSystem(SizeF workingSize, Orientation splitMode, LayoutSystemBase[] layoutSystems) : base(workingSize)
-        {
-            SplitMode = splitMode;
-            LayoutSystems = layoutSystems;
-        }
-
-        public Orientation SplitMode { get; }
+        public SplitLayoutSystem(SizeF workingSize, Orientation splitMode, LayoutSystemBase[] layoutSystems) => LayoutSystems = layoutSystems;
 
         public LayoutSystemBase[] LayoutSystems { get; }
     }
 
     public class ControlLayoutSystem : LayoutSystemBase
     {
-        public ControlLayoutSystem(SizeF workingSize, DockControl[] controls, DockableWindow selectedControl) : base(workingSize)
-        {
-            Controls = controls;
-            SelectedControl = selectedControl;
-        }
-
-        public DockControl[] Controls { get; }
+        public ControlLayoutSystem(SizeF workingSize, DockControl[] controls, DockableWindow selectedControl) => SelectedControl = selectedControl;
 
         public DockableWindow SelectedControl { get; }
     }
