@@ -105,7 +105,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         mt.Desc.Static = (bool?)m.Attribute("static") ?? false;
                         mt.Desc.COVType = (RainbowCOV_t)Enum.Parse(typeof(RainbowCOV_t), (string)m.Attribute("cov") ?? "RCOV_NO");
                         mt.Desc.LimitMember = (ushort)Num(m, "limit", 0xFFFF);
-                        mt.Desc.Access = (mt.Read & 0xFF) | ((mt.Write & 0xFF) << 8) | (mt.Write >= 0 ? 0x10000 : 0);
+                        mt.Desc.Access = (mt.Read & 0xFF) | ((mt.Write & 0xFF) << 8);
                         foreach (XElement e in m.Elements("enum"))
                             mt.EnumTexts[(int)Num(e, "lang", -1)] = e.Value;
                         ot.Members.Add(mt);
