@@ -83,14 +83,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     public delegate void _IRainbowCOVEvents_UpdateMultipleEventHandler(object ObjInstDataCOV);
     public delegate void _IRainbowCOVEvents_KeepAliveErrorEventHandler(int Handle);
 
-    public interface _IRainbowCOVEvents_Event
+    [ComImport, Guid("3B8F8775-9856-4760-B397-8D53590E9D72"), CoClass(typeof(RainbowCOVClass))]
+    public interface RainbowCOV : IRainbowCOVMultiple
     {
         event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
         event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
     }
-
-    [ComImport, Guid("3B8F8775-9856-4760-B397-8D53590E9D72"), CoClass(typeof(RainbowCOVClass))]
-    public interface RainbowCOV : IRainbowCOVMultiple, _IRainbowCOVEvents_Event { }
 
     [ComImport, Guid("70263530-99A9-4776-905C-05A19EA069F5")]
     public interface IRainbowMemberInstanceData
@@ -133,16 +131,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         void GetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data);
     }
 
-    [ComImport, Guid("72CE9DA6-98FD-4F33-AB42-D915B08FC49E")]
-    public interface IRainbowObjectInstanceDataCollection3 : IRainbowObjectInstanceDataCollection2
+    [ComImport, Guid("60CC66E4-27B1-4897-9637-1B63E5B5AF97"), CoClass(typeof(RainbowObjectInstanceDataCollectionClass))]
+    public interface RainbowObjectInstanceDataCollection : IRainbowObjectInstanceDataCollection2
     {
         string FileName { get; }
         string Version { get; }
         void WriteFile(string FileName, bool Compress);
     }
-
-    [ComImport, Guid("60CC66E4-27B1-4897-9637-1B63E5B5AF97"), CoClass(typeof(RainbowObjectInstanceDataCollectionClass))]
-    public interface RainbowObjectInstanceDataCollection : IRainbowObjectInstanceDataCollection3 { }
 
     /// <summary>
     /// FileName and Version for callers holding 002's IRainbowObjectInstanceDataCollection2,
@@ -152,20 +147,17 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     {
         extension(IRainbowObjectInstanceDataCollection2 collection)
         {
-            public string FileName => ((IRainbowObjectInstanceDataCollection3)collection).FileName;
-            public string Version => ((IRainbowObjectInstanceDataCollection3)collection).Version;
+            public string FileName => ((RainbowObjectInstanceDataCollection)collection).FileName;
+            public string Version => ((RainbowObjectInstanceDataCollection)collection).Version;
         }
     }
 
-    [ComImport, Guid("6324EE38-3568-418C-83A9-B21E67C50CB5")]
-    public interface IRainbowMemberDescription
+    [ComImport, Guid("38A7D9DD-95B7-48BF-BFE7-A056147CB6E7"), CoClass(typeof(RainbowMemberDescriptionClass))]
+    public interface RainbowMemberDescription
     {
         string Name { get; }
         RainbowCOV_t COVType { get; }
     }
-
-    [ComImport, Guid("38A7D9DD-95B7-48BF-BFE7-A056147CB6E7"), CoClass(typeof(RainbowMemberDescriptionClass))]
-    public interface RainbowMemberDescription : IRainbowMemberDescription { }
 
     /// <summary>
     /// Access holds the read level in the low byte and the write level in the next byte; 0xFF
@@ -225,24 +217,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         void GetInformationRaw(uint Index, ref RainbowMemberInformation_t Data);
     }
 
-    [ComImport, Guid("BC5DDA4E-8F71-4DF5-BFFC-6C03EB201680")]
-    public interface IRainbowData
+    [ComImport, Guid("14B02FBE-0696-4F12-A422-5D10CE32BF4B"), CoClass(typeof(RainbowDataClass))]
+    public interface RainbowData
     {
         IRainbowObjectTypeInformationCollection ReadObjectTypeInformationFile(string FileName);
         IRainbowObjectTypeDescriptionCollection ReadObjectTypeDescriptionFile(string FileName);
         IRainbowObjectInstanceDataCollection ReadObjectInstanceDataFile(string FileName);
-    }
-
-    [ComImport, Guid("14B02FBE-0696-4F12-A422-5D10CE32BF4B"), CoClass(typeof(RainbowDataClass))]
-    public interface RainbowData : IRainbowData { }
-
-    [ComImport, Guid("68B72102-05A5-45E6-9376-CB28A402C21A")]
-    public interface IRainbowFileCache
-    {
-        void SetInterface(object ComSrv, int Target = 0);
-        void Cancel();
-        void ReadObjectFilesSecurity(ref object ObjTypeInfoFile, ref object ObjTypeDescFile, ref object ObjInstDataFile, string Department, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, bool ForceRead, bool Async);
-        void WriteObjectInstanceDataFile(ref object ObjInstDataFile, ref object ObjTypeDescFile, bool WriteAllMembers, string StateTextFile, bool Async);
     }
 
     public delegate void _IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler(int ObjectType);
@@ -251,8 +231,13 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     public delegate void _IRainbowFileCacheEvents_WriteObjectInstanceDataProgressEventHandler(string ObjectId, int Percent);
     public delegate void _IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler(int Result, string ErrorText, bool StateFileWritten, object ObjInstDataCol, object ObjTypeDescCol);
 
-    public interface _IRainbowFileCacheEvents_Event
+    [ComImport, Guid("E8DA2566-7960-4425-B1C4-19BF15A10B98"), CoClass(typeof(RainbowFileCacheClass))]
+    public interface RainbowFileCache
     {
+        void SetInterface(object ComSrv, int Target = 0);
+        void Cancel();
+        void ReadObjectFilesSecurity(ref object ObjTypeInfoFile, ref object ObjTypeDescFile, ref object ObjInstDataFile, string Department, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, bool ForceRead, bool Async);
+        void WriteObjectInstanceDataFile(ref object ObjInstDataFile, ref object ObjTypeDescFile, bool WriteAllMembers, string StateTextFile, bool Async);
         event _IRainbowFileCacheEvents_ReadObjectTypeInformationProgressEventHandler ReadObjectTypeInformationProgress;
         event _IRainbowFileCacheEvents_ReadObjectTypeDescriptionProgressEventHandler ReadObjectTypeDescriptionProgress;
         event _IRainbowFileCacheEvents_ReadObjectInstanceDataProgressEventHandler ReadObjectInstanceDataProgress;
@@ -261,27 +246,17 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         event _IRainbowFileCacheEvents_WriteObjectInstanceDataFileFinishedEventHandler WriteObjectInstanceDataFileFinished;
     }
 
-    [ComImport, Guid("E8DA2566-7960-4425-B1C4-19BF15A10B98"), CoClass(typeof(RainbowFileCacheClass))]
-    public interface RainbowFileCache : IRainbowFileCache, _IRainbowFileCacheEvents_Event { }
-
-    [ComImport, Guid("57DB4213-98A1-49AE-AF32-549833B4190D")]
-    public interface IRainbowHierarchy
-    {
-        void SetInterface(object ComSrv, int Target = 0);
-        void ReadHierarchy(IRainbowObjectTypeInformationCollection ObjTypeInfoCol, IRainbowObjectTypeDescriptionCollection ObjTypeDescCol, string RootObjectId, int Language, string Separator, bool Async);
-    }
-
     public delegate void _IRainbowHierarchyEvents_ReadHierarchy2EventHandler(string ObjectId, int MemberId, string HierName, bool Group, object ObjTypeDesc, string ParentObjectId);
     public delegate void _IRainbowHierarchyEvents_ReadHierarchyFinishedEventHandler(int Result, string ErrorText);
 
-    public interface _IRainbowHierarchyEvents_Event
+    [ComImport, Guid("AFE78A2C-89FC-4164-96B6-AFACF1211767"), CoClass(typeof(RainbowHierarchyClass))]
+    public interface RainbowHierarchy
     {
+        void SetInterface(object ComSrv, int Target = 0);
+        void ReadHierarchy(IRainbowObjectTypeInformationCollection ObjTypeInfoCol, IRainbowObjectTypeDescriptionCollection ObjTypeDescCol, string RootObjectId, int Language, string Separator, bool Async);
         event _IRainbowHierarchyEvents_ReadHierarchy2EventHandler ReadHierarchy2;
         event _IRainbowHierarchyEvents_ReadHierarchyFinishedEventHandler ReadHierarchyFinished;
     }
-
-    [ComImport, Guid("AFE78A2C-89FC-4164-96B6-AFACF1211767"), CoClass(typeof(RainbowHierarchyClass))]
-    public interface RainbowHierarchy : IRainbowHierarchy, _IRainbowHierarchyEvents_Event { }
 
     public enum RainbowMemberId_LangText
     {
