@@ -52,14 +52,11 @@ namespace RAINBOWUTILITYSRVLib
 {
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("32C5667D-7A05-481E-BBCA-3E7FAFA19C04")]
-    public interface IRainbowScripting
+    [ComImport, Guid("29E6C54A-0EE5-496C-9CD6-7BB60901F803"), CoClass(typeof(RainbowScriptingClass))]
+    public interface RainbowScripting
     {
         void SetEvent(string Name, bool Reset);
     }
-
-    [ComImport, Guid("29E6C54A-0EE5-496C-9CD6-7BB60901F803"), CoClass(typeof(RainbowScriptingClass))]
-    public interface RainbowScripting : IRainbowScripting { }
 }
 
 namespace RAINBOWWEBLib
@@ -67,14 +64,11 @@ namespace RAINBOWWEBLib
     using System;
     using System.Runtime.InteropServices;
 
-    [ComImport, Guid("1CD7CE1F-67B1-42DD-9916-7424FCD59699")]
-    public interface IRainbowObjectHandler
+    [ComImport, Guid("F69ED0B0-6446-41F3-BFD8-C05D384CD8E5"), CoClass(typeof(RainbowObjectHandlerClass))]
+    public interface RainbowObjectHandler
     {
         Array ReadArchiveValues(string Ids, string Separator, string StartTime, string EndTime, int Granularity, int Language, int MaxValues);
     }
-
-    [ComImport, Guid("F69ED0B0-6446-41F3-BFD8-C05D384CD8E5"), CoClass(typeof(RainbowObjectHandlerClass))]
-    public interface RainbowObjectHandler : IRainbowObjectHandler { }
 }
 
 /// <summary>
