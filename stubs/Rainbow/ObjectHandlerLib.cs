@@ -109,7 +109,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         string EnumText { get; }
     }
 
-    [ComImport, Guid("EF0EEC80-CD7C-4880-B8EF-9FC083C76506"), CoClass(typeof(RainbowMemberInstanceDataClass))]
+    [ComImport, Guid("EF0EEC80-CD7C-4880-B8EF-9FC083C76506")]
     public interface RainbowMemberInstanceData : IRainbowMemberInstanceData2 { }
 
     public struct RainbowMemberInstanceData_t
@@ -131,7 +131,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         void GetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data);
     }
 
-    [ComImport, Guid("60CC66E4-27B1-4897-9637-1B63E5B5AF97"), CoClass(typeof(RainbowObjectInstanceDataCollectionClass))]
+    [ComImport, Guid("60CC66E4-27B1-4897-9637-1B63E5B5AF97")]
     public interface RainbowObjectInstanceDataCollection : IRainbowObjectInstanceDataCollection2
     {
         string FileName { get; }
@@ -152,7 +152,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         }
     }
 
-    [ComImport, Guid("38A7D9DD-95B7-48BF-BFE7-A056147CB6E7"), CoClass(typeof(RainbowMemberDescriptionClass))]
+    [ComImport, Guid("38A7D9DD-95B7-48BF-BFE7-A056147CB6E7")]
     public interface RainbowMemberDescription
     {
         string Name { get; }
@@ -197,7 +197,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         void GetDecriptionRaw(uint Index, ref RainbowMemberDescription_t Data);
     }
 
-    [ComImport, Guid("975DEF5F-036C-4700-B383-A871A018F87D"), CoClass(typeof(RainbowObjectTypeDescriptionCollectionClass))]
+    [ComImport, Guid("975DEF5F-036C-4700-B383-A871A018F87D")]
     public interface RainbowObjectTypeDescriptionCollection : IRainbowObjectTypeDescriptionCollection2 { }
 
     [ComImport, Guid("D0F00D93-572A-421A-AA00-2E90CA747452")]
