@@ -33,14 +33,6 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public object Value;
     }
 
-    internal sealed class Archive
-    {
-        public bool Cycle, StopWhenFull;
-        public float Cov;
-        public DateTime Start;
-        public List<Sample> Samples = new List<Sample>();
-    }
-
     internal sealed class Obj
     {
         public ObjType Type;
@@ -50,7 +42,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public List<Obj> Children = new List<Obj>();
         public Dictionary<ushort, object> Values = new Dictionary<ushort, object>();
         public Dictionary<int, Dictionary<int, string>> Texts = new Dictionary<int, Dictionary<int, string>>();
-        public Dictionary<ushort, Archive> Archives = new Dictionary<ushort, Archive>();
+        public Dictionary<ushort, List<Sample>> Archives = new Dictionary<ushort, List<Sample>>();
         public string Id { get { return Device.Id(Type.Info.ObjectType, Uid, -1); } }
         public MemberType Member(int id) { return Type.Members.FirstOrDefault(m => m.Desc.MemberId == id); }
     }
@@ -113,7 +105,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                         mt.Desc.Static = (bool?)m.Attribute("static") ?? false;
                         mt.Desc.COVType = (RainbowCOV_t)Enum.Parse(typeof(RainbowCOV_t), (string)m.Attribute("cov") ?? "RCOV_NO");
                         mt.Desc.LimitMember = (ushort)Num(m, "limit", 0xFFFF);
-                        mt.Desc.Access = (mt.Read & 0xFF) | ((mt.Write & 0xFF) << 8) | (mt.Write >= 0 ? 0x10000 : 0);
+                        mt.Desc.Access = (mt.Read & 0xFF) | ((mt.Write & 0xFF) << 8);
                         foreach (XElement e in m.Elements("enum"))
                             mt.EnumTexts[(int)Num(e, "lang", -1)] = e.Value;
                         ot.Members.Add(mt);
@@ -146,10 +138,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             foreach (XElement a in x.Elements("archive"))
             {
                 MemberType m = o.Member((int)Num(a, "member"));
-                var ar = new Archive { Cycle = (string)a.Attribute("update") == "cycle", StopWhenFull = (bool?)a.Attribute("stopwhenfull") ?? false, Cov = (float)Num(a, "cov"), Start = (DateTime)a.Attribute("start") };
-                foreach (XElement s in a.Elements("sample"))
-                    ar.Samples.Add(new Sample { Time = (DateTime)s.Attribute("time"), Value = Convert(s.Value, m) });
-                o.Archives[m.Desc.MemberId] = ar;
+                o.Archives[m.Desc.MemberId] = a.Elements("sample").Select(s => new Sample { Time = (DateTime)s.Attribute("time"), Value = Convert(s.Value, m) }).ToList();
             }
             foreach (XElement c in x.Elements("object"))
                 AddObject(c, o);
@@ -183,6 +172,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         internal static string Id(ushort type, uint uid, int member)
         {
             return string.Format("0x{0:X4} 0x{1:X8}", type, uid) + (member >= 0 && member < 0xFFFF ? string.Format(" 0x{0:X4}", member) : "");
+        }
+
+        /// <summary>
+        /// The version of instance data read at a security level in a language; every write
+        /// changes it.
+        /// </summary>
+        internal string DataVersion(int secLevel, int language)
+        {
+            return string.Format("{0}/{1}/{2}/{3}", OSVersion, Revision, secLevel, language);
         }
 
         internal static string Text(Dictionary<int, string> texts, int language)
@@ -220,7 +218,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             return m == null ? 2 : 0;
         }
 
-        static bool Allowed(int level, int secLevel)
+        internal static bool IsNumber(object value)
+        {
+            return value is IConvertible && !(value is string) && !(value is bool);
+        }
+
+        internal static bool Allowed(int level, int secLevel)
         {
             return secLevel < 0 || secLevel <= level;
         }
@@ -258,7 +261,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             {
                 return 6;
             }
-            if (m.Low < m.High && value is IConvertible && !(value is string) && !(value is bool))
+            if (m.Low < m.High && IsNumber(value))
             {
                 double d = System.Convert.ToDouble(value, CultureInfo.InvariantCulture);
                 if (d < m.Low || d > m.High)
@@ -269,10 +272,10 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 o.Values[m.Desc.MemberId] = value;
                 Revision++;
             }
-            Archive a;
+            List<Sample> a;
             if (o.Archives.TryGetValue(m.Desc.MemberId, out a))
                 lock (a)
-                    a.Samples.Add(new Sample { Time = DateTime.Now, Value = value });
+                    a.Add(new Sample { Time = DateTime.Now, Value = value });
             Action<Obj, MemberType> changed = Changed;
             if (changed != null)
                 changed(o, m);
@@ -291,7 +294,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             };
         }
 
-        public string HierarchyName(Obj o, string separator, bool hierarchy)
+        public static string HierarchyName(Obj o, string separator, bool hierarchy)
         {
             return hierarchy ? (o.Parent == null ? "" : HierarchyName(o.Parent, separator, true)) + separator + o.Name : o.Name;
         }

@@ -31,6 +31,20 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             state = Dev == null ? 7 : 0;
             return Dev;
         }
+
+        /// <summary>
+        /// The object of the id on the connected device with state 0, or null with state 7 or 1.
+        /// </summary>
+        internal Obj Object(string id, ref object state)
+        {
+            Obj o;
+            MemberType m;
+            Device d = Online(ref state);
+            if (d == null || (int)(state = d.Find(id, -1, out o, out m)) == 1)
+                return null;
+            state = 0;
+            return o;
+        }
     }
 
     [ProgId("RainbowObjectHandlerSrv.RainbowInformation")]
@@ -90,7 +104,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             // The whole object: a member in the id (the browser passes its tree id) is not a filter.
             List<RainbowMemberInstanceData_t> list = d.ReadObjects(string.Join(" ", ObjectId.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries).Take(2)), Language, SecLevel, out state);
             State = state;
-            return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, string.Format("{0}/{1}/{2}/{3}", d.OSVersion, d.Revision, SecLevel, Language));
+            return list == null ? null : new RainbowObjectInstanceDataCollectionClass(list, d.DataVersion(SecLevel, Language));
         }
 
         public RainbowMemberInstanceData ReadDataPropertyMember(string ObjectId, int MemberId, int Language, int SecLevel, RainbowUnitSystemType_t UnitSystem, ref object State)
@@ -128,13 +142,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public Array GetChildObjects(string ParentObjectId, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ParentObjectId, -1, out o, out m)) == 1)
-                return null;
-            State = 0;
-            return o.Children.Count == 0 ? null : o.Children.Select(c => c.Id).ToArray();
+            Obj o = Object(ParentObjectId, ref State);
+            return o == null || o.Children.Count == 0 ? null : o.Children.Select(c => c.Id).ToArray();
         }
 
         public string GetHierarchyName(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, ref object State)
@@ -148,14 +157,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public string GetHierarchyNameSecurity(string ObjectId, int MemberId, int Language, string Separator, bool Hierarchy, int SecLevel, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+            Obj o = Object(ObjectId, ref State);
+            if (o == null)
                 return null;
-            m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
-            State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && SecLevel >= 0 && SecLevel > m.Read ? 3 : 0;
-            return d.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
+            MemberType m = MemberId < 0 || MemberId >= 0xFFFF ? null : o.Member(MemberId);
+            State = MemberId >= 0 && MemberId < 0xFFFF && m == null ? 2 : m != null && !Device.Allowed(m.Read, SecLevel) ? 3 : 0;
+            return Device.HierarchyName(o, Separator, Hierarchy) + (m == null ? "" : Separator + m.Desc.MemberName);
         }
 
         /// <summary>
@@ -164,12 +171,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         /// </summary>
         public string GetText(string ObjectId, int MemberId, int Language, ref object State)
         {
-            Obj o;
-            MemberType m;
-            Device d = Online(ref State);
-            if (d == null || (int)(State = d.Find(ObjectId, -1, out o, out m)) == 1)
+            Obj o = Object(ObjectId, ref State);
+            if (o == null)
                 return null;
-            State = 0;
             Dictionary<int, string> texts;
             o.Texts.TryGetValue(MemberId, out texts);
             return Device.Text(texts, Language) ?? (MemberId == 0x10D ? o.Name : null);
@@ -216,20 +220,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public string EnumText { get { return D.EnumText; } }
     }
 
-    public class RainbowObjectInstanceDataCollectionClass : RainbowObjectInstanceDataCollection, IRainbowObjectInstanceDataCollectionRaw
+    public class RainbowObjectInstanceDataCollectionClass : ItemCollection<RainbowMemberInstanceData_t>, RainbowObjectInstanceDataCollection, IRainbowObjectInstanceDataCollectionRaw
     {
-        internal readonly List<RainbowMemberInstanceData_t> Items;
+        internal RainbowObjectInstanceDataCollectionClass(IEnumerable<RainbowMemberInstanceData_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectInstanceDataCollectionClass(List<RainbowMemberInstanceData_t> items, string version, string file = null)
-        {
-            Items = items;
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectInstanceDataCollectionClass(string path) : base(path) { }
 
         /// <summary>
         /// One row per member: object id, member id, value.
@@ -278,7 +273,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         public void WriteFile(string FileName, bool Compress)
         {
-            this.FileName = CacheFile.WriteInstanceData(string.IsNullOrEmpty(FileName) ? this.FileName : FileName, this);
+            Write(string.IsNullOrEmpty(FileName) ? this.FileName : FileName);
         }
     }
 
@@ -294,20 +289,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         public RainbowCOV_t COVType { get; private set; }
     }
 
-    public class RainbowObjectTypeDescriptionCollectionClass : RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
+    public class RainbowObjectTypeDescriptionCollectionClass : ItemCollection<RainbowMemberDescription_t>, RainbowObjectTypeDescriptionCollection, IRainbowObjectTypeDescriptionCollectionRaw
     {
-        internal readonly List<RainbowMemberDescription_t> Items;
+        internal RainbowObjectTypeDescriptionCollectionClass(IEnumerable<RainbowMemberDescription_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectTypeDescriptionCollectionClass(IEnumerable<RainbowMemberDescription_t> items, string version, string file = null)
-        {
-            Items = items.ToList();
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectTypeDescriptionCollectionClass(string path) : base(path) { }
 
         public IEnumerator GetEnumerator()
         {
@@ -332,20 +318,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         }
     }
 
-    public class RainbowObjectTypeInformationCollectionClass : IRainbowObjectTypeInformationCollection2, IRainbowObjectTypeInformationCollectionRaw
+    public class RainbowObjectTypeInformationCollectionClass : ItemCollection<RainbowMemberInformation_t>, IRainbowObjectTypeInformationCollection2, IRainbowObjectTypeInformationCollectionRaw
     {
-        internal readonly List<RainbowMemberInformation_t> Items;
+        internal RainbowObjectTypeInformationCollectionClass(IEnumerable<RainbowMemberInformation_t> items, string version) : base(items, version) { }
 
-        internal RainbowObjectTypeInformationCollectionClass(IEnumerable<RainbowMemberInformation_t> items, string version, string file = null)
-        {
-            Items = items.ToList();
-            Version = version;
-            FileName = file;
-        }
-
-        public int Count { get { return Items.Count; } }
-        public string FileName { get; internal set; }
-        public string Version { get; private set; }
+        internal RainbowObjectTypeInformationCollectionClass(string path) : base(path) { }
 
         public IEnumerator GetEnumerator()
         {
@@ -359,9 +336,9 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     }
 
     /// <summary>
-    /// Change of value: after OpenMultiple, a registration raises Update and UpdateMultiple with
-    /// the current values, and a write of a registered member raises them with its instance
-    /// data, when a number moved by at least COV1 or another value changed.
+    /// Change of value: after OpenMultiple, a registration raises UpdateMultiple with the current
+    /// values, and a write of a registered member raises it with its instance data, when a number
+    /// moved by at least COV1 or another value changed.
     /// </summary>
     public class RainbowCOVClass : Bound, RainbowCOV
     {
@@ -375,7 +352,6 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         readonly Dictionary<string, Registration> _regs = new Dictionary<string, Registration>();
         Device _open;
 
-        public event _IRainbowCOVEvents_UpdateEventHandler Update;
         public event _IRainbowCOVEvents_UpdateMultipleEventHandler UpdateMultiple;
         public event _IRainbowCOVEvents_KeepAliveErrorEventHandler KeepAliveError;
 
@@ -411,7 +387,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             lock (_regs)
                 _regs[key] = reg;
             int state;
-            Raise(o, new RainbowObjectInstanceDataCollectionClass(_open.ReadObjects(key, -1, SecLevel, out state), _open.Revision.ToString()));
+            UpdateMultiple?.Invoke(new RainbowObjectInstanceDataCollectionClass(_open.ReadObjects(key, -1, SecLevel, out state), _open.Revision.ToString()));
         }
 
         public void Unregister(string ObjectId)
@@ -442,23 +418,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             {
                 if (!_regs.TryGetValue(Device.Id(o.Type.Info.ObjectType, o.Uid, m.Desc.MemberId), out reg) && !_regs.TryGetValue(o.Id, out reg))
                     return;
-                if (reg.SecLevel >= 0 && reg.SecLevel > m.Read)
+                if (!Device.Allowed(m.Read, reg.SecLevel))
                     return;
                 reg.Last.TryGetValue(m.Desc.MemberId, out last);
-                if (Equals(last, value) || (value is IConvertible && !(value is string) && !(value is bool) && last != null
+                if (Equals(last, value) || (Device.IsNumber(value) && last != null
                     && Math.Abs(Convert.ToDouble(value) - Convert.ToDouble(last)) < reg.Cov))
                     return;
                 reg.Last[m.Desc.MemberId] = value;
             }
-            Raise(o, new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString()));
-        }
-
-        void Raise(Obj o, RainbowObjectInstanceDataCollectionClass col)
-        {
-            if (Update != null)
-                Update(o.Id, col);
-            if (UpdateMultiple != null)
-                UpdateMultiple(col);
+            UpdateMultiple?.Invoke(new RainbowObjectInstanceDataCollectionClass(new List<RainbowMemberInstanceData_t> { _open.Data(o, m, -1) }, _open.Revision.ToString()));
         }
     }
 }
