@@ -22,7 +22,7 @@ namespace Tests
         }
 
         [Fact]
-        public void CacheFilesReadTheDeviceOnlineAndTheSameFilesOffline()
+        public void CacheFilesReadTheDeviceOnlineAndTheSameFilesOfflineWithTheSavedChanges()
         {
             var sim = new Sim(Device);
             var id = new ObjectId("0x2302 0x1 0x1100");
@@ -30,10 +30,12 @@ namespace Tests
             {
                 Assert.Equal("Room temperature", online.ObjectInstanceData.Get(id).Value);
                 Assert.NotSame(online.ObjectInstanceData, online.ObjectInstanceDataDefault);
+                online.ObjectInstanceData.ReplaceValue(id, "Room air");
+                online.Save();
             }
             var offline = new CacheFiles { ObjectTypeInformationFile = "," + Path.Combine(sim.Dir, "oti"), ObjectTypeDescriptionFile = "," + Path.Combine(sim.Dir, "otd"), ObjectInstanceDataFile = ",," + Path.Combine(sim.Dir, "oid") };
             Assert.Equal(0, offline.ReadOffline());
-            Assert.Equal("Room temperature", offline.ObjectInstanceData.Get(id).Value);
+            Assert.Equal("Room air", offline.ObjectInstanceData.Get(id).Value);
             Assert.Equal("Present value", offline.ObjectTypeDescription.Get(0x2302, 0x100).Name);
             Assert.Equal("Analog input", offline.ObjectTypeInformation.Get(0x2302).Name);
         }

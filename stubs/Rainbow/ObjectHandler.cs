@@ -271,6 +271,11 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             Data = Items[(int)Index];
         }
 
+        public void SetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data)
+        {
+            Items[(int)Index] = Data;
+        }
+
         public void WriteFile(string FileName, bool Compress)
         {
             Write(string.IsNullOrEmpty(FileName) ? this.FileName : FileName);

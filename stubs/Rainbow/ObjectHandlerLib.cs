@@ -129,6 +129,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     public interface IRainbowObjectInstanceDataCollectionRaw
     {
         void GetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data);
+        void SetInstanceDataRaw(uint Index, ref RainbowMemberInstanceData_t Data);
     }
 
     [ComImport, Guid("60CC66E4-27B1-4897-9637-1B63E5B5AF97")]

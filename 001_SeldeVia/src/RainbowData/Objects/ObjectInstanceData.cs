@@ -57,11 +57,23 @@ namespace RainbowData.Objects
                 || objectId.MemberId == ushort.MaxValue && List.Any(m => m.ObjectId.Type == objectId.Type && m.ObjectId.UniqueId == objectId.UniqueId);
         }
 
+        /// <summary>
+        /// Replaces the value in the list and in the COM collection, whose file Write saves.
+        /// </summary>
         public void ReplaceValue(MemberInstanceData data, object value)
         {
             if (data != null && !Equals(data.Value, value))
             {
                 data.Value = value;
+                IRainbowObjectInstanceDataCollectionRaw raw = Unmanaged as IRainbowObjectInstanceDataCollectionRaw;
+                if (raw != null)
+                {
+                    uint index = (uint)List.IndexOf(data);
+                    RainbowMemberInstanceData_t item = default(RainbowMemberInstanceData_t);
+                    raw.GetInstanceDataRaw(index, ref item);
+                    item.Value = value;
+                    raw.SetInstanceDataRaw(index, ref item);
+                }
                 Modified = true;
             }
         }
