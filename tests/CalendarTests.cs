@@ -82,6 +82,19 @@ namespace Tests
         }
 
         [Fact]
+        public void RefreshReadsTheCalendarsAgain()
+        {
+            var errors = new System.Collections.Generic.List<string>();
+            _cals.ControlError += (s, e) => errors.Add(e.Message);
+            var tabs = Sim.Field<TD.SandDock.TabControl>(_cals, "tabCalendars");
+            tabs.SelectedIndex = 1;
+            Sim.Click(_cals, "mnuRefresh");
+            Control cal = tabs.TabPages[0].Controls[0];
+            Sim.WaitFor(() => cal.Enabled && Sim.Field<ListView>(cal, "lvRules").Items.Count == 2);
+            Assert.Empty(errors);
+        }
+
+        [Fact]
         public void ApplyPacksTheRulePageIntoTheDeviceMembers()
         {
             // Month page: the 2nd Wednesday of every month

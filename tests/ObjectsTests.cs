@@ -139,6 +139,16 @@ namespace Tests
                 AnswerDialog("0.5");
                 Call(ob, "ChangeItemValue");
                 Assert.Equal("0.5", Row(ob, "0xF001").SubItems[2].Text);
+
+                // a member without enumeration gets the dialog of its data type
+                typeof(ObjectBrowserControl).GetField("_selItem", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(ob, Row(ob, "0x0300"));
+                Sim.OnDialog<ChangeBacNetTimeForm>(dialog =>
+                {
+                    Sim.Select(dialog, "cbMin", (byte)45);
+                    dialog.DialogResult = DialogResult.OK;
+                });
+                Call(ob, "ChangeItemValue");
+                Assert.Equal(TimeConvert.Time.Get(12, 45, 0, 255), sim.Member("0x2302 0x1", 0x300));
             }
             Assert.Equal(new[] { "0x2302 0x1 0.5 0.1" }, File.ReadAllLines(covFile));
         }
@@ -157,6 +167,7 @@ namespace Tests
                 Assert.Equal("Temp Present value", rows[0].SelectSingleNode("text").InnerText);
                 Assert.Equal("R40002", rows[1].SelectNodes("column")[1].InnerText);
                 Assert.Equal("°C", rows[0].SelectSingleNode("property").InnerText);
+                Assert.Throws<ApplicationException>(() => dm.Create(0x601, -1, -1, 0));
             }
         }
 

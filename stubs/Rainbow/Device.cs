@@ -54,7 +54,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
     /// </summary>
     internal sealed class Device
     {
-        internal static readonly string[] Errors = { "No error", "Object not found", "Member not found", "Access denied at this security level", "Member is read only", "Value out of range", "Invalid value", "Not connected", "Operation cancelled", "No archive for this member" };
+        internal static readonly string[] Errors = { "No error", "Object not found", "Member not found", "Access denied at this security level", "Member is read only", "Value out of range", "Invalid value", "Not connected", "Operation cancelled", "No archive for this member", "No text for this member" };
         static readonly string[] DataTypes = { "STR16", "STR6", "STR40", "STR80", "BOOL", "WORD", "WORD15", "ACCESS", "FLOAT", "LONG", "ULONG", "INT", "STR20", "DOUBLE", "TIME", "DATE", "WNDAY", "BACDATE", "BACWEEK" };
         static readonly TypeCode[] Codes = { TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.String, TypeCode.Boolean, TypeCode.UInt16, TypeCode.UInt16, TypeCode.UInt16, TypeCode.Single, TypeCode.Int32, TypeCode.UInt32, TypeCode.Int16, TypeCode.String, TypeCode.Double, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32, TypeCode.UInt32 };
         static readonly Dictionary<string, Device> Loaded = new Dictionary<string, Device>();
@@ -97,7 +97,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 foreach (XElement m in t.Elements("member"))
                     for (int k = 0; k < Num(m, "count", 1); k++)
                     {
-                        var mt = new MemberType { Read = (int)Num(m, "read", 255), Write = (int)Num(m, "write", -1), Low = Num(m, "low"), High = Num(m, "high"), EnumType = (short)Num(m, "enumtype") };
+                        var mt = new MemberType { Read = (int)Num(m, "read", 255), Write = (int)Num(m, "write", -1), Low = Num(m, "low"), High = Num(m, "high"), EnumType = (short)Num(m, "enumtype", -1) };
                         mt.Desc.ObjectType = ot.Info.ObjectType;
                         mt.Desc.MemberId = (ushort)(Num(m, "id") + k);
                         mt.Desc.MemberName = (string)m.Attribute("name") + (k > 0 ? " " + (k + 1) : "");

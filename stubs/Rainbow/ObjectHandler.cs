@@ -167,7 +167,8 @@ namespace RAINBOWOBJECTHANDLERSRVLib
 
         /// <summary>
         /// The object's text with that member id in the language, else its default text; member
-        /// 0x10D (object description) falls back to the object's name.
+        /// 0x10D (object description) falls back to the object's name. Without a text: null with
+        /// state 10.
         /// </summary>
         public string GetText(string ObjectId, int MemberId, int Language, ref object State)
         {
@@ -176,12 +177,15 @@ namespace RAINBOWOBJECTHANDLERSRVLib
                 return null;
             Dictionary<int, string> texts;
             o.Texts.TryGetValue(MemberId, out texts);
-            return Device.Text(texts, Language) ?? (MemberId == 0x10D ? o.Name : null);
+            string text = Device.Text(texts, Language) ?? (MemberId == 0x10D ? o.Name : null);
+            if (text == null)
+                State = 10;
+            return text;
         }
 
         /// <summary>
-        /// From position Index on, the next object that has a text with this member id: returns
-        /// the text and sets ObjectId and Index to it; at the end Index is -1.
+        /// From position Index on, the next object that has a non-empty text with this member id:
+        /// returns the text and sets ObjectId and Index to it; at the end Index is -1.
         /// </summary>
         public string GetNextObjectText(int MemberId, int Language, ref object ObjectId, ref object Index, ref object State)
         {
@@ -191,11 +195,12 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             for (int i = Math.Max(0, Convert.ToInt32(Index)); i < d.Objects.Count; i++)
             {
                 Dictionary<int, string> texts;
-                if (d.Objects[i].Texts.TryGetValue(MemberId, out texts))
+                string text;
+                if (d.Objects[i].Texts.TryGetValue(MemberId, out texts) && !string.IsNullOrEmpty(text = Device.Text(texts, Language)))
                 {
                     ObjectId = d.Objects[i].Id;
                     Index = i;
-                    return Device.Text(texts, Language);
+                    return text;
                 }
             }
             Index = -1;
