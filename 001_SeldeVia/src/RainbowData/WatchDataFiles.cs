@@ -91,14 +91,15 @@ namespace RainbowData
 
         /// <summary>
         /// The pages of all files, a page of a lower Override hiding those of the same name, and
-        /// then the pages loaded from a node (service mode).
+        /// then the pages loaded from a node (service mode). A page without a name (the older
+        /// WatchPages.xml layout) is a page of its own.
         /// </summary>
         private IEnumerable<WatchPage> AllPages
         {
             get
             {
                 var pages = _fileData.OrderBy(f => f.Override).SelectMany(f => f.Pages).Concat(lstPages);
-                return pages.GroupBy(p => p.Name).Select(g => g.First());
+                return pages.GroupBy(p => (object)p.Name ?? p).Select(g => g.First());
             }
         }
 
