@@ -278,6 +278,21 @@ namespace Tests
         }
 
         [Fact]
+        public void OnlineNavigationGoesToTheLinkedPage()
+        {
+            using (var h = new Host())
+            {
+                var nav = h.Find<WatchPageNavigationOnlineControl>().Controls.OfType<WatchPageNavigationControl>().Single();
+                Func<WatchPageControl> shown = () => Loaded((WatchPageControl)Call(nav, "GetCurrentWatchPageControl"));
+                WatchPageControl root = shown();
+                root.SelectItem(2);
+                Click(root, "btnGotoPage_Click");
+                Assert.Equal("Root/Sensor|0x2309 0x00000001", ((WatchNode)Get<TreeView>(nav, "tvPages").SelectedNode.Tag).Path);
+                Sim.WaitFor(() => Lines(shown()).SequenceEqual(new[] { "Present value=40" }));
+            }
+        }
+
+        [Fact]
         public void OnlineValuesShowAndAChangedValueIsWrittenToTheDeviceAndFollowsItsCov()
         {
             using (var h = new Host())

@@ -53,6 +53,14 @@ namespace SeldeVia
             _navigation.LoadControl();
         }
 
+        /// <summary>
+        /// Selects the page of the tree path (of the node type) in the tree and shows it.
+        /// </summary>
+        public void ShowPage(string path, RainbowData.WatchNode.PageType type)
+        {
+            _navigation.SetPage(_navigation.SelectTree(path, type));
+        }
+
         public void Start()
         {
             _lblController.Text = string.Format("Controller {0}:{1}, BSP {2}", Host, Port, Manager.BspVersion);

@@ -842,6 +842,7 @@ namespace SeldeVia
       uc.Manager.UpdatePageItem += uc_UpdatePageItem;
       uc.Manager.UpdatePageLink += ucWP_UpdatePageLink;
       uc.Manager.UpdatePage += ucWP_UpdatePage;
+      uc.Manager.GotoPage += GotoPageOnline;
       uc.Manager.UpdateFileData += UpdateFileData;
       helpProvider.SetTopicId(uc, "10602");
       _navigationOnline = uc;
@@ -1328,6 +1329,15 @@ namespace SeldeVia
 
     private void GotoPageOnline (object sender, WatchPageControl.WatchPageEventArgs e)
     {
+      var pagePath = WatchData.NameFromPathObject(e.Path);
+      var pageName = ReferenceEquals(pagePath, null) ? String.Empty : pagePath.Item1;
+      e.Page = Data.GetPage(pageName);
+      WatchPageNavigationOnlineControl ctrl = GetNavigationOnlineControl();
+      if (!_init && !ReferenceEquals(e.Page, null) && !e.Toggle && !ReferenceEquals(ctrl, null))
+      {
+        bool inherited = e.Page.Inherited && !ReferenceEquals(e.Inherit, null);
+        ctrl.ShowPage(inherited ? pageName + '|' + e.Inherit : pageName, inherited ? WatchNode.PageType.InheritedPage : WatchNode.PageType.Page);
+      }
     }
 
     private void GotoPageSelect (object sender, WatchPageControl.WatchPageEventArgs e)
