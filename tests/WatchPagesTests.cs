@@ -22,7 +22,7 @@ namespace Tests
             "<page name='Root' text='Root' root='1'>" +
             "<item id='1' objecttext='Heating' page='Heating'><watchtext /></item>" +
             "<item id='2' objecttext='%T' page='Sensor'><watchtext objectid='0x2302 0x00000001' /></item>" +
-            "<item id='3' objecttext='%T' page='Sensor'><watchtext objectid='0x2309 0x00000001' /></item></page>" +
+            "<item id='3' objecttext='%T' page='Sensor'><watchtext objectid='0x2305 0x00000001' /></item></page>" +
             "<page name='Heating' text='Heating' home='Root'>" +
             "<item id='1' objectid='0x2302 0x00000001' memread='256' memwrite='256' objecttext='%T - %N' />" +
             "<item id='2' objectid='0x2304 0x00000001' memread='256' memwrite='256' writeable='1' objecttext='%T - %N' /></page>" +
@@ -260,7 +260,7 @@ namespace Tests
                 TreeView tree = Get<TreeView>(nav, "tvPages");
                 TreeNode root = tree.Nodes[0];
                 Assert.Equal(new[] { "Heating", "RoomTemp", "Valve" }, root.Nodes.Cast<TreeNode>().Select(n => n.Text));
-                Assert.Equal("Root/Sensor|0x2309 0x00000001", ((WatchNode)root.Nodes[2].Tag).Path);
+                Assert.Equal("Root/Sensor|0x2305 0x00000001", ((WatchNode)root.Nodes[2].Tag).Path);
 
                 tree.SelectedNode = root.Nodes[2];
                 Sim.WaitFor(() => Lines(h.Shown).SequenceEqual(new[] { "Present value=40" }));
@@ -287,7 +287,7 @@ namespace Tests
                 WatchPageControl root = shown();
                 root.SelectItem(2);
                 Click(root, "btnGotoPage_Click");
-                Assert.Equal("Root/Sensor|0x2309 0x00000001", ((WatchNode)Get<TreeView>(nav, "tvPages").SelectedNode.Tag).Path);
+                Assert.Equal("Root/Sensor|0x2305 0x00000001", ((WatchNode)Get<TreeView>(nav, "tvPages").SelectedNode.Tag).Path);
                 Sim.WaitFor(() => Lines(shown()).SequenceEqual(new[] { "Present value=40" }));
             }
         }
