@@ -133,6 +133,12 @@ namespace Tests
             Assert.False(Rule.EvalRuleCalendar(new DateTime(2025, 3, 5), range));
             Assert.False(Rule.EvalRuleCalendar(new DateTime(2024, 10, 31), range));
 
+            // 20 December to 10 January in any year: the days of the end month up to its end day
+            var yearEnd = new Rule { Choice = Choice.Choice_Range, DateStart = TimeConvert.Date.Get(255, 12, 20, 255), DateEnd = TimeConvert.Date.Get(255, 1, 10, 255) };
+            Assert.True(Rule.EvalRuleCalendar(new DateTime(2025, 1, 5), yearEnd));
+            Assert.False(Rule.EvalRuleCalendar(new DateTime(2025, 1, 11), yearEnd));
+            Assert.False(Rule.EvalRuleCalendar(new DateTime(2024, 12, 19), yearEnd));
+
             // the first Monday of every month
             var week = new Rule { Choice = Choice.Choice_Week, Week = TimeConvert.Week.Get(255, 1, 1) };
             Assert.True(Rule.EvalRuleCalendar(new DateTime(2024, 7, 1), week));

@@ -182,9 +182,8 @@ namespace RainbowData
                             else if (iMonth != date1.Month && iMonth != date2.Month)
                                 return false;
 
-                            // Only a month equal to the start month may still need the end bound's
-                            // day check skipped.
-                            if (iMonth != date1.Month)
+                            // Only a month equal to the end month keeps the end bound's day check.
+                            if (iMonth != date2.Month)
                                 bCheck2 = false;
                         }
                         else
