@@ -19,18 +19,27 @@ namespace Tests
             _form.Dispose();
         }
 
-        [Fact]
-        public void WeekIsShownASlotChangedOnTheDeviceAndSettingsSaved()
+        /// <summary>
+        /// The schedulers of the device as the host shows them, started.
+        /// </summary>
+        private SchedulersControl Open(Sim sim)
         {
-            CacheFiles cache = _sim.Read();
-            var scheds = new SchedulersControl { ProjectDirectory = _sim.Dir, Online = true, ObjectInstanceData = cache.ObjectInstanceData, ObjectInstanceDataDefault = cache.ObjectInstanceDataDefault, SecurityDescriptions = new[] { "0|Admin", "1|Service" } };
+            CacheFiles cache = sim.Read();
+            var scheds = new SchedulersControl { ProjectDirectory = sim.Dir, Online = true, ObjectInstanceData = cache.ObjectInstanceData, ObjectInstanceDataDefault = cache.ObjectInstanceDataDefault, SecurityDescriptions = new[] { "0|Admin", "1|Service" } };
             _form.Controls.Add(scheds);
             _form.Show();
             scheds.Settings(-1, 0, -1);
-            scheds.SetInterface(_sim.Com);
+            scheds.SetInterface(sim.Com);
             scheds.LoadControl();
             scheds.UpdateControl();
             scheds.Start();
+            return scheds;
+        }
+
+        [Fact]
+        public void WeekIsShownASlotChangedOnTheDeviceAndSettingsSaved()
+        {
+            SchedulersControl scheds = Open(_sim);
             Control sched = Sim.Field<TD.SandDock.TabControl>(scheds, "tabSchedulers").TabPages[0].Controls[0];
             var week = Sim.Field<ListView>(sched, "lvWeek");
             Sim.WaitFor(() => sched.Enabled && week.Items.Count == 3);
@@ -65,6 +74,32 @@ namespace Tests
             scheds.SaveControl();
             var saved = System.Xml.Linq.XElement.Load(Path.Combine(_sim.Dir, "Schedulers.xml")).Elements("scheduler").Single();
             Assert.Equal(new[] { RoomSchedule, "0x2209 0x00000001", "1" }, new[] { "objectid", "objectcal", "seclevelread" }.Select(a => (string)saved.Attribute(a)));
+        }
+
+        [Fact]
+        public void WordSchedulerWithoutCommandWritesASlotEndThatReadsBackAsEnd()
+        {
+            var sim = new Sim("SchedulerDevice.xml");
+            Control sched = Sim.Field<TD.SandDock.TabControl>(Open(sim), "tabSchedulers").TabPages[0].Controls[0];
+            var week = Sim.Field<ListView>(sched, "lvWeek");
+            Sim.WaitFor(() => sched.Enabled);
+
+            // Saturday 10:00 to 14:00 Eco
+            Sim.OnDialog<ChangeSchedulerItemForm>(form =>
+            {
+                Sim.Select(form, "cbWeekDayStart", (byte)6);
+                Sim.Select(form, "cbWeekDayEnd", (byte)6);
+                form.DateStart = DateTime.Today.AddHours(10);
+                Sim.Field<CheckBox>(form, "chkEnd").Checked = false;
+                form.DateEnd = DateTime.Today.AddHours(14);
+                Sim.Select(form, "cbValue", 1);
+                form.DialogResult = DialogResult.OK;
+            });
+            Sim.Click(sched, "mnuNew");
+            Sim.WaitFor(() => sched.Enabled && week.Items.Count > 0);
+            Assert.Equal(new[] { "Saturday 10:00 14:00 Eco" },
+                week.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
+            Assert.Null(sim.Member("0x220B 0x00000001", 751));
         }
     }
 }

@@ -223,11 +223,12 @@ namespace SeldeVia
         private static int DayIndex(byte weekDay) => weekDay == ExceptionDay ? 7 : weekDay - 1;
 
         /// <summary>
-        /// What the device stores for "no value": NaN in a real scheduler, 0 for a multistate and
-        /// 2 for a binary command, the values that Week.EvalValue turns into null.
+        /// What the device stores for "no value", the value that Week.EvalValue turns into null: NaN
+        /// in a real scheduler, 0 for a multistate and 2 for a binary command, else null.
         /// </summary>
         private object NullValue => Property.ObjectId.Type == TypeSchedulerReal ? (object)float.NaN
-            : Property.NullTypeCmd == Week.NullType.MultistateNull ? 0 : 2;
+            : Property.NullTypeCmd == Week.NullType.MultistateNull ? 0
+            : Property.NullTypeCmd == Week.NullType.BinaryNull ? (object)2 : null;
 
         /// <summary>
         /// The scheduler object's members, read from the device when online.
