@@ -996,7 +996,7 @@ namespace SeldeVia
                     {
                         // Deleting the last row appends a fresh blank row. Any other deletion
                         // renumbers every header, because indices shifted.
-                        var append = selected.Last().Index == dgv.Rows.GetLastRow(DataGridViewElementStates.None);
+                        var append = selected.Last().Index == dgv.RowCount - 1;
                         foreach (var row in selected.Where(row => dgv.Rows.Contains(row)))
                         {
                             dgv.Rows.Remove(row);
@@ -1384,7 +1384,7 @@ namespace SeldeVia
                         {
                             // append new line 
                             rowi = AddRow();
-                            pasted = PasteObjectId(data, dgv.Rows.GetLastRow(DataGridViewElementStates.None));
+                            pasted = PasteObjectId(data, rowi);
                         }
                     }
                     else
