@@ -80,7 +80,10 @@ namespace Tests
         public void WordSchedulerWithoutCommandWritesASlotEndThatReadsBackAsEnd()
         {
             var sim = new Sim("SchedulerDevice.xml");
-            Control sched = Sim.Field<TD.SandDock.TabControl>(Open(sim), "tabSchedulers").TabPages[0].Controls[0];
+            SchedulersControl scheds = Open(sim);
+            var errors = new System.Collections.Generic.List<string>();
+            scheds.ControlError += (s, e) => errors.Add(e.Message);
+            Control sched = Sim.Field<TD.SandDock.TabControl>(scheds, "tabSchedulers").TabPages[0].Controls[0];
             var week = Sim.Field<ListView>(sched, "lvWeek");
             Sim.WaitFor(() => sched.Enabled);
 
@@ -100,6 +103,7 @@ namespace Tests
             Assert.Equal(new[] { "Saturday 10:00 14:00 Eco" },
                 week.Items.Cast<ListViewItem>().Select(i => string.Join(" ", i.SubItems.Cast<ListViewItem.ListViewSubItem>().Select(s => s.Text))));
             Assert.Null(sim.Member("0x220B 0x00000001", 751));
+            Assert.Empty(errors);
         }
     }
 }

@@ -157,7 +157,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
         }
 
         /// <summary>
-        /// Converts a value to the member's data type, or throws.
+        /// Converts a value to the member's data type, or throws; null (no value) stays null.
         /// </summary>
         internal static object Convert(object value, MemberType m)
         {
@@ -166,7 +166,7 @@ namespace RAINBOWOBJECTHANDLERSRVLib
             bool b;
             if (s != null && code != TypeCode.String && !bool.TryParse(s, out b))
                 value = Num(s);
-            return System.Convert.ChangeType(value, code, CultureInfo.InvariantCulture);
+            return value == null ? null : System.Convert.ChangeType(value, code, CultureInfo.InvariantCulture);
         }
 
         internal static string Id(ushort type, uint uid, int member)
