@@ -1303,15 +1303,8 @@ namespace SeldeVia
           WatchPageNavigationControl ctrl = GetNavigationControl();
           if (!ReferenceEquals(ctrl, null))
           {
-	          string path = pageName;
-	          WatchNode.PageType type = WatchNode.PageType.Page;
-	          if (e.Page.Inherited && !ReferenceEquals(e.Inherit, null))
-	          {
-	            // For an inherited page that names its inheritor, the tree path has the form
-	            // "page|inherit" and uses the InheritedPage node type.
-	            path = path + '|' + e.Inherit;
-	            type = WatchNode.PageType.InheritedPage;
-	          }
+	          WatchNode.PageType type;
+	          string path = TreePath(e, pageName, out type);
             path = ctrl.SelectTree(path, type);
             ctrl.SetPage(path);
             TD.SandDock.DockControl tab = ctrl.Parent as TD.SandDock.DockControl;
@@ -1335,9 +1328,21 @@ namespace SeldeVia
       WatchPageNavigationOnlineControl ctrl = GetNavigationOnlineControl();
       if (!_init && !ReferenceEquals(e.Page, null) && !e.Toggle && !ReferenceEquals(ctrl, null))
       {
-        bool inherited = e.Page.Inherited && !ReferenceEquals(e.Inherit, null);
-        ctrl.ShowPage(inherited ? pageName + '|' + e.Inherit : pageName, inherited ? WatchNode.PageType.InheritedPage : WatchNode.PageType.Page);
+        WatchNode.PageType type;
+        string path = TreePath(e, pageName, out type);
+        ctrl.ShowPage(path, type);
       }
+    }
+
+    /// <summary>
+    /// The tree path and node type of the page a jump names. For an inherited page that names its
+    /// inheritor, the tree path has the form "page|inherit" and uses the InheritedPage node type.
+    /// </summary>
+    private static string TreePath (WatchPageControl.WatchPageEventArgs e, string pageName, out WatchNode.PageType type)
+    {
+      bool inherited = e.Page.Inherited && !ReferenceEquals(e.Inherit, null);
+      type = inherited ? WatchNode.PageType.InheritedPage : WatchNode.PageType.Page;
+      return inherited ? pageName + '|' + e.Inherit : pageName;
     }
 
     private void GotoPageSelect (object sender, WatchPageControl.WatchPageEventArgs e)
