@@ -22,6 +22,10 @@ namespace SeldeVia
                 // worker abnormally.
                 Thread.ResetAbort(); //Prevents ThreadAbortException propagation
             }
+            finally
+            {
+                _workerThread = null;
+            }
         }
 
 
