@@ -12,7 +12,8 @@ namespace Tests
             var csv = new Csv();
             Assert.Equal(new List<string> { "a", "b " }, csv.ParseLine("a,b # x"));
             Assert.Equal(new List<string> { "", "a", "" }, csv.ParseLine(",a,"));
-            Assert.Equal(new List<string> { "x,y", "it\"\"s" }, csv.ParseLine("\"x,y\",\"it\"\"s\""));
+            Assert.Equal(new List<string> { "x,y", "it\"s" }, csv.ParseLine("\"x,y\",\"it\"\"s\""));
+            Assert.Equal(new List<string> { "x,y" }, csv.ParseLine("\"x,y\"# z"));
             Assert.Empty(csv.ParseLine("# only a comment"));
         }
 

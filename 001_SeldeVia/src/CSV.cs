@@ -121,6 +121,15 @@ namespace RainbowData
                                     ret.Add(itemPlain);
                                     sb.Clear();
                                     break;
+                                case State.QuotedEnd:
+                                    bParse = false;
+                                    iState = State.None;
+                                    // Ends the quoted field at the comment, without its closing
+                                    // quote.
+                                    var itemQuoted = line.Substring(iStart, I - iJitter - 1 - iStart).Replace(new string(chQuote, 2), chQuote.ToString());
+                                    ret.Add(itemQuoted);
+                                    sb.Clear();
+                                    break;
                                 default:
                                     break;
                             }
@@ -144,10 +153,14 @@ namespace RainbowData
                                     {
                                         // Drops the closing quote from the field text.
                                         iJitter++;
-                                        chQuote = '\0';
                                     }
                                     iState = State.None;
                                     var item = line.Substring(iStart, I - iJitter - iStart);
+                                    if (chQuote != '\0')
+                                    {
+                                        item = item.Replace(new string(chQuote, 2), chQuote.ToString());
+                                        chQuote = '\0';
+                                    }
                                     ret.Add(item);
                                     sb.Clear();
                                     iStart = I + 1;
@@ -212,6 +225,10 @@ namespace RainbowData
                             ++iJitter;
                         }
                         var item = line.Substring(iStart, I - iJitter - iStart);
+                        if (chQuote != '\0')
+                        {
+                            item = item.Replace(new string(chQuote, 2), chQuote.ToString());
+                        }
 							ret.Add(item);
                     }
                     return ret;

@@ -139,13 +139,12 @@ namespace RainbowData
         /// </summary>
         private static Dictionary<string, string[]> ReadContent(string file)
         {
-            // quoted cells come back with their quotes doubled
             var csv = new Csv { Delimiter = "\t", Quotes = "\"", Comment = string.Empty };
             var content = new Dictionary<string, string[]>();
             int length = 0;
             foreach (var line in File.ReadLines(file))
             {
-                var row = csv.ParseLine(line).Select(c => c.Replace("\"\"", "\"")).ToList();
+                var row = csv.ParseLine(line);
                 if (row.Count == 0 || string.IsNullOrWhiteSpace(row[0]))
                 {
                     continue;
