@@ -1401,7 +1401,7 @@ namespace SeldeVia
                             {
                                 if (rbDayMonth.Checked)
                                 {
-                                    apply = true;
+                                    apply = cbDayMonthStart.SelectedIndex >= 0;
                                 }
                                 if (rbDayWeek.Checked)
                                 {
