@@ -313,7 +313,7 @@ namespace RainbowData
 
         public static bool Exists(string strDir)
         {
-            string CalendarPath = Path.Combine(strDir, "Schedulers.xml");
+            string CalendarPath = Path.Combine(strDir, "Calendars.xml");
             return File.Exists(CalendarPath);
         }
 
