@@ -41,13 +41,17 @@ namespace SeldeVia
 					tbValue.Visible = false;
 					lblDim.Visible = false;
 
-					// The stored number is used directly as a position in the list, not matched
-					// against item Ids. A number at or past the item count leaves the box
-					// unselected.
+					// The stored number is matched against the item Ids. A number that matches
+					// no item leaves the box unselected.
 					int id = Convert.ToInt32(Value);
-					if (id < cbValue.Items.Count)
+					for (int i = 0; i < cbValue.Items.Count; i++)
 					{
-						cbValue.SelectedIndex = id;
+						var item = cbValue.Items[i] as ListItem;
+						if (item != null && Convert.ToInt32(item.Id) == id)
+						{
+							cbValue.SelectedIndex = i;
+							break;
+						}
 					}
 
 					ActiveControl = cbValue;
