@@ -565,18 +565,20 @@ namespace RainbowData
         /// <returns>The resultant base string representation of source</returns>
         public static string    ToBase(byte[] source, byte baseval = 0, int targetlen = 0)
         {
-            // Zero means the default, so any value from 1 to the length of Basechars is accepted;
-            // a base of 1 would never end the loop below for a nonzero value.
-            if (baseval > Basechars.Length)
+            // Zero means the default, so any value from 2 to the length of Basechars is accepted;
+            // a base of 1 would never end the loop below for a nonzero value, so it is refused.
+            if (baseval > Basechars.Length || baseval == 1)
                 throw new ArgumentOutOfRangeException("baseval", String.Format("max base value is {0}", Basechars.Length));
             int @base = baseval > 0 ? baseval : Basechars.Length;
             // BigInteger reads its bytes as little-endian, so on a big-endian host the caller's
             // array is reversed in place and stays reversed after the call.
             if (!BitConverter.IsLittleEndian)
                 Array.Reverse(source);
-            // The top bit of the last byte is the sign, so input such as { 0xFF } is -1 and is
-            // encoded as its magnitude "1" with the sign lost.
-            BigInteger @value = new BigInteger(source);
+            // A zero byte is appended so the top bit of the last byte is not read as a sign, and
+            // input such as { 0xFF } is encoded as 255.
+            byte[] unsignedSource = new byte[source.Length + 1];
+            Array.Copy(source, unsignedSource, source.Length);
+            BigInteger @value = new BigInteger(unsignedSource);
             StringBuilder sb = new StringBuilder(source.Length * 2);
             BigInteger remainder;
             // An all-zero or empty source leaves the builder empty, giving "" unless targetlen
