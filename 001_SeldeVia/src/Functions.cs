@@ -217,12 +217,11 @@ namespace RainbowData
                 }
                 if ('*' == enums[i])
                 {
-                    // FormatString receives the character position of the separator, not the item
-                    // id.
-                    string n = string.IsNullOrWhiteSpace(format) ? e : RainbowData.Functions.FormatString(format, i, e);
+                    // FormatString receives the item id.
+                    string n = string.IsNullOrWhiteSpace(format) ? e : RainbowData.Functions.FormatString(format, l, e);
                     cb.Items.Add(new ListItem(l, n));
                     e = string.Empty;
-                    if (l++ > hl)
+                    if (++l > hl)
                     {
                         break;
                     }
@@ -230,11 +229,11 @@ namespace RainbowData
                 }
                 e += enums[i];
             }
-            // Text after the last '*' still becomes an entry, and its position is given as the
-            // string length.
-            if (!string.IsNullOrEmpty(e))
+            // Text after the last '*' still becomes an entry within the limit, and it is given its
+            // item id.
+            if (!string.IsNullOrEmpty(e) && l <= hl)
             {
-                string n = string.IsNullOrWhiteSpace(format) ? e : RainbowData.Functions.FormatString(format, enums.Length, e);
+                string n = string.IsNullOrWhiteSpace(format) ? e : RainbowData.Functions.FormatString(format, l, e);
                 cb.Items.Add(new ListItem(l, n));
             }
         }
