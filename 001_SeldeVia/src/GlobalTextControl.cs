@@ -682,7 +682,7 @@ namespace SeldeVia
         public void FillKeys(ComboBox cb)
         {
             string[] keys = dgvGlobalText.Rows.Cast<DataGridViewRow>()
-                .Select(r => r.Cells[colKey.Index].Value.ToString().Trim()).ToArray();
+                .Select(r => (r.Cells[colKey.Index].Value ?? string.Empty).ToString().Trim()).ToArray();
 
             if (keys.Length > 0)
             {
