@@ -79,7 +79,7 @@ namespace SeldeVia
         List<string> line = new List<string>(dgvLang.ColumnCount);
         for (int iC = 0; iC < dgvLang.ColumnCount; iC++)
         {
-          line.Add(dgvLang[iC, iR].Value.ToString());
+          line.Add(Convert.ToString(dgvLang[iC, iR].Value));
         } // end for iC
         strContent = line.ToArray();
       }
@@ -107,8 +107,8 @@ namespace SeldeVia
     [Description("update header from properties."), Category(PropertyCategory), Browsable(false)]
     public void UpdateHeader()
     {
-      // The Identifier and File column objects are reused, so colId.Index and colFile.Index stay
-      // valid for FindId and Save. Languages must be set before this call.
+      // The Identifier and File columns stay at indexes 0 and 1, which FindId and Save rely on.
+      // Languages must be set before this call.
       dgvLang.Columns.Clear();
       dgvLang.Columns.Add(new DataGridViewFiltering.DataGridViewTextBoxColumnWithSpecialColumnHeader(colId, null));
       dgvLang.Columns.Add(new DataGridViewFiltering.DataGridViewTextBoxColumnWithSpecialColumnHeader(colFile, null));
@@ -214,7 +214,7 @@ namespace SeldeVia
             IEnumerable<DataGridViewCell> cells = row.Cells.Cast<DataGridViewCell>();
             // An empty cell is saved with the File column's value, the same fallback LoadFile uses
             // when it pads short lines.
-            List<string> line = cells.Select(cell => object.ReferenceEquals(cell.Value, null) ? row.Cells[colFile.Index] : cell).Select(c => c.Value.ToString()).ToList();
+            List<string> line = cells.Select(cell => object.ReferenceEquals(cell.Value, null) ? row.Cells[1] : cell).Select(c => c.Value.ToString()).ToList();
 
             // if copying from wrong file, cells.count can be too few!!!
             if (line.Count >= 2)
@@ -246,6 +246,14 @@ namespace SeldeVia
         {
           OnControlError(string.Format(@"{0} Close the other process, please.", e.Message));
         }
+        catch (ArgumentException e)
+        {
+          OnControlError(e.Message);
+        }
+        catch (FormatException e)
+        {
+          OnControlError(e.Message);
+        }
       } // end if
 
       return bSaved;
@@ -264,7 +272,7 @@ namespace SeldeVia
       int iIndex = -1;
       for (int iR = 0; iR < dgvLang.RowCount; iR++)
       {
-        DataGridViewCell cell = dgvLang[colId.Index, iR];
+        DataGridViewCell cell = dgvLang[0, iR];
         int iV = ConvertString.ToInt32(cell.Value.ToString().Trim());
         if (iId == iV)
         {
