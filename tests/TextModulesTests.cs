@@ -193,7 +193,10 @@ namespace Tests
             string file = Temp("lang.txt", text);
             using (var ctl = Hmi(file))
             {
-                Assert.Throws<ArgumentException>(() => ctl.Save());
+                string error = null;
+                ctl.ControlError += (s, e) => error = e.Message;
+                Assert.False(ctl.Save());
+                Assert.NotNull(error);
             }
             Assert.Equal(text, File.ReadAllText(file));
         }

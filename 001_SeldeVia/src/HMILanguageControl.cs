@@ -115,7 +115,7 @@ namespace SeldeVia
 
         for (int c = 0; c < dgvLang.ColumnCount; c++)
         {
-          cellInfo.Add(dgvLang[c, iRow].Value.ToString());
+          cellInfo.Add(Convert.ToString(dgvLang[c, iRow].Value, CultureInfo.InvariantCulture));
         }
         content = cellInfo.ToArray();
       }
@@ -265,14 +265,14 @@ namespace SeldeVia
           {
             // An empty cell is saved with the file column's value, the same fallback LoadFile uses
             // for missing languages.
-            var rg = row.Cells.Cast<DataGridViewCell>().Select(cell => ReferenceEquals(cell.Value, null) ? row.Cells[colFile.Index] :  cell);   
+            var rg = row.Cells.Cast<DataGridViewCell>().Select(cell => ReferenceEquals(cell.Value, null) ? row.Cells[1] :  cell);   
 
-            var lvs = rg.Select(c => c.Value.ToString()).ToList();
+            var lvs = rg.Select(c => Convert.ToString(c.Value, CultureInfo.InvariantCulture)).ToList();
             if (lvs.Count >= 2)
             {
               // Identifiers must be numeric. A duplicate identifier makes SortedList.Add throw
-              // ArgumentException, and a non-numeric one throws FormatException; neither is caught
-              // here, and both happen before the file is opened, so the file stays unchanged.
+              // ArgumentException, and a non-numeric one throws FormatException; both are reported
+              // as a control error before the file is opened, so the file stays unchanged.
               var id = Convert.ToInt32(lvs[0]);
               list.Add(id, lvs.ToArray());
             }
@@ -302,6 +302,14 @@ namespace SeldeVia
         {
           OnControlError(string.Format("{0} Close the other process, please.", ioex.Message));
         }
+        catch (ArgumentException ex)
+        {
+          OnControlError(ex.Message);
+        }
+        catch (FormatException ex)
+        {
+          OnControlError(ex.Message);
+        }
       }
       return backVal;
     }
@@ -323,7 +331,7 @@ namespace SeldeVia
       int iRow = -1;
       for (int r = 0; r < dgvLang.RowCount; r++)
       {
-        DataGridViewCell cell = dgvLang[colId.Index, r];
+        DataGridViewCell cell = dgvLang[0, r];
         int locatedId = ConvertString.ToInt32( cell.Value.ToString().Trim() );
         if (iId == locatedId)
         {
