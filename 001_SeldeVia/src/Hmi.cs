@@ -16,7 +16,7 @@ namespace SeldeVia
     {
 
         /// <summary>
-        /// Each child of the root element becomes a key by element name; duplicate element names
+        /// Each child element of the root element becomes a key by element name; duplicate element names
         /// make ToDictionary throw. Returns null when the document has no root.
         /// </summary>
         private static IDictionary<string, string> ReadKeyWords(string file)
@@ -26,7 +26,7 @@ namespace SeldeVia
             XmlElement xmle = dom.DocumentElement;
             if (object.ReferenceEquals(xmle, null))
                 return null;
-            return xmle.ChildNodes.Cast<XmlNode>().ToDictionary((n1) => n1.Name, (n2) => n2.InnerText);
+            return xmle.ChildNodes.OfType<XmlElement>().ToDictionary((n1) => n1.Name, (n2) => n2.InnerText);
         }
 
         /// <summary>
