@@ -845,11 +845,11 @@ namespace SeldeVia
                     if (result == 0)
                     {
                         result = i;
-                        break;
+                        return result;
                     }
                 }
             }
-            return result;
+            return -1;
         }
         #endregion
 
