@@ -63,7 +63,7 @@ namespace SeldeVia {
       lblStatus.Visible = false;
       var rc = ReferenceControl;
       if (!ReferenceEquals(rc, null)) {
-        Point p = rc.PointToScreen(rc.Location);
+        Point p = ReferenceEquals(rc.Parent, null) ? rc.Location : rc.Parent.PointToScreen(rc.Location);
         // The dialog is placed above the reference point and clamped to the top of the screen: Y
         // 80 with Height 112 gives -32, which becomes 0.
         int pt = p.Y - Height;
