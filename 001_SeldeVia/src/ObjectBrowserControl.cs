@@ -738,9 +738,9 @@ public sealed partial class ObjectBrowserControl : UserControl, IModifiable
 						{
 						value = dn.Value;
 						}
-					// value can still be null here if the matched member held null. ToString would
-					// then throw and the exception reaches the worker's completion path.
-					if (String.IsNullOrEmpty(value.ToString()))
+					// value can still be null here if the matched member held null. It is then
+					// treated as empty.
+					if (value == null || String.IsNullOrEmpty(value.ToString()))
 					{
 						dn = oidd.FirstOrDefault(i => ObjectId.Equals(i.ObjectId, objn));
 						if (dn != null)
@@ -1249,10 +1249,10 @@ public sealed partial class ObjectBrowserControl : UserControl, IModifiable
 					if (data != null)
 						{
 						object value = data.Value;
-						// value.ToString is called before the type tests. The tests then give
+						// The text form of value is taken before the type tests. The tests then give
 						// floats the ConvertString form, booleans "1" or "0", and unsigned members
 						// their unsigned reading of a signed integer.
-						string strval = value.ToString();
+						string strval = value == null ? String.Empty : value.ToString();
 						if (value is Single)
 							{
 							strval = ConvertString.ToString((Single)value);
@@ -1265,7 +1265,7 @@ public sealed partial class ObjectBrowserControl : UserControl, IModifiable
 							{
 							strval = (Boolean)value ? "1" : "0";
 							}
-						else
+						else if (value != null)
 							{
 							MemberDescription mem = ObjectTypeDescription.Get(oi.ObjId.Type, mi.Id);
 							if ((mem != null) && mem.DataType == (ushort)MDT_DATATYPES.MDT_UNSIGNED)
@@ -2730,7 +2730,7 @@ internal class ObjectSearchList
 	public bool SetIndex(TreeNode tn)
 		{
 		bool ret = false;
-		if (_list != null)
+		if (IsValid)
 			{
 			// _index can be -1 here only if Clear ran, and Clear also sets _list to null, so this
 			// check comes first safely.
