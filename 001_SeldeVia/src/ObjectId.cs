@@ -210,9 +210,9 @@ namespace RainbowData
         }
         public override int GetHashCode()
         {
-            // The hash comes from the built text, which includes the name and the member, while
-            // Equals ignores the name, so equal objects can hash differently.
-            return Build().GetHashCode();
+            // The hash uses only the type and unique id, which Equals always compares, so equal
+            // objects hash alike.
+            return (Type.GetHashCode() * 397) ^ UniqueId.GetHashCode();
         }
         public int  CompareTo(object obj)
         {
