@@ -227,6 +227,8 @@ namespace RainbowData
                         this.MappingCloud = ConvertString.ToInt32(mapcloud.InnerText) > 0;
                     }
                 }
+
+                this.InstName = item.InnerText;
             }
 
             public void Save(XmlDocument doc, XmlNode item)
@@ -259,8 +261,8 @@ namespace RainbowData
                         ? 1.ToString(CultureInfo.InvariantCulture) : 0.ToString(CultureInfo.InvariantCulture);
                 }
 
-                // The instance name is stored as the element text, but the XmlNode constructor
-                // does not read it back.
+                // The instance name is stored as the element text and read back by the XmlNode
+                // constructor.
                 item.InnerText = this.InstName;
             }
 
@@ -494,9 +496,8 @@ namespace RainbowData
                             break;
                         }
 
-                        // The day arguments are passed as end then start, so DayStart receives
-                        // rangeSel.DayEnd.
-                        rangeRet = new RuleRange(ruleStart, ruleEnd, rangeSel.DayEnd, rangeSel.DayStart);
+                        // The day arguments are passed as start then end, taken from rangeSel.
+                        rangeRet = new RuleRange(ruleStart, ruleEnd, rangeSel.DayStart, rangeSel.DayEnd);
                     }
 
                 }
