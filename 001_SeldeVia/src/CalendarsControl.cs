@@ -62,6 +62,7 @@ namespace SeldeVia
             if (disposing && (components != null))
             {
                 components.Dispose();
+                tabNotAvail.Dispose();
             }
 
             SetInterface(null);
@@ -283,8 +284,9 @@ namespace SeldeVia
 
         private void ClearPages()
         {
+            var pages = tabCalendars.TabPages.Cast<TabPage>().ToList();
             // Disconnect calendar
-            foreach (var uc in tabCalendars.TabPages.Cast<TabPage>().Select(GetCalendarFromTab)
+            foreach (var uc in pages.Select(GetCalendarFromTab)
                 .Where(uc => !ReferenceEquals(uc, null)))
             {
                 uc.SetInterface(null);
@@ -292,6 +294,10 @@ namespace SeldeVia
 
             // Clear pages
             tabCalendars.TabPages.Clear();
+            foreach (var tp in pages.Where(tp => !ReferenceEquals(tp, tabNotAvail)))
+            {
+                tp.Dispose();
+            }
         }
 
         private static CalendarControl GetCalendarFromTab(TabPage tp)

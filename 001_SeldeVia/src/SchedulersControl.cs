@@ -86,6 +86,7 @@ namespace SeldeVia
             if (disposing && components != null)
             {
                 components.Dispose();
+                tabNotAvail.Dispose();
             }
 
             SetInterface(null);
@@ -271,14 +272,19 @@ namespace SeldeVia
 
         private void ClearPages()
         {
+            List<TabPage> pages = tabSchedulers.TabPages.Cast<TabPage>().ToList();
             // Each scheduler drops its remote interface before its page is removed.
-            foreach (SchedulerControl uc in tabSchedulers.TabPages.Cast<TabPage>().Select(GetSchedulerFromTab)
+            foreach (SchedulerControl uc in pages.Select(GetSchedulerFromTab)
                 .Where(uc => !ReferenceEquals(uc, null)))
             {
                 uc.SetInterface(null);
             }
 
             tabSchedulers.TabPages.Clear();
+            foreach (TabPage tp in pages.Where(tp => !ReferenceEquals(tp, tabNotAvail)))
+            {
+                tp.Dispose();
+            }
         }
 
         private static SchedulerControl GetSchedulerFromTab(TabPage tp)
