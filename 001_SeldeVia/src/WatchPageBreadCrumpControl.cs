@@ -81,7 +81,7 @@ namespace SeldeVia {
             if (!ReferenceEquals(mi, null)) {
               mi.Font = new Font(mi.Font, FontStyle.Bold);
             }
-          } else {
+          } else if (!ReferenceEquals(wp, null)) {
             var mi = new ToolStripMenuItem(wp.TextName,
                                            null,
                                            NodeButtonClicked)
