@@ -97,10 +97,15 @@ namespace SeldeVia
                     this.lblDim.Visible = false;
                     {
                         int num = Convert.ToInt32(this.Value);
-                        // A value at or past the item count leaves the list unselected.
-                        if (num < this.cbValue.Items.Count)
+                        // The item whose Id equals the value is selected; no match leaves the list unselected.
+                        for (int i = 0; i < this.cbValue.Items.Count; i++)
                         {
-                            this.cbValue.SelectedIndex = num;
+                            RainbowData.ListItem item = this.cbValue.Items[i] as RainbowData.ListItem;
+                            if (item != null && Convert.ToInt32(item.Id) == num)
+                            {
+                                this.cbValue.SelectedIndex = i;
+                                break;
+                            }
                         }
                     }
                     {
