@@ -411,6 +411,8 @@ namespace SeldeVia
       {
         // ReadOnly is turned off around the colour change and turned on again afterwards; the box
         // stays read-only once done.
+        tbHome.Text = String.Empty;
+        tbHome.Tag = null;
         tbHome.ReadOnly = false;
         tbHome.BackColor = SystemColors.Menu;
         tbHome.ReadOnly = true;
@@ -807,7 +809,11 @@ namespace SeldeVia
       if (!EditMode)
         return;
 
-      string text = e.Data.GetData(DataFormats.UnicodeText).ToString();
+      var data = e.Data.GetData(DataFormats.UnicodeText);
+      if (data == null)
+        return;
+
+      string text = data.ToString();
       if (ObjectId.IsValid(text))
         e.Effect = DragDropEffects.Copy;
     }
@@ -825,7 +831,11 @@ namespace SeldeVia
       if (!EditMode)
         return;
 
-      string text = e.Data.GetData(DataFormats.UnicodeText).ToString();
+      var data = e.Data.GetData(DataFormats.UnicodeText);
+      if (data == null)
+        return;
+
+      string text = data.ToString();
       if (ObjectId.IsValid(text))
         e.Effect = DragDropEffects.Copy;
     }
@@ -843,7 +853,11 @@ namespace SeldeVia
       if (!EditMode)
         return;
 
-      string text = e.Data.GetData(DataFormats.UnicodeText).ToString();
+      var data = e.Data.GetData(DataFormats.UnicodeText);
+      if (data == null)
+        return;
+
+      string text = data.ToString();
       text = GlobalText.GetGlobalKey(text);
 
       if (Manager.Data.GlobalText.HasKey(text))
@@ -1062,7 +1076,11 @@ namespace SeldeVia
       if (!EditMode)
         return;
 
-      var name = e.Data.GetData(DataFormats.UnicodeText).ToString();
+      var data = e.Data.GetData(DataFormats.UnicodeText);
+      if (data == null)
+        return;
+
+      var name = data.ToString();
       var page = WatchPage.Create(name);
 
       // Only named, not inherited pages that exist can be dropped as home page.
@@ -1091,7 +1109,7 @@ namespace SeldeVia
         MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2))
       {
         var name = tbPage.Text.Trim();
-        var wp = Manager.Data.GetPage(name);
+        var wp = (Tag as WatchPage) ?? Manager.Data.GetPage(name);
 
         if (Manager.FileData.SetAsRoot(wp))
         {
