@@ -726,7 +726,9 @@ namespace SeldeVia
             if (object.ReferenceEquals(lv, null) || !EditMode) return;
             // The payload is read back as Unicode text, the same format that lvPages_ItemDrag and
             // mnuCopy write. Other sources are accepted only if their text parses into pages.
-            string text = e.Data.GetData(DataFormats.UnicodeText).ToString();
+            object data = e.Data.GetData(DataFormats.UnicodeText);
+            if (object.ReferenceEquals(data, null)) return;
+            string text = data.ToString();
             List<WatchPage> pages = WatchPage.DataMultiple(text, null, null);
             if (pages.Count > 0)
             {
