@@ -1134,10 +1134,11 @@ namespace SeldeVia
             {
                 switch (e.Clicks)
                 {
-                    // A left double-click on the strip creates a new page, even in service mode,
-                    // because only the double-click handler checks Service.
+                    // A left double-click on empty strip space creates a new page, in engineering
+                    // mode only, as the create link does.
                     case 2:
-                        NewPage();
+                        if (this.Manager.Engineering && Object.ReferenceEquals(this.tabPages.GetTabPageAt(new Point(e.X, e.Y)), null))
+                            NewPage();
                         break;
                 }
             }
