@@ -589,6 +589,8 @@ namespace SeldeVia
         {
             e.Effect = DragDropEffects.None;
 
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
             if (Manager.Service || string.IsNullOrEmpty(data) || !IsPaste(data))
                 return;

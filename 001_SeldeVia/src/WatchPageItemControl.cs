@@ -271,9 +271,9 @@ namespace SeldeVia
             tbPage.Text = wpi.Page;
             SetPageKey(wpi.Page);
 
-            if (CheckEnum()) {
-                SetEnumKey(wi.EnumerationKey);
-            }
+            // The key is loaded even while the box is hidden, so UpdateItem keeps the item's own key.
+            CheckEnum();
+            SetEnumKey(wi.EnumerationKey);
 
             tbComment.Text = wpi.Comment;
 
@@ -787,6 +787,8 @@ namespace SeldeVia
                 return;
             // Drag data is read as Unicode text; only ids that GetMemberId accepts are offered a
             // copy effect.
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string value = e.Data.GetData(DataFormats.UnicodeText).ToString();
             
             var obj = GetMemberId(value);
@@ -827,6 +829,8 @@ namespace SeldeVia
             var tb = sender as TextBox;
             if (!EditMode || _init || ReferenceEquals(tb, null))
                 return;
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string value = e.Data.GetData(DataFormats.UnicodeText).ToString();
 
             var obj = GetMemberId(value);
@@ -834,6 +838,8 @@ namespace SeldeVia
                 return; 
             
             // Only members whose description allows writing accept the drop.
+            if (ReferenceEquals(Manager.ObjectTypeDescription, null))
+                return;
             var mem = Manager.ObjectTypeDescription.Get(obj.Type, obj.MemberId);
             if (ReferenceEquals(mem, null))
                 return; 
@@ -1146,7 +1152,7 @@ namespace SeldeVia
                 mnuDelete.Enabled = true;
                 string value = Clipboard.GetText();
                 var obj = GetMemberId(value);
-                if (ObjectId.IsValid(obj)) {
+                if (ObjectId.IsValid(obj) && !ReferenceEquals(Manager.ObjectTypeDescription, null)) {
                     var mem = Manager.ObjectTypeDescription.Get(obj.Type, obj.MemberId);
                     if (!ReferenceEquals(mem, null) && mem.IsMemberWritable())
                         mnuPaste.Enabled = true;
@@ -1311,7 +1317,7 @@ namespace SeldeVia
             else if (ReferenceEquals(tb, tbMemWr)) {
                 string value = Clipboard.GetText();
                 var obj = GetMemberId(value);
-                if (ObjectId.IsValid(obj)) {
+                if (ObjectId.IsValid(obj) && !ReferenceEquals(Manager.ObjectTypeDescription, null)) {
                     var mem = Manager.ObjectTypeDescription.Get(obj.Type, obj.MemberId);
                     if (!ReferenceEquals(mem, null) && mem.IsMemberWritable()) {
                         SetMemberId(tb, obj);
@@ -1430,6 +1436,8 @@ namespace SeldeVia
             if (!EditMode)
                 return;
             
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string value = e.Data.GetData(DataFormats.UnicodeText).ToString();
             if (ObjectId.IsValid(value))
                 e.Effect = DragDropEffects.Copy;
@@ -1502,6 +1510,8 @@ namespace SeldeVia
             if (!EditMode)
                 return;
             
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string key = e.Data.GetData(DataFormats.UnicodeText).ToString();
             // Drops of a raw key or of text containing a key are reduced to the key; only existing
             // keys are accepted.
@@ -1600,6 +1610,8 @@ namespace SeldeVia
             if (!EditMode)
                 return;
             
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string key = e.Data.GetData(DataFormats.UnicodeText).ToString();
             key = GlobalText.GetGlobalKey(key, false);
             if (Manager.Data.GlobalText.HasKey(key))
@@ -2615,7 +2627,7 @@ namespace SeldeVia
             chkJSON.Text = "JSON";
             chkJSON.ThreeState = true;
             chkJSON.UseVisualStyleBackColor = true;
-            chkJSON.CheckedChanged += chkJSON_CheckStateChanged;
+            chkJSON.CheckStateChanged += chkJSON_CheckStateChanged;
             // 
             // gbMapCloud
             // 
