@@ -687,7 +687,7 @@ namespace SeldeVia
         public bool EvalItem(WatchPage wp, WatchPageItem wpi, ObjectId inherit)
             {
             var edit = Data.EvalItem(wp, wpi, ObjectInstanceData, ObjectInstanceDataDefault, ObjectTypeDescription, ReadMemberName, SecurityLevel, inherit);
-            return edit && Engineering && FileData.EditMode;
+            return edit && Engineering && !ReferenceEquals(FileData, null) && FileData.EditMode;
             }
 
         /// <summary>
@@ -1124,7 +1124,7 @@ namespace SeldeVia
             {
             // evalutate controlwatch control with regard to access rights
             var modified = Data.EvalPage(wp, ObjectInstanceData, ObjectInstanceDataDefault, ObjectTypeDescription, ReadMemberName, SecurityLevel, inherit);
-            if (modified && Engineering && FileData.EditMode)
+            if (modified && Engineering && !ReferenceEquals(FileData, null) && FileData.EditMode)
                 {
                 Modified = true;
                 }
