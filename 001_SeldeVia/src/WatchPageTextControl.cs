@@ -575,6 +575,7 @@ namespace SeldeVia
         {
             if (!EditMode) return;
             Object data = e.Data.GetData(DataFormats.UnicodeText);
+            if (ReferenceEquals(data, null)) return;
             String text = data.ToString();
             if (ObjectId.IsValid(text))
             {
@@ -594,6 +595,7 @@ namespace SeldeVia
         {
             if (!EditMode) return;
             Object data = e.Data.GetData(DataFormats.UnicodeText);
+            if (ReferenceEquals(data, null)) return;
             String text = data.ToString();
             if (ObjectId.IsValid(text))
             {
@@ -618,6 +620,11 @@ namespace SeldeVia
             if (_init || !EditMode) return;
             _init = true;
             Object data = e.Data.GetData(DataFormats.UnicodeText);
+            if (ReferenceEquals(data, null))
+            {
+                _init = false;
+                return;
+            }
             String text = data.ToString();
             if (WatchPage.HasData(text))
             {
@@ -661,6 +668,7 @@ namespace SeldeVia
         {
             if (!EditMode) return;
             Object data = e.Data.GetData(DataFormats.UnicodeText);
+            if (ReferenceEquals(data, null)) return;
             String text = data.ToString();
             text = GlobalText.GetGlobalKey(text, false);
             if (Manager.GlobalTextWindow.Control.HasKey(text))
