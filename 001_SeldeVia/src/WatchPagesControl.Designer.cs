@@ -1011,6 +1011,7 @@ namespace SeldeVia
       this.tbValue1.Name = "tbValue1";
       this.tbValue1.Size = new System.Drawing.Size(166, 20);
       this.tbValue1.TabIndex = 17;
+      this.tbValue1.TextChanged += new System.EventHandler(this.tbFormat_TextChanged);
       // 
       // lblIntValueNoDim
       // 
