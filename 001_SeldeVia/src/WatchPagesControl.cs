@@ -1148,6 +1148,8 @@ namespace SeldeVia
     {
       WatchPageNavigationControl nav = GetNavigationControl();
       if (!ReferenceEquals(nav, null)) nav.Stop();
+      WatchPageNavigationOnlineControl navOnline = GetNavigationOnlineControl();
+      if (!ReferenceEquals(navOnline, null)) navOnline.Stop();
       foreach (WatchPageEngineeringControl uc in GetEngineeringControls()) uc.Stop();
       if (!ReferenceEquals(_pages, null)) _pages.Stop();
     }
