@@ -28,6 +28,9 @@ namespace SeldeVia
 		private static extern UInt32 keybd_event(byte bVk, byte bScan, Int32
 			dwFlags, Int32 dwExtraInfo);
 
+		[DllImport("user32.dll", EntryPoint = "ShowWindow")]
+		private static extern bool NativeShowWindow(IntPtr hWnd, int nCmdShow);
+
 		#endregion
 
 		#region helper methods
@@ -71,12 +74,12 @@ namespace SeldeVia
 
 		public static void HideWindow(this IWin32Window win)
 		{
-			SendMessage(win.Handle, WM_SHOWWINDOW, (IntPtr)0, (IntPtr)0);
+			NativeShowWindow(win.Handle, SW_HIDE);
 		}
 
 		public static void ShowWindow(this IWin32Window win)
 		{
-			SendMessage(win.Handle, WM_SHOWWINDOW, (IntPtr)1, (IntPtr)0);
+			NativeShowWindow(win.Handle, SW_SHOW);
 		}
 
 		/// <summary>
@@ -183,6 +186,9 @@ namespace SeldeVia
 
 		const int GWL_STYLE = -16;
 		const int WS_DISABLED = 0x08000000;
+
+		const int SW_HIDE = 0;
+		const int SW_SHOW = 5;
 
 		#endregion
 	}
