@@ -94,13 +94,13 @@ namespace Tests
         {
             string file = Path.Combine(dir, "new.SQLite");
             var db = new DatabaseProvider(file);
-            var adp = new ArchiveDatapoint { ObjectMemberId = "0x2302 0x58BC 0x100", Description = "T1", Dimension = "°C", COV = 0.5f, AutoStoreCycle = 60 };
+            var adp = new ArchiveDatapoint { ObjectMemberId = "0x2302 0x58BC 0x100", Description = "T1", Dimension = "°C", COV = 0.5f, AutoStoreCycle = 86400 };
             adp.InsertM2(db, 0);
 
             var read = ArchiveDatapoint.GetAll(db).Single();
 
             Assert.True(File.Exists(file));
-            Assert.Equal((1, "0x2302 0x000058BC 0x0100", "T1", "°C", 0.5f, 60u), (read.Id, read.ObjectMemberId, read.Description, read.Dimension, read.COV, read.AutoStoreCycle));
+            Assert.Equal((1, "0x2302 0x000058BC 0x0100", "T1", "°C", 0.5f, 86400u), (read.Id, read.ObjectMemberId, read.Description, read.Dimension, read.COV, read.AutoStoreCycle));
             Assert.Equal(0, DatapointValue.CountOfValues(db, read.Id));
         }
     }

@@ -174,13 +174,12 @@ namespace BelreTec
             MemberId = (ushort)reader.GetInt16(column++);
             Description = reader.GetString(column++);
             COV = reader.GetFloat(column++);
-            // The cycle is read as a 16-bit value, although Insert writes it as int. Cycles above
-            // 32767 would not survive the round trip.
-            AutoStoreCycle = (uint)reader.GetInt16(column++);
+            // The cycle is read as a 32-bit value, matching the int that Insert writes.
+            AutoStoreCycle = (uint)reader.GetInt32(column++);
             Dimension = reader.GetString(column++);
-            // The unit comes back as one byte and is reinterpreted as signed, so a stored 255
-            // becomes -1, the value the constructor uses for no unit.
-            EngineeringUnit = (sbyte)reader.GetByte(column++);
+            // The unit is read as an integer and reinterpreted as a signed byte, so a stored 255
+            // or -1 becomes -1, the value the constructor uses for no unit.
+            EngineeringUnit = (sbyte)reader.GetInt32(column++);
             // Dates are stored as OLE Automation doubles. The whole part counts days and the
             // fraction is the time of day.
             StartDate = DateTime.FromOADate(reader.GetDouble(column++));
