@@ -96,6 +96,8 @@ namespace Tests
             var db = new DatabaseProvider(file);
             var adp = new ArchiveDatapoint { ObjectMemberId = "0x2302 0x58BC 0x100", Description = "T1", Dimension = "°C", COV = 0.5f, AutoStoreCycle = 86400 };
             adp.InsertM2(db, 0);
+            db.Dispose();
+            db = new DatabaseProvider(file);
 
             var read = ArchiveDatapoint.GetAll(db).Single();
 

@@ -218,9 +218,9 @@ namespace BelreTec
             }
 
             // Файл базы был скопирован с сетевого ресурса только если путь отличается
-            if (!String.IsNullOrEmpty(strDbPath) && !String.IsNullOrEmpty(dbCon.Database) && strDbPath != dbCon.Database)
+            if (!String.IsNullOrEmpty(strDbPath) && !String.IsNullOrEmpty(WorkingPath()) && strDbPath != WorkingPath())
             {
-                File.Delete(dbCon.Database);
+                File.Delete(WorkingPath());
             }
 
             bIsReadOnly = false;
@@ -252,13 +252,21 @@ namespace BelreTec
         }
 
         /// <summary>
-        /// Close runs before the connection is disposed because Close still reads dbCon.Database
-        /// and may copy the file.
+        /// Close runs before the connection is disposed because Close still reads the connection
+        /// string and may copy the file.
         /// </summary>
         public void Dispose()
         {
             Close();
             dbCon.Dispose();
+        }
+
+        /// <summary>
+        /// File path the connection string points at; empty when none is set.
+        /// </summary>
+        private string WorkingPath()
+        {
+            return new SQLiteConnectionStringBuilder(dbCon.ConnectionString).DataSource;
         }
 
         /// <summary>
@@ -293,9 +301,9 @@ namespace BelreTec
                         {
                             if (bInComment)
                             {
-                                // Joined lines get no separator, so a line break between two words
-                                // makes them one word.
-                                strCommand += strLineText;
+                                // Joined lines are separated by a space, so a line break between
+                                // two words keeps them apart.
+                                strCommand += " " + strLineText;
 
                                 // A statement still open when the file ends is never run.
                                 if (strLineText.EndsWith(SqlTermChar.ToString(CultureInfo.InvariantCulture)))
@@ -336,7 +344,7 @@ namespace BelreTec
         {
             int iColumnCount = -1;
 
-            var sqlColumnCount = "SELECT count(*) FROM Information_Schema.Columns WHERE (TABLE_NAME = @nm)";
+            var sqlColumnCount = "SELECT count(*) FROM pragma_table_info(@nm)";
 
             using (var cmd = new SQLiteCommand(sqlColumnCount, dbCon))
             {
@@ -415,8 +423,8 @@ namespace BelreTec
 
             if (!String.IsNullOrEmpty(strDbPath))
             {
-                var driveInfo = new DriveInfo(Path.GetPathRoot(strDbPath));
-                var driveType = driveInfo.DriveType;
+                var pathRoot = Path.GetPathRoot(Path.GetFullPath(strDbPath));
+                var driveType = pathRoot.StartsWith(@"\\", StringComparison.Ordinal) ? DriveType.Network : new DriveInfo(pathRoot).DriveType;
 
                 if (!File.Exists(strDbPath))
                 {
@@ -425,7 +433,7 @@ namespace BelreTec
 
                 if (File.Exists(strDbPath))
                 {
-                    // The connection always points at strDbPath itself, so Database and strDbPath
+                    // The connection always points at strDbPath itself, so WorkingPath and strDbPath
                     // come from this same path.
                     dbCon.ConnectionString = String.Format("Data Source={0};Persist Security Info=False;Max Database Size=2048", strDbPath);
                 }
@@ -456,19 +464,19 @@ namespace BelreTec
         {
             if ((dbCon != null) &&
                 !String.IsNullOrEmpty(strDbPath) &&
-                !String.IsNullOrEmpty(dbCon.Database) &&
+                !String.IsNullOrEmpty(WorkingPath()) &&
                 bModified &&
-                dbCon.Database != strDbPath)
+                WorkingPath() != strDbPath)
             {
                 if (dbCon.State == ConnectionState.Open)
                 {
                     dbCon.Close();
-                    File.Copy(dbCon.Database, strDbPath, true);
+                    File.Copy(WorkingPath(), strDbPath, true);
                     dbCon.Open();
                 }
                 else
                 {
-                    File.Copy(dbCon.Database, strDbPath, true);
+                    File.Copy(WorkingPath(), strDbPath, true);
                 }
 
                 bModified = false;
