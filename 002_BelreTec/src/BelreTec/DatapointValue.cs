@@ -229,13 +229,13 @@ namespace BelreTec
         }
 
         /// <summary>
-        /// The getter converts Timestamp to UTC file time, but the setter only stores timestampL,
-        /// which the getter never reads.
+        /// The getter converts Timestamp to UTC file time; the setter stores timestampL and sets
+        /// Timestamp from the UTC file time.
         /// </summary>
         public long TimestampUtc
         {
             get { return Timestamp.ToFileTimeUtc(); }
-            set { timestampL = value; }
+            set { timestampL = value; Timestamp = DateTime.FromFileTimeUtc(value); }
         }
 
         public Double TimestampRaw
