@@ -84,7 +84,7 @@ namespace BelreTec
                     Geometry.Parse(
                         "m 25 70.36218 20 -28 -20 22 -8 -6 z"), //use a Path data string as point shape
                 PointGeometrySize = 50,
-                PointForeround = Brushes.Gray
+                PointForeground = Brushes.Gray
             });
 
             //also adding values updates and animates the chart automatically
