@@ -187,10 +187,10 @@ namespace SimpleDemo
             
             // Which data goes into which series is set here, not by the series titles. Lines
             // 183–193 are the only place that links a datapoint list to a lane.
-            fillSeries(series1, TEMPERATURE_MATERIAL_ACTUAL, false);
+            fillSeries(series1, TEMPERATURE_AIR_EXTERNAL, false);
             fillSeries(series9, VOLTAGE_CVS1, false);
-            fillSeries(series10, CURRENT_RUNNING_FEEDER1_CVS1, false);
-            fillSeries(series11, TEMPERATURE_MATERIAL_REQUIRED, false);
+            fillSeries(series10, TEMPERATURE_MATERIAL_REQUIRED, false);
+            fillSeries(series11, HUMIDITY_AIR_EXTERNAL, false);
             fillSeries(series2, TEMPERATURE_FURNACE_OUTLET_MINIMAL, false);
             fillSeries(series3, TEMPERATURE_AIR_FURNACE_OUTLET_ACTUAL, false);
             // Lanes 4 to 8 get only the timestamps of this list, drawn at 0, so they show when
@@ -228,25 +228,25 @@ namespace SimpleDemo
             // FileMode.Open throws if an icon is missing under Icons in the current directory, so
             // the whole model fails to build. The image is read while the stream is open, before
             // the using block closes it.
-            using (var icon01FileStream = new FileStream(p1, FileMode.Open))
+            using (var icon01FileStream = new FileStream(p1, FileMode.Open, FileAccess.Read))
                 icon01 = new OxyImage(icon01FileStream);
             
-            using (var icon02FileStream = new FileStream(p2, FileMode.Open))
+            using (var icon02FileStream = new FileStream(p2, FileMode.Open, FileAccess.Read))
                 icon02 = new OxyImage(icon02FileStream);
 
-            using (var icon03FileStream = new FileStream(p3, FileMode.Open))
+            using (var icon03FileStream = new FileStream(p3, FileMode.Open, FileAccess.Read))
                 icon03 = new OxyImage(icon03FileStream);
 
-            using (var icon04FileStream = new FileStream(p4, FileMode.Open))
+            using (var icon04FileStream = new FileStream(p4, FileMode.Open, FileAccess.Read))
                 icon04 = new OxyImage(icon04FileStream);
 
-            using (var icon05FileStream = new FileStream(p5, FileMode.Open))
+            using (var icon05FileStream = new FileStream(p5, FileMode.Open, FileAccess.Read))
                 icon05 = new OxyImage(icon05FileStream);
 
-            using (var icon06FileStream = new FileStream(p6, FileMode.Open))
+            using (var icon06FileStream = new FileStream(p6, FileMode.Open, FileAccess.Read))
                 icon06 = new OxyImage(icon06FileStream);
 
-            using (var icon7Stream = new FileStream(p7, FileMode.Open))
+            using (var icon7Stream = new FileStream(p7, FileMode.Open, FileAccess.Read))
                 icon7 = new OxyImage(icon7Stream);
 
             // Icon Y positions are fractions of the plot area measured from the bottom, so 0.535
