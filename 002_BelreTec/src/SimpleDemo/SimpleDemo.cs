@@ -89,12 +89,13 @@ namespace SimpleDemo
             var series6 = new LineSeries { MarkerType = MarkerType.Star };
             var series7 = new LineSeries { MarkerType = MarkerType.Plus };
 
-            // The loop runs to the count of LineSeries1 but also indexes LineSeries2, so channel 2
-            // must hold at least as many rows as channel 1 or this throws
-            // ArgumentOutOfRangeException; extra rows in channel 2 are dropped.
+            // The loop runs to the count of LineSeries1 but also indexes LineSeries2; channel 2
+            // points are added only while channel 2 has rows, and extra rows in channel 2 are dropped.
             for (int i = 0; i < LineSeries1.Count; i++)
             {
                 series1.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LineSeries1[i].Timestamp), LineSeries1[i].Value));
+                if (i >= LineSeries2.Count)
+                    continue;
                 series2.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LineSeries2[i].Timestamp), LineSeries2[i].Value));
                 // Series 2 to 7 all take the same channel 2 points and differ only in marker type,
                 // so each stacked chart shows the same data.
@@ -227,12 +228,13 @@ namespace SimpleDemo
             var series1 = new LineSeries { Title = "Series 1", MarkerType = MarkerType.Circle };
             var series2 = new LineSeries { Title = "Series 2", MarkerType = MarkerType.Square };
 
-            // The same length rule applies here: channel 2 must hold at least as many rows as
-            // channel 1.
+            // The same length rule applies here: channel 2 points are added only while channel 2
+            // has rows.
             for (int i = 0; i < LineSeries1.Count; i++)
             {
                 series1.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LineSeries1[i].Timestamp), LineSeries1[i].Value));
-                series2.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LineSeries2[i].Timestamp), LineSeries2[i].Value));
+                if (i < LineSeries2.Count)
+                    series2.Points.Add(new DataPoint(DateTimeAxis.ToDouble(LineSeries2[i].Timestamp), LineSeries2[i].Value));
 
 
             }
