@@ -844,8 +844,7 @@ namespace SeldeVia
                     }
                     if (result == 0)
                     {
-                        result = i;
-                        return result;
+                        return i;
                     }
                 }
             }
