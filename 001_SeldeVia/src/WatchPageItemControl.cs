@@ -335,7 +335,7 @@ namespace SeldeVia
             // The enable object is not offered on inherited pages.
             gbObjectEnable.Visible = !_inherit;
 
-            // Clearing _init is the last step. Any early exit after line 187 would leave every
+            // Clearing _init is the last step. Any early exit after _init is set would leave every
             // handler muted.
             _init = false;
 

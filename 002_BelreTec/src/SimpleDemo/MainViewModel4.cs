@@ -185,8 +185,8 @@ namespace SimpleDemo
             series6.Background = OxyColor.FromRgb(245, 245, 239);
             series8.Background = OxyColor.FromRgb(245, 245, 239);
             
-            // Which data goes into which series is set here, not by the series titles. Lines
-            // 183–193 are the only place that links a datapoint list to a lane.
+            // Which data goes into which series is set here, not by the series titles. These calls
+            // are the only place that links a datapoint list to a lane.
             fillSeries(series1, TEMPERATURE_AIR_EXTERNAL, false);
             fillSeries(series9, VOLTAGE_CVS1, false);
             fillSeries(series10, TEMPERATURE_MATERIAL_REQUIRED, false);
