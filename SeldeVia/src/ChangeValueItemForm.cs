@@ -44,15 +44,7 @@ namespace SeldeVia
 					// The stored number is matched against the item Ids. A number that matches
 					// no item leaves the box unselected.
 					int id = Convert.ToInt32(Value);
-					for (int i = 0; i < cbValue.Items.Count; i++)
-					{
-						var item = cbValue.Items[i] as ListItem;
-						if (item != null && Convert.ToInt32(item.Id) == id)
-						{
-							cbValue.SelectedIndex = i;
-							break;
-						}
-					}
+					cbValue.SelectedIndex = cbValue.Items.IndexOf(new ListItem(id));
 
 					ActiveControl = cbValue;
 

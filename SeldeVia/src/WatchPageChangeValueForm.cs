@@ -98,15 +98,7 @@ namespace SeldeVia
                     {
                         int num = Convert.ToInt32(this.Value);
                         // The item whose Id equals the value is selected; no match leaves the list unselected.
-                        for (int i = 0; i < this.cbValue.Items.Count; i++)
-                        {
-                            RainbowData.ListItem item = this.cbValue.Items[i] as RainbowData.ListItem;
-                            if (item != null && Convert.ToInt32(item.Id) == num)
-                            {
-                                this.cbValue.SelectedIndex = i;
-                                break;
-                            }
-                        }
+                        this.cbValue.SelectedIndex = this.cbValue.Items.IndexOf(new RainbowData.ListItem(num));
                     }
                     {
                         int enumValue = Convert.ToInt32(this.ValueRead);
