@@ -126,7 +126,7 @@ namespace RainbowData
                                     iState = State.None;
                                     // Ends the quoted field at the comment, without its closing
                                     // quote.
-                                    var itemQuoted = line.Substring(iStart, I - iJitter - 1 - iStart).Replace(new string(chQuote, 2), chQuote.ToString());
+                                    var itemQuoted = Unquote(line.Substring(iStart, I - iJitter - 1 - iStart), chQuote);
                                     ret.Add(itemQuoted);
                                     sb.Clear();
                                     break;
@@ -155,12 +155,8 @@ namespace RainbowData
                                         iJitter++;
                                     }
                                     iState = State.None;
-                                    var item = line.Substring(iStart, I - iJitter - iStart);
-                                    if (chQuote != '\0')
-                                    {
-                                        item = item.Replace(new string(chQuote, 2), chQuote.ToString());
-                                        chQuote = '\0';
-                                    }
+                                    var item = Unquote(line.Substring(iStart, I - iJitter - iStart), chQuote);
+                                    chQuote = '\0';
                                     ret.Add(item);
                                     sb.Clear();
                                     iStart = I + 1;
@@ -224,14 +220,19 @@ namespace RainbowData
                         {
                             ++iJitter;
                         }
-                        var item = line.Substring(iStart, I - iJitter - iStart);
-                        if (chQuote != '\0')
-                        {
-                            item = item.Replace(new string(chQuote, 2), chQuote.ToString());
-                        }
+                        var item = Unquote(line.Substring(iStart, I - iJitter - iStart), chQuote);
 							ret.Add(item);
                     }
                     return ret;
+                }
+
+                /// <summary>
+                /// Turns each doubled quote of a quoted field back into one; a field opened by no
+                /// quote ('\0') is returned as it is.
+                /// </summary>
+                private static string Unquote(string item, char quote)
+                {
+                    return quote == '\0' ? item : item.Replace(new string(quote, 2), quote.ToString());
                 }
 
                 /// <summary>
