@@ -55,6 +55,15 @@ namespace Tests
                 Assert.Equal(float.NaN, number.Value);
             }
 
+            // a scheduler slot keeps its NULL value
+            using (var slot = new ChangeSchedulerItemForm(false) { Value = float.NaN, EnumerationType = EnumType.Dim, DateEnd = DateTime.MaxValue })
+            {
+                slot.Show();
+                Assert.Equal("NULL", Sim.Field<TextBox>(slot, "tbValue").Text);
+                Assert.True(Ok(slot));
+                Assert.Equal(float.NaN, slot.Value);
+            }
+
             // bit 0 cleared and bit 1 set; the bits beyond the names are kept, and the type too
             using (var bits = new ChangeBitFieldItemForm { EnumerationText = "A#B", Value = (ushort)5 })
             {

@@ -188,8 +188,7 @@ namespace SeldeVia
 				if (Value is Single)
 				{
 					Single nSetting = (Single) Value;
-					// NaN is shown as "NULL", which closing rejects, so the user must enter a
-					// number before OK succeeds.
+					// NaN is shown as "NULL", which closing turns back into NaN.
 					val = (Single.IsNaN(nSetting))? "NULL" : ConvertString.ToString(nSetting);
 				}
 				else if (Value is Double)
@@ -257,8 +256,8 @@ namespace SeldeVia
 						bool bNull = string.Equals(val, "NULL", StringComparison.OrdinalIgnoreCase);
 						if (bNull)
 						{
-							tbValue.Focus();
-							e.Cancel = true;
+							// "NULL" turns back into NaN, as Load shows NaN.
+							Value = Single.NaN;
 							return;
 						}
 						Single fValue;
