@@ -203,6 +203,11 @@ namespace Tests
                 var drag = new DragEventArgs(new DataObject(DataFormats.UnicodeText, wpi.GetData()), 0, pt.X + 5, pt.Y + 5, DragDropEffects.Move, DragDropEffects.Move);
                 page.DoDragOver(drag);
                 page.DoDragDrop(drag);
+                // files dragged over and dropped on the list are refused and change nothing
+                var files = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "a.txt" }), 0, pt.X + 5, pt.Y + 5, DragDropEffects.Copy, DragDropEffects.Copy);
+                page.DoDragOver(files);
+                page.DoDragDrop(files);
+                Assert.Equal(DragDropEffects.None, files.Effect);
                 Call(page, "RemoveItem", lv.Items[2]);
                 string[][] steps =
                 {

@@ -569,7 +569,7 @@ namespace SeldeVia
         /// </summary>
         public void DoDragDrop(DragEventArgs e)
         {
-            string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
+            string data = e.Data.GetData(DataFormats.UnicodeText) as string;
             if (Manager.Service || !EditMode || string.IsNullOrEmpty(data))
                 return;
 
