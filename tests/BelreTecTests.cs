@@ -53,7 +53,7 @@ namespace Tests
             var actual = (LineSeries)model.Series[0];
             double x0 = DateTimeAxis.ToDouble(t), x2 = DateTimeAxis.ToDouble(t.AddHours(2)), end = DateTimeAxis.ToDouble(new DateTime(2017, 3, 10));
             Assert.Equal(new[] { (x0, 6.0), (x2, 6.0), (x2, 7.0), (end, 7.0) }, actual.Points.Select(p => (p.X, p.Y)));
-            Assert.Equal(new[] { 6.0, 3, 8, 14, 13 }, model.Series.Take(6).Skip(1).Select(s => ((LineSeries)s).Points.Last().Y));
+            Assert.Equal(new[] { 2.0, 3, 8, 14, 13 }, model.Series.Take(6).Skip(1).Select(s => ((LineSeries)s).Points.Last().Y));
             Assert.All(model.Series.Skip(6), s => Assert.Equal(new[] { 0.0, 0, 0, 0 }, ((LineSeries)s).Points.Select(p => p.Y)));
             Assert.Equal(10, model.Axes.Count);
             Assert.Equal(7, model.Annotations.OfType<ImageAnnotation>().Count());

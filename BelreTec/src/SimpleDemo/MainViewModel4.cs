@@ -188,7 +188,7 @@ namespace SimpleDemo
             // Which data goes into which series is set here, not by the series titles. These calls
             // are the only place that links a datapoint list to a lane.
             fillSeries(series1, TEMPERATURE_AIR_EXTERNAL, false);
-            fillSeries(series9, VOLTAGE_CVS1, false);
+            fillSeries(series9, TEMPERATURE_MATERIAL_ACTUAL, false);
             fillSeries(series10, TEMPERATURE_MATERIAL_REQUIRED, false);
             fillSeries(series11, HUMIDITY_AIR_EXTERNAL, false);
             fillSeries(series2, TEMPERATURE_FURNACE_OUTLET_MINIMAL, false);
