@@ -207,6 +207,7 @@ namespace Tests
                 var files = new DragEventArgs(new DataObject(DataFormats.FileDrop, new[] { "a.txt" }), 0, pt.X + 5, pt.Y + 5, DragDropEffects.Copy, DragDropEffects.Copy);
                 page.DoDragOver(files);
                 page.DoDragDrop(files);
+                Call(Get<Control>(page, "ucItemEdit"), "tbPage_DragOver", null, files);
                 Assert.Equal(DragDropEffects.None, files.Effect);
                 Call(page, "RemoveItem", lv.Items[2]);
                 string[][] steps =

@@ -1750,7 +1750,8 @@ namespace SeldeVia
         {
             if (!EditMode)
                 return;
-            
+            if (!e.Data.GetDataPresent(DataFormats.UnicodeText))
+                return;
             string data = e.Data.GetData(DataFormats.UnicodeText).ToString();
             if (!WatchPage.HasData(data, null))
                 return;
